@@ -1,0 +1,54 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// Starter trousers wearable from level 1; defense is the only nonzero stat.
+/// </summary>
+public record struct BasicClothPantsAttributes : IEquipmentAttributes
+{
+    public EquipmentType EquipmentType => EquipmentType.Bottom;
+    public int RequiredLevel => 1;
+
+    public int MinSlotCount => 1;
+    public int MaxSlotCount => 1;
+    /// <summary>
+    /// Draws slot options from the bottom list, not the amulet one.
+    /// </summary>
+    public List<StatModifier> SlotAttributes => EquipmentData.BottomEnhancementAttributes;
+
+    public int MinAttack => 0;
+    public int MaxAttack => 0;
+
+    public double MinCriticalChance => 0;
+    public double MaxCriticalChance => 0;
+
+    public double MinDamageReductionIgnore => 0;
+    public double MaxDamageReductionIgnore => 0;
+
+    /// <summary>
+    /// Min equals max, leaving defense a flat 5.
+    /// </summary>
+    public int MinDefense => 5;
+    public int MaxDefense => 5;
+
+    public int MinDexterity => 0;
+    public int MaxDexterity => 0;
+
+    public int MinLife => 0;
+    public int MaxLife => 0;
+
+    public int MinMana => 0;
+    public int MaxMana => 0;
+
+    public int MinMovementSpeed => 0;
+    public int MaxMovementSpeed => 0;
+
+    public int MinWillpower => 0;
+    public int MaxWillpower => 0;
+
+    public int MinWisdom => 0;
+    public int MaxWisdom => 0;
+
+    public StatModifier BonusEffect => StatModifier.None;
+    public double MinBonusEffectValue => 0;
+    public double MaxBonusEffectValue => 0;
+}

@@ -1,0 +1,13 @@
+using MemoryPack;
+
+namespace Dorvedor.Items.Consumables.Effects;
+
+[MemoryPackable]
+public partial record struct ExperienceConsumableEffect : IConsumableEffect
+{
+    /// <summary>
+    /// MemoryPack stores these in declaration order, so reordering them invalidates saved effects.
+    /// </summary>
+    public required float Duration { get; init; }
+    public required ExperienceIncreaseEffect Effect { get; init; }
+}

@@ -1,0 +1,6 @@
+namespace Dorvedor;
+
+/// <summary>
+/// Identifies which NPC's board was opened.
+/// </summary>
+public delegate void QuestBoardButtonPressedEventHandler(NpcIdentifier npcIdentifier);

@@ -1,0 +1,7 @@
+namespace Dorvedor;
+
+/// <summary>
+/// Names both the quest and the NPC it is handed in to.
+/// </summary>
+public delegate void QuestCompletionRequestedEventHandler(QuestIdentifier questIdentifier,
+	NpcIdentifier npcIdentifier);

@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+
+namespace Dorvedor;
+
+/// <summary>
+/// Carries a list, so the same quest could appear more than once and order is kept.
+/// </summary>
+public delegate void QuestObjectivesCompletedEventHandler(List<QuestIdentifier> completableQuests);

@@ -1,0 +1,6 @@
+namespace Dorvedor;
+
+/// <summary>
+/// questIndex is a position, so it only has meaning together with questState.
+/// </summary>
+public delegate void QuestSelectedEventHandler(int questIndex, QuestState questState);

@@ -1,0 +1,11 @@
+namespace Dorvedor;
+
+/// <summary>
+/// Order follows the quest lifecycle; Available is the default value 0.
+/// </summary>
+public enum QuestState
+{
+	Available,
+	Active,
+	Completed
+}

@@ -1,0 +1,6 @@
+namespace Dorvedor;
+
+/// <summary>
+/// Carries the quest chosen from the tracker list.
+/// </summary>
+public delegate void QuestTrackerEntrySelectedEventHandler(QuestIdentifier questIdentifier);

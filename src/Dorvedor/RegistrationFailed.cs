@@ -1,0 +1,6 @@
+namespace Dorvedor;
+
+/// <summary>
+/// Raised with no details about why registration failed.
+/// </summary>
+public delegate void RegistrationFailedEventHandler();

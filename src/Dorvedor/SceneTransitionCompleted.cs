@@ -1,0 +1,6 @@
+namespace Dorvedor;
+
+/// <summary>
+/// Raised with no arguments once a scene change has finished.
+/// </summary>
+public delegate void SceneTransitionCompletedEventHandler();

@@ -1,0 +1,12 @@
+namespace Dorvedor;
+
+public enum SpellFailureReason
+{
+	/// <summary>
+	/// Lists the reasons a cast can be refused.
+	/// </summary>
+	InCooldown,
+	InsufficientMana,
+	InsufficientPoints,
+	NoWeapon
+}

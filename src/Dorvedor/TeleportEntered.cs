@@ -1,0 +1,8 @@
+using Godot;
+
+namespace Dorvedor;
+
+/// <summary>
+/// targetPosition is nullable; handlers must cope with a teleport that gives no position.
+/// </summary>
+public delegate void TeleportEnteredEventHandler(Vector2? targetPosition);

@@ -1,0 +1,10 @@
+namespace Dorvedor;
+
+/// <summary>
+/// Order sets the underlying values of each helper.
+/// </summary>
+public enum VisualHelper
+{
+	SpellsPageHelper,
+	InventoryPageHelper
+}

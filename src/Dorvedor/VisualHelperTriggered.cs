@@ -1,0 +1,6 @@
+namespace Dorvedor;
+
+/// <summary>
+/// Carries which helper to show.
+/// </summary>
+public delegate void VisualHelperTriggeredEventHandler(VisualHelper visualHelper);

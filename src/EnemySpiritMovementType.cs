@@ -1,0 +1,9 @@
+/// <summary>
+/// Movement modes an enemy spirit can use.
+/// </summary>
+internal enum EnemySpiritMovementType
+{
+	Walk,
+	Jump,
+	Fly
+}

@@ -1,0 +1,18 @@
+using Godot;
+
+public partial class FoxSlash : AnimatedSprite2D
+{
+    private double _elapsedTime;
+    public Vector2 Direction;
+
+    public override void _PhysicsProcess(double delta)
+    {
+        // Normalized, so the speed stays 100 px/s whatever Direction's length is.
+        Translate(Direction.Normalized() * 100 * (float)delta);
+
+        _elapsedTime += delta;
+
+        if (_elapsedTime > 3)
+            QueueFree();
+    }
+}

@@ -1,0 +1,16 @@
+using GodotGameServerTutorial.Common.Constants;
+using MemoryPack;
+
+namespace GodotGameServerTutorial.Common.Dungeons.Contents;
+
+[MemoryPackable(GenerateType.Object)]
+[MemoryPackUnion(0, typeof(ClearEnemiesStage))]
+public abstract partial class DungeonStage(MapIdentifier mapIdentifier, bool isCompleted)
+{
+    /// <summary>
+    /// Union tag 0 in the attribute identifies ClearEnemiesStage when serialized, so server and
+    /// clients must agree on it.
+    /// </summary>
+    public readonly MapIdentifier MapIdentifier = mapIdentifier;
+    public bool IsCompleted { get; set; } = isCompleted;
+}

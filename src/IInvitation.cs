@@ -1,0 +1,7 @@
+/// <summary>
+/// Implementations report which kind of invitation they are.
+/// </summary>
+internal interface IInvitation
+{
+	InvitationType Type { get; }
+}

@@ -1,0 +1,26 @@
+/// <summary>
+/// Same numbers as the other single-target delayed spells; damage stays flat at every level.
+/// </summary>
+public record struct NaturaSpell1Attributes(int level) : IDelayableSpell {
+
+    public int level{
+        readonly get;
+        set;
+    } = level;
+    public static int MaxLevel => 20;
+    public bool IsReleasable => false;
+    public readonly int Level => level;
+
+    public int ManaCost => 10;
+
+    public float CastingDuration => 0.3f;
+
+    public float Delay => 0.5f;
+
+    public float DamageMultiplier => 1f;
+
+    public int TargetCount => 1;
+
+    public int LineCount => 1;
+
+}

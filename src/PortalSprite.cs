@@ -1,0 +1,20 @@
+using Godot;
+using Godot.Collections;
+
+public partial class PortalSprite : AnimatedSprite2D
+{
+    public override void _Ready()
+    {
+        ZIndex = -3;
+    }
+    
+    public void InitializeSprite(RegionIdentifier regionIdentifier, bool flip, bool active)
+    {
+        SetSpriteFrames(MapDisplayHandler.GetPortalSpriteFrames(regionIdentifier));
+        SetFlipH(flip);
+
+        // Inactive portals show their region's frames without animating.
+        if (active) 
+            Play();
+    }
+}

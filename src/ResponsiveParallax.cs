@@ -1,0 +1,4 @@
+using Godot;
+
+public partial class ResponsiveParallax : Parallax2D {
+}

@@ -1,0 +1,22 @@
+using Godot;
+
+public partial class ToadTongue : AnimatedSprite2D, IEnemyAnimatable
+{
+    /// <summary>
+    /// Starts hidden; only the Attack case shows it, and OnAnimationFinished hides it again.
+    /// </summary>
+    public override void _EnterTree() => Hide();
+
+    public void PlayAnimation(EnemyAnimation animation)
+    {
+        switch (animation)
+        {
+            case EnemyAnimation.Attack:
+                Show();
+                Play(EnemyData.GetAnimationName(animation));
+                break;
+        }
+    }
+
+    private void OnAnimationFinished() => Hide();
+}

@@ -1,0 +1,6 @@
+using Godot;
+using Godot.Collections;
+
+public partial class UnfamiliarPlaceCutsceneController : Node
+{
+}

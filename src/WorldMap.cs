@@ -1,0 +1,3 @@
+using Godot;
+
+public partial class WorldMap : TextureRect;
