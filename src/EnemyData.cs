@@ -2,28 +2,6 @@ using Godot;
 using Convert = System.Convert;
 
 /// <summary>
-/// Stored as a number in the packed enemy state (8 bits from bit 5), so values are positional.
-/// Append new kinds at the end, because reordering changes what existing encoded states decode to.
-/// At most 256 kinds fit.
-/// </summary>
-public enum EnemyIdentifier
-{
-	Boar, BabySnail, Snail, Toad, Skunk, Fox, BabyDeer, Deer, WhiteFox, Bat, Rat, BabySpider,
-	Spider, Scorpion, Olm,
-	GrandBoar, Hare, Owl, Eagle, Wolf
-}
-
-/// <summary>
-/// Packed into 4 bits, so only values 0 to 15 survive. With 15 members (0 to 14), one more fits.
-/// Keep in step with the StringNames below and GetAnimationName.
-/// </summary>
-public enum EnemyAnimation
-{
-	AttackOne, AttackTwo, AttackThree, AttackFour, Death, Defend, Fall,
-	Fly, Hurt, Idle, Jump, Land, Pet, Undefend, Walk
-}
-
-/// <summary>
 /// Per-kind settings returned by GetBehavior. The jump fields stay 0 unless a kind sets them.
 /// </summary>
 public class EnemyBehavior

@@ -5,10 +5,6 @@ using Godot;
  */
 public record struct InventorySlotCellData(Vector2 ItemTexturePosition, Vector2 ItemTextureSize, int ItemQuantityLabelMaxWidth);
 
-/* Data required to start a NPC interaction.
- */
-public record struct InitiateNpcInteractionData(Dictionary<PartyQuest, QuestResponse> PartyQuestResponses, HashSet<QuestIdentifier> CompletedQuests);
-
 /* A single message within an NPC's dialog.
  */
 public struct NpcDialogMessage {
@@ -31,14 +27,6 @@ public struct NpcPrompt {
     public required NpcDialogMessage[] Dialog;
 }
 
-/* Class used to temporarily store reward data during a quest reward selection.
- */
-public record struct QuestReward(int Currency, List<QuestRewardItemData> RewardItemDatas, int Experience);
-
-/* Class used to temporarily store item data related to quest rewards.
- */
-public record struct QuestRewardItemData(ItemCategory ItemCategory, ItemIdentifier ItemIdentifier, int Quantity, CosmeticColor? CosmeticColor);
-
 /* Used by the player client to track spell damage ranges when displaying the spell cast info panel.
  */
 public struct PlayerSpellDamage {
@@ -60,7 +48,6 @@ public enum MapInstanceType { None, Party }
 public enum MouthStyle { One, Two, Three, Four, Five, Six, Seven }
 public enum NpcIdentifier { ForestBaseCampGuide, ForestBaseCampMerchant, ForestBaseCampQuestBoard, CaveHideoutGuide, CaveHideoutMerchant, ForestBaseCampStorageChest, ForestBaseCampCosmeticsMerchant, CaveHideoutStorageChest, ForestBaseCampFurnitureMerchant, CaveQuestBoard, MountainQuestBoard, MountainBaseCampGuide, MountainBaseCampMerchant }
 public enum NpcType { Guide, StorageChest, GeneralMerchant, QuestBoard, CosmeticsMerchant, FurnitureMerchant }
-public enum InventoryCategory { General, CraftingRecipes, Headwear, Tops, Bottoms, GlovesShoes, Accessories, Weapons, Furniture, Consumables, }
 /// <summary>
 /// Values are fixed out of declaration order so a stored or sent number keeps its meaning; reorder
 /// entries freely but never renumber them.
@@ -82,8 +69,6 @@ public enum PlayerAction { EnterDungeon, Teleport }
 /// the highest in use is 13.
 /// </summary>
 public enum PlayerActionFailureReason { DungeonAlreadyInProgress = 4, ItemNotDestructible = 9, ItemNotEquippable = 10, CraftingInsufficientCurrency = 0, CraftingInsufficientMaterials = 1, CraftingNoRecipeSelected = 2, CraftingUniqueItemMissing = 3, NotInParty = 11, InvalidTeleport = 8, InvalidFurnitureSelection = 7, FurnitureRemovalInvalid = 6, FurnitureNotAvailable = 5, NoWeapon = 12, UnexpectedError = 13 }
-public enum SpellFailureReason { CannotCast, InsufficientMana, OnCooldown, OutdatedAction, NoTarget, Unknown }
-public enum AreaEffectFailureReason { InvalidCircle, InvalidRectangle, InvalidTarget, InvalidTileMapLayer, Unknown }
 public enum PlayerState { Active, Attacking, CastingSpell, ChargingAction, ChargingSpell, Climbing, Dead }
 public enum PlayerStat { Attack, Defense, Wisdom, Dexterity, Willpower, MovementSpeed }
 /// <summary>

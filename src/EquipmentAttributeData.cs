@@ -2,23 +2,6 @@ using System.Collections.Generic;
 using Godot;
 
 /// <summary>
-/// Each implementation is a fixed table of stat ranges. Every member is a computed property with no
-/// backing state, so a value changes only when this code is edited.
-/// </summary>
-public interface IEquipmentAttributes : IGameRoleAttributes
-{
-    public int RequiredLevel { get; }
-
-    /// <summary>
-    /// Every implementation keeps MinSlotCount no greater than MaxSlotCount. Equal bounds fix the
-    /// count, so LeatherPants always has 2 slots.
-    /// </summary>
-    public int MinSlotCount { get; }
-    public int MaxSlotCount { get; }
-    public List<StatModifier> SlotAttributes { get; }
-}
-
-/// <summary>
 /// A record struct with no instance fields, so any two FurPantsAttributes values compare equal, and
 /// default(FurPantsAttributes) has the same stats as a constructed one. The other types below
 /// behave the same way.

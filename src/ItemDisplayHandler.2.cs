@@ -1,20 +1,3 @@
-using Allmage.Domain.ContentItems;
-using Allmage.Domain.ContentItems.BasicCraftingRecipes;
-using Allmage.Domain.ContentItems.BasicCosmetics;
-using Allmage.Domain.ContentItems.BasicEquipment;
-using Allmage.Domain.ContentItems.BasicItems;
-using Allmage.Domain.ContentItems.ConsumableItems;
-using Allmage.Domain.ContentItems.CraftingRecipes;
-using Allmage.Domain.ContentItems.CraftedMaterials;
-using Allmage.Domain.ContentItems.FishingMaterials;
-using Allmage.Domain.ContentItems.ItemSacrificeMysticMaterials;
-using Allmage.Domain.ContentItems.InventariableItems;
-using Allmage.Domain.ContentItems.MaterialBases;
-using Allmage.Domain.ContentItems.NPCItems;
-using Allmage.Domain.ContentItems.BossEverythingItems;
-using Allmage.Domain.ContentItems.SpiritFragments;
-using Allmage.Domain.ContentItems.Cosmetics;
-using Allmage.Domain.Field.ContentCritters;
 
 public static partial class ItemDisplayHandler {
 

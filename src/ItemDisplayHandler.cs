@@ -1,6 +1,6 @@
 using Godot;
 
-public static class ItemDisplayHandler
+public static partial class ItemDisplayHandler
 {
     /// <summary>
     /// Returns the inventory icon for an item, or null when there is none. Dyeable cosmetics are

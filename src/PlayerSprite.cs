@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Dorvedor.Core.Data;
 using Godot;
 
 /// <summary>

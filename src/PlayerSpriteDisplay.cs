@@ -1,4 +1,3 @@
-using AllmageGodot.entities.particles;
 using Godot;
 using System.Collections.Generic;
 

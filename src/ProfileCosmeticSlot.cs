@@ -1,5 +1,4 @@
 using Godot;
-using Utils;
 
 public partial class ProfileCosmeticSlot : PanelContainer
 {

@@ -1,6 +1,5 @@
 using Godot;
 using System.Text.Json;
-using BlobBussinessResults;
 
 public partial class RpcHandler : Node
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Godot;
-using Environment = System.Environment;
 using ProjectSettings = Godot.ProjectSettings;
 
 /// <summary>

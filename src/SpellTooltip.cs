@@ -1,8 +1,4 @@
-using CharacterClasses;
 using Godot;
-using SpellDisplayDomain;
-using SpellsDomain;
-using SpellsDomain.SpellTree;
 using System;
 using System.Globalization;
 

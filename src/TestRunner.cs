@@ -43,6 +43,10 @@ public sealed partial class TestRunner : Godot.Node
             _plain.LogResults();
             _coroutine.LogResults();
             _isFinished = true;
+
+            int failed = _plain.Failed + _coroutine.Failed;
+            GD.Print($"{_plain.Passed + _coroutine.Passed} passed, {failed} failed");
+            GetTree().Quit(failed > 0 ? 1 : 0);
         }
     }
 

@@ -21,6 +21,9 @@ public abstract class TestRunnerBase
     /// </summary>
     public bool IsFinished => CurrentIndex >= TestMethods.Count;
 
+    public int Passed => SuccessfulNum;
+    public int Failed => FailedNum;
+
     public void Update()
     {
         if (IsFinished) return;

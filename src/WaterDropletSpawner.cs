@@ -1,6 +1,5 @@
 using System;
 using Godot;
-using Godot.Bridge;
 using Godot.Collections;
 
 public partial class WaterDropletSpawner : RayCast2D {

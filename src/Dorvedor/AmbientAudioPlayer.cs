@@ -1,6 +1,5 @@
 using Godot;
 
-namespace Dorvedor;
 
 /// <summary>
 /// Handles the ambient audio for a given map.

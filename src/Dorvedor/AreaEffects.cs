@@ -1,7 +1,6 @@
 using Godot;
 using System.Collections.Generic;
 
-namespace Dorvedor;
 
 /// <summary>
 /// Area effects node class.

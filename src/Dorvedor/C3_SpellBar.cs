@@ -1,6 +1,5 @@
 using Godot;
 
-namespace Dorvedor;
 
 /// <summary>
 /// index is a raw int with no range check here; handlers must validate it against the bar size.

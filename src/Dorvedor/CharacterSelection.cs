@@ -1,6 +1,5 @@
 using Godot;
 
-namespace Dorvedor;
 
 /// <summary>
 /// A character selection button.

@@ -1,4 +1,3 @@
-namespace Dorvedor;
 
 /// <summary>
 /// Values are stored explicitly, so they persist by number; never renumber an existing member.

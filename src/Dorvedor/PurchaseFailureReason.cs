@@ -1,4 +1,3 @@
-namespace Dorvedor;
 
 /// <summary>
 /// Lists the reasons a purchase can be refused.

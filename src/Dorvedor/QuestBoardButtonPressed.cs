@@ -1,4 +1,3 @@
-namespace Dorvedor;
 
 /// <summary>
 /// Identifies which NPC's board was opened.

@@ -1,4 +1,3 @@
-namespace Dorvedor;
 
 /// <summary>
 /// Names both the quest and the NPC it is handed in to.

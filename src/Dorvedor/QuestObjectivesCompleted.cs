@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-namespace Dorvedor;
 
 /// <summary>
 /// Carries a list, so the same quest could appear more than once and order is kept.

@@ -1,4 +1,3 @@
-namespace Dorvedor;
 
 /// <summary>
 /// MinimumLevel may be null and Quests may be a null array, so readers must check both.

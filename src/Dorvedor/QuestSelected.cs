@@ -1,4 +1,3 @@
-namespace Dorvedor;
 
 /// <summary>
 /// questIndex is a position, so it only has meaning together with questState.

@@ -1,4 +1,3 @@
-namespace Dorvedor;
 
 /// <summary>
 /// Order follows the quest lifecycle; Available is the default value 0.

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 
-namespace Dorvedor;
 
 /// <summary>
 /// Base for quest definitions; subclasses supply identity, title, region and prerequisites, and may

@@ -1,4 +1,3 @@
-namespace Dorvedor;
 
 /// <summary>
 /// Carries the quest chosen from the tracker list.

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Godot;
 
-namespace Dorvedor;
 
 /// <summary>
 /// partyQuestTracked is nullable, so handlers must treat null as a third state apart from true and

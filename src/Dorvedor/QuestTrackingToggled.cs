@@ -1,4 +1,3 @@
-namespace Dorvedor;
 
 /// <summary>
 /// Passes only the quest; handlers work out the new tracked state themselves.

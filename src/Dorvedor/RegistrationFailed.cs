@@ -1,4 +1,3 @@
-namespace Dorvedor;
 
 /// <summary>
 /// Raised with no details about why registration failed.

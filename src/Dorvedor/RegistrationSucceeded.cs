@@ -1,4 +1,3 @@
-namespace Dorvedor;
 
 /// <summary>
 /// Passes the registered email so the next screen can use it.

@@ -1,4 +1,3 @@
-namespace Dorvedor;
 
 /// <summary>
 /// Member order sets the underlying values, so inserting a member shifts every later one.

@@ -1,4 +1,3 @@
-namespace Dorvedor;
 
 /// <summary>
 /// Raised with no arguments once a scene change has finished.

@@ -1,4 +1,3 @@
-namespace Dorvedor;
 
 /// <summary>
 /// Unknown is the default value 0, so an unset field reads as Unknown rather than tone One.

@@ -1,4 +1,3 @@
-namespace Dorvedor;
 
 /// <summary>
 /// index is an unchecked int slot position, as in SpellBarSlotClearedEventHandler.

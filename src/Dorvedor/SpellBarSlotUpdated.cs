@@ -1,4 +1,3 @@
-namespace Dorvedor;
 
 /// <summary>
 /// save tells handlers whether to persist the slot change.

@@ -1,4 +1,3 @@
-namespace Dorvedor;
 
 /// <summary>
 /// Unavailable is the default value 0.

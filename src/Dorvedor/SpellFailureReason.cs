@@ -1,4 +1,3 @@
-namespace Dorvedor;
 
 public enum SpellFailureReason
 {

@@ -1,4 +1,3 @@
-namespace Dorvedor;
 
 /// <summary>
 /// Spells are grouped in blocks of 100 per school, so new spells go in their school's block.

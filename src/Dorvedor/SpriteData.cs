@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-namespace Dorvedor;
 
 /// <summary>
 /// Contains information about a character's sprite.

@@ -1,4 +1,3 @@
-namespace Dorvedor;
 
 /// <summary>
 /// Raised with no arguments; handlers learn nothing beyond the fact that a stamp finished.

@@ -1,4 +1,3 @@
-namespace Dorvedor;
 
 /// <summary>
 /// Raised with no arguments when a stamp starts, paired with StampCompletedEventHandler.

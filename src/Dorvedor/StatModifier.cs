@@ -1,4 +1,3 @@
-namespace Dorvedor;
 
 /// <summary>
 /// Names ending in Fixed add a flat amount and those ending in Percent scale a value.

@@ -1,4 +1,3 @@
-namespace Dorvedor;
 
 /// <summary>
 /// None is 0, so a default value means no affliction.

@@ -1,4 +1,3 @@
-namespace Dorvedor;
 
 /// <summary>
 /// None is 0 and is the default when no surface is set.

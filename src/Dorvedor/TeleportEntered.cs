@@ -1,6 +1,5 @@
 using Godot;
 
-namespace Dorvedor;
 
 /// <summary>
 /// targetPosition is nullable; handlers must cope with a teleport that gives no position.

@@ -1,4 +1,3 @@
-namespace Dorvedor;
 
 /// <summary>
 /// Shares its first four names with Scene but is a separate enum, so values must be mapped by name,

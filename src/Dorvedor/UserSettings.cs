@@ -1,6 +1,5 @@
 using Godot;
 
-namespace Dorvedor;
 
 /// <summary>
 /// Every field is required, so an instance cannot be created with an object initializer that leaves

@@ -1,4 +1,3 @@
-namespace Dorvedor;
 
 /// <summary>
 /// Order sets the underlying values of each helper.

@@ -1,4 +1,3 @@
-namespace Dorvedor;
 
 /// <summary>
 /// Carries which helper to show.

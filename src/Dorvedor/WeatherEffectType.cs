@@ -1,4 +1,3 @@
-namespace Dorvedor;
 
 /// <summary>
 /// None is 0, so the default is no weather effect.

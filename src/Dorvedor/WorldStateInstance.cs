@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-namespace Dorvedor;
 
 #pragma warning disable CS0169
 

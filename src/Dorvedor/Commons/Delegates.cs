@@ -1,6 +1,4 @@
-using Dorvedor.Commons.Types.Identifiers;
 
-namespace Dorvedor.Commons;
 
 /// <summary>
 /// Maps each enemy kind to a per-player count; the whole dictionary is passed.

@@ -1,6 +1,5 @@
 using MemoryPack;
 
-namespace Dorvedor.Dungeons;
 
 [MemoryPackable]
 public partial record DungeonStatAdjustment

@@ -1,4 +1,3 @@
-namespace Dorvedor.Enemies;
 
 public record struct EnemyBehavior
 {

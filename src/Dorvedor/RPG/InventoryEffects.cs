@@ -1,7 +1,6 @@
 using System.Linq;
 using MemoryPack;
 
-namespace Dorvedor.RPG;
 
 /// <summary>
 /// Heals the player over time.

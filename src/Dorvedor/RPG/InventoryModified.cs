@@ -1,7 +1,6 @@
 using MemoryPack;
 using Godot;
 
-namespace Dorvedor.RPG;
 
 public delegate void ConsumablesInventoryModifiedEventHandler(ConsumablesInventoryModifiedEventArgs args);
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-namespace Fenveza.data;
 
 /// <summary>
 /// Forest quest from level 8 asking for antlers; rewards one spirit fragment picked from three.

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-namespace Fenveza.data;
 
 /// <summary>
 /// Cave quest opened only after BarelyAlive is done and the player is at least level 8.

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-namespace Fenveza.data;
 
 /// <summary>
 /// Cave quest from level 12; its completion unlocks ReneeSecondRequest.

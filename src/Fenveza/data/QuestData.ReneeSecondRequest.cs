@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-namespace Fenveza.data;
 
 /// <summary>
 /// Follows ReneeFirstRequest and also needs level 12.

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-namespace Fenveza.data;
 
 /// <summary>
 /// Forest quest from level 3 with no earlier quest required.

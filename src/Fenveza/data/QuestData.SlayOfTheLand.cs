@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-namespace Fenveza.data;
 
 /// <summary>
 /// Sets no MinimumLevel, so only finishing FirstSpell gates it.

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-namespace Fenveza.data;
 
 /// <summary>
 /// Follow-up to OhDeer at the same level 8; it asks for half as many antlers.

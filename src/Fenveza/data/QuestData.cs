@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace Fenveza.data;
 
 /// <summary>
 /// Central lookup from quest identifier to a freshly built template.

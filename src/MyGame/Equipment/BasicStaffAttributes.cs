@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-namespace MyGame.Equipment;
 
 /// <summary>
 /// Every Min equals its Max, so each stat always has one value. The single slot always holds the

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-namespace MyGame.Equipment;
 
 /// <summary>
 /// This level 5 staff has stat spread, e.g. attack 4 to 6 and critical chance 3 to 8. It has no

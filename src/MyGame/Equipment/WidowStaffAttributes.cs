@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-namespace MyGame.Equipment;
 
 /// <summary>
 /// This level 20 staff is the only one of the three with damage reduction ignore (5 to 10) and a

@@ -1,4 +1,3 @@
-namespace Dorvedor.Attributes.Spell;
 
 public record struct EnergyVoidAttributes(int level) : ISpellAttributes, IChargeableSpell, ICastableSpell, ICooldownSpell, IDurationalSpell, IStatusAfflictingSpell
 {

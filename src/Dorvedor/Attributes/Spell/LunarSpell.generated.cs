@@ -1,7 +1,6 @@
 using System;
 using Godot;
 
-namespace Dorvedor.Attributes.Spell;
 
 /// <summary>
 /// A record struct, so two instances are equal exactly when their levels match. No other value here

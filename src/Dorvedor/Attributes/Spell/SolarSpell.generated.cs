@@ -1,6 +1,5 @@
 using Godot;
 
-namespace Dorvedor.Attributes.Spell;
 
 public record struct SolarSpell1Attributes(int level) : ISpellAttributes, IDelayableSpell, ICastableSpell, IDamagingSpell, ITargetingSpell
 {

@@ -1,4 +1,3 @@
-namespace Dorvedor.Commons.Types;
 
 /// <summary>
 /// Members take implicit values from zero, so reordering changes stored or transmitted numbers.

@@ -1,4 +1,3 @@
-namespace Dorvedor.Commons.Types;
 
 /// <summary>
 /// Values count from zero; inserting or reordering styles renumbers existing ones, so append new

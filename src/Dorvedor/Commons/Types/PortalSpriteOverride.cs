@@ -1,4 +1,3 @@
-namespace Dorvedor.Commons.Types;
 
 /// <summary>
 /// None is zero, the default for an unset override, so keep it first.

@@ -2,7 +2,6 @@ using MemoryPack;
 using System.Collections.Generic;
 using Godot;
 using System;
-namespace Dorvedor.Source.Saving;
 
 [MemoryPackable]
 public partial struct EnhancementSlot

@@ -4,8 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using Godot;
 
-namespace Dorvedor.user_interface.notifier_messages
-{
   /// <summary>
   /// Displays messages to the player for various events that have occurred.
   /// </summary>
@@ -428,7 +426,7 @@ namespace Dorvedor.user_interface.notifier_messages
       // Only an existing effect produces a message. Every other reason is silent.
       switch (reason)
       {
-        case AreaEffectFailureReason.ExistingEffect:
+        case AreaEffectFailureReason.ExistingAreaEffect:
           PushMessage(ExistingAreaEffectMessage);
           break;
       }
@@ -701,4 +699,3 @@ namespace Dorvedor.user_interface.notifier_messages
       }
     }
   }
-}

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-namespace GodotGameServerTutorial.Common.Utils;
 
 public static class ExperienceCalculator
 {

@@ -1,4 +1,3 @@
-namespace Dorvedor.Commons.Types.Identifiers;
 
 public enum TeleportMarkerIdentifier
 {

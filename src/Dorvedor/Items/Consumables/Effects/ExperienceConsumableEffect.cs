@@ -1,6 +1,5 @@
 using MemoryPack;
 
-namespace Dorvedor.Items.Consumables.Effects;
 
 [MemoryPackable]
 public partial record struct ExperienceConsumableEffect : IConsumableEffect

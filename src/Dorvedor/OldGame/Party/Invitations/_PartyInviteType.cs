@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using Dorvedor.OldGame.Quests;
 
-namespace Dorvedor.OldGame.Party.Invitations;
 
 public record HouseInvitation : IPopupMessageData
 {

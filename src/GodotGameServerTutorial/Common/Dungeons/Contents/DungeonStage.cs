@@ -1,7 +1,5 @@
-using GodotGameServerTutorial.Common.Constants;
 using MemoryPack;
 
-namespace GodotGameServerTutorial.Common.Dungeons.Contents;
 
 [MemoryPackable(GenerateType.Object)]
 [MemoryPackUnion(0, typeof(ClearEnemiesStage))]

@@ -1,7 +1,6 @@
 using System.Globalization;
 using System.Text.RegularExpressions;
 
-namespace Dorvedor.Core.Accounts.Models.Validation;
 
 public static class AccountValidator
 {

@@ -2,7 +2,6 @@ using System.Globalization;
 using System.Text;
 using System.Text.RegularExpressions;
 
-namespace Dorvedor.Core.Accounts.Models.Validation;
 
 public static class Profanity
 {

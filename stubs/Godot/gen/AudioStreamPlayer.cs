@@ -1,0 +1,17 @@
+// Stand-in for the Godot engine (generated signatures, behaviour to write).
+using System;
+using System.Collections.Generic;
+
+namespace Godot;
+
+public class AudioStreamPlayer : Node
+{
+    public StringName Bus { get; set; }
+    public AudioStream Stream { get; set; }
+    public AudioStreamPlayback GetStreamPlayback() => throw new NotImplementedException();
+    public void Play(float fromPosition = 0f) => throw new NotImplementedException();
+    public void SetBus(StringName bus) => throw new NotImplementedException();
+    public void SetStream(AudioStream stream) => throw new NotImplementedException();
+    public void SetVolumeDb(float volumeDb) => throw new NotImplementedException();
+    public void Stop() => throw new NotImplementedException();
+}

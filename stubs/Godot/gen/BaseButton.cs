@@ -1,0 +1,15 @@
+// Stand-in for the Godot engine (generated signatures, behaviour to write).
+using System;
+using System.Collections.Generic;
+
+namespace Godot;
+
+public class BaseButton : Control
+{
+    public event Action Pressed;
+    public bool Disabled { get; set; }
+    public bool IsDisabled() => throw new NotImplementedException();
+    public bool IsPressed() => throw new NotImplementedException();
+    public void SetDisabled(bool disabled) => throw new NotImplementedException();
+    public void SetPressedNoSignal(bool pressed) => throw new NotImplementedException();
+}

@@ -1,0 +1,17 @@
+// Stand-in for the Godot engine (generated signatures, behaviour to write).
+using System;
+using System.Collections.Generic;
+
+namespace Godot;
+
+public class CharacterBody2D : PhysicsBody2D
+{
+    public Vector2 Velocity { get; set; }
+    public Vector2 GetVelocity() => throw new NotImplementedException();
+    public Vector2 GetWallNormal() => throw new NotImplementedException();
+    public bool IsOnFloor() => throw new NotImplementedException();
+    public bool IsOnWall() => throw new NotImplementedException();
+    public bool MoveAndSlide() => throw new NotImplementedException();
+    public void SetMaxSlides(int maxSlides) => throw new NotImplementedException();
+    public void SetVelocity(Vector2 velocity) => throw new NotImplementedException();
+}

@@ -1,0 +1,12 @@
+// Stand-in for the Godot engine (generated signatures, behaviour to write).
+using System;
+using System.Collections.Generic;
+
+namespace Godot;
+
+public class CollisionShape2D : Node2D
+{
+    public Shape2D Shape { get; set; }
+    public Shape2D GetShape() => throw new NotImplementedException();
+    public void SetShape(Shape2D shape) => throw new NotImplementedException();
+}

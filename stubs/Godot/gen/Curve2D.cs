@@ -1,0 +1,12 @@
+// Stand-in for the Godot engine (generated signatures, behaviour to write).
+using System;
+using System.Collections.Generic;
+
+namespace Godot;
+
+public class Curve2D : Resource
+{
+    public float GetBakedLength() => throw new NotImplementedException();
+    public int GetPointCount() => throw new NotImplementedException();
+    public Vector2 GetPointPosition(int idx) => throw new NotImplementedException();
+}

@@ -1,0 +1,10 @@
+// Stand-in for the Godot engine (generated signatures, behaviour to write).
+using System;
+using System.Collections.Generic;
+
+namespace Godot;
+
+public static class Engine
+{
+    public static void SetMaxFps(int maxFps) => throw new NotImplementedException();
+}

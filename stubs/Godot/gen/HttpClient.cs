@@ -1,0 +1,15 @@
+// Stand-in for the Godot engine (generated signatures, behaviour to write).
+using System;
+using System.Collections.Generic;
+
+namespace Godot;
+
+public class HttpClient : RefCounted
+{
+
+    public enum Method : long
+    {
+        Get = 0,
+        Post = 2,
+    }
+}

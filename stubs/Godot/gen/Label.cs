@@ -1,0 +1,13 @@
+// Stand-in for the Godot engine (generated signatures, behaviour to write).
+using System;
+using System.Collections.Generic;
+
+namespace Godot;
+
+public class Label : Control
+{
+    public TextServer.AutowrapMode AutowrapMode { get; set; }
+    public string Text { get; set; }
+    public string GetText() => throw new NotImplementedException();
+    public void SetText(string text) => throw new NotImplementedException();
+}

@@ -1,0 +1,9 @@
+// Stand-in for the Godot engine (generated signatures, behaviour to write).
+using System;
+using System.Collections.Generic;
+
+namespace Godot;
+
+public class NinePatchRect : Control
+{
+}

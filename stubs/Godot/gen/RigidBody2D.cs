@@ -1,0 +1,13 @@
+// Stand-in for the Godot engine (generated signatures, behaviour to write).
+using System;
+using System.Collections.Generic;
+
+namespace Godot;
+
+public class RigidBody2D : PhysicsBody2D
+{
+    public void ApplyCentralForce(Vector2 force) => throw new NotImplementedException();
+    public void ApplyCentralImpulse(Vector2? impulse = null) => throw new NotImplementedException();
+    public void SetAngularVelocity(float angularVelocity) => throw new NotImplementedException();
+    public void SetLinearVelocity(Vector2 linearVelocity) => throw new NotImplementedException();
+}

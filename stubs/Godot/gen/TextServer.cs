@@ -1,0 +1,14 @@
+// Stand-in for the Godot engine (generated signatures, behaviour to write).
+using System;
+using System.Collections.Generic;
+
+namespace Godot;
+
+public class TextServer : RefCounted
+{
+
+    public enum AutowrapMode : long
+    {
+        WordSmart = 3,
+    }
+}

@@ -1,0 +1,12 @@
+// Stand-in for the Godot engine (generated signatures, behaviour to write).
+using System;
+using System.Collections.Generic;
+
+namespace Godot;
+
+public class TextureRect : Control
+{
+    public Texture2D Texture { get; set; }
+    public Texture2D GetTexture() => throw new NotImplementedException();
+    public void SetTexture(Texture2D texture) => throw new NotImplementedException();
+}
