@@ -137,7 +137,7 @@ public partial class ApiHandler : Node
             OnVerifyCharacterNameRequestCompleted((HttpStatusCode)(int)responseCode, body, httpRequest, characterName);
         AddChild(httpRequest);
         // The token travels in the JSON body alongside the name.
-        var error = httpRequest.Request(_apiBaseUrl + "verify-character-name/{characterName}", _jsonHeader, HttpClient.Method.Post, JsonSerializer.Serialize(requestData));
+        var error = httpRequest.Request(_apiBaseUrl + ApiRoutes.VerifyCharacterName.Replace("{characterName}", characterName), _jsonHeader, HttpClient.Method.Post, JsonSerializer.Serialize(requestData));
         if (error != Error.Ok)
             Events.InvokeCharacterNameVerificationCompleted(false);
     }
@@ -332,10 +332,10 @@ public partial class ApiHandler : Node
         }
 
         var json = body.GetStringFromUtf8();
-        // A bare JSON true maps to New and false maps to Old. ServerOffline is reserved for
-        // transport or status failures.
+        // A bare JSON true maps to UpToDate and false maps to OutdatedClient. ServerOffline is
+        // reserved for transport or status failures.
         var isVersionAccepted = JsonSerializer.Deserialize<bool>(json);
-        Events.InvokeClientVersionVerificationCompleted(isVersionAccepted ? Global.ClientVersionCheckResponse.New : Global.ClientVersionCheckResponse.Old);
+        Events.InvokeClientVersionVerificationCompleted(isVersionAccepted ? Global.ClientVersionCheckResponse.UpToDate : Global.ClientVersionCheckResponse.OutdatedClient);
     }
 
     private static void OnAccountCharactersRequestCompleted(HttpStatusCode responseCode, byte[] body, HttpRequest httpRequest)

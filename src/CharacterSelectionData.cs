@@ -13,7 +13,7 @@ public partial class CharacterSelectionData
     /// Both dictionaries are nullable and not required, so a packed record may omit gear and
     /// cosmetics entirely; readers must handle null.
     /// </summary>
-    public Dictionary<CosmeticSlotType, (ItemIdentifier, CosmeticColor)>? Cosmetics;
+    public Dictionary<CosmeticSlotType, (ItemIdentifier Identifier, CosmeticColor Color)>? Cosmetics;
     public Dictionary<EquipmentSlotType, ItemIdentifier>? Equipment;
 
     public required EyeColor EyeColor;

@@ -61,7 +61,7 @@ public static class ContentValidator // this class currently checks implementati
         // REGIONS
         List<RegionIdentifier> nonImplementedRegions = [];
         IEnumerable<RegionIdentifier> allRegionIdentifiers = from i in (RegionIdentifier[])Enum.GetValues(typeof(RegionIdentifier))
-                                                             where i != RegionIdentifier.None
+                                                             where i != RegionIdentifier.Unknown
                                                              select i;
         foreach(RegionIdentifier regionIdentifier in allRegionIdentifiers)
         {

@@ -26,7 +26,7 @@ public partial class CosmeticSlot : PanelContainer
         if(inputEvent is InputEventMouseButton mouseButtonEvent 
         && (mouseButtonEvent.IsDoubleClick() || mouseButtonEvent.ButtonIndex == MouseButton.Right)
         && _cosmeticItem is not null)
-            Events.InvokePlayerCosmeticSlotCleared(_cosmeticSlotType);
+            Events.InvokePlayerCosmeticSlotCleared(_cosmeticSlotType, null);
     }
 
     public override Variant _GetDragData(Vector2 atPosition)

@@ -313,7 +313,7 @@ public partial class DialogPanel : TextureRect
 			return message.Replace("<name>", Global.CharacterName);
 
 		var textColor = isPlayerMessage ? PlayerTextColor : NpcDisplayHandler.GetNpcColorHex(_selectedNpcTemplate?.NpcIdentifier);
-		var speakerName = isPlayerMessage ? Global.CharacterName : NpcDisplayHandler.GetNpcName(_selectedNpcTemplate?.NpcIdentifier);
+		var speakerName = isPlayerMessage ? Global.CharacterName.ToString() : NpcDisplayHandler.GetNpcName(_selectedNpcTemplate?.NpcIdentifier);
 		// BBCode for the RichTextLabel, e.g. a player line "Hi" becomes "[color=#170029]<character
 		// name>:[/color] Hi".
 		return $"[color={textColor}]{speakerName}:[/color] {message.Replace("<name>", Global.CharacterName)}";

@@ -14,7 +14,7 @@ public partial class EnhancementPanelSlot : NinePatchRect
         // Only equipment dragged from the inventory or the equipment slots is accepted.
         if (data.AsGodotObject() is ItemDragData itemData
             && itemData.Item is EquipmentItem equipment
-            && (itemData.DragSource == DragSource.Inventory || itemData.DragSource == DragSource.Equipment))
+            && (itemData.DragSource == DragSource.Inventory || itemData.DragSource == DragSource.EquipmentPanel))
         {
             equipmentItem = equipment;
         }

@@ -46,7 +46,7 @@ public enum MapIdentifier { None = 0, Hub = -2, PlayerHouse = -1, AnUnfamiliarPl
 /// </summary>
 public enum MapInstanceType { None, Party }
 public enum MouthStyle { One, Two, Three, Four, Five, Six, Seven }
-public enum NpcIdentifier { ForestBaseCampGuide, ForestBaseCampMerchant, ForestBaseCampQuestBoard, CaveHideoutGuide, CaveHideoutMerchant, ForestBaseCampStorageChest, ForestBaseCampCosmeticsMerchant, CaveHideoutStorageChest, ForestBaseCampFurnitureMerchant, CaveQuestBoard, MountainQuestBoard, MountainBaseCampGuide, MountainBaseCampMerchant }
+public enum NpcIdentifier { ForestBaseCampGuide, ForestBaseCampMerchant, ForestBaseCampQuestBoard, CaveHideoutGuide, CaveHideoutMerchant, ForestBaseCampStorageChest, ForestBaseCampCosmeticsMerchant, CaveHideoutStorageChest, ForestBaseCampFurnitureMerchant, CaveQuestBoard, MountainQuestBoard, MountainBaseCampGuide, MountainBaseCampMerchant, CaveCosmeticsMerchant, MountainCosmeticsMerchant }
 public enum NpcType { Guide, StorageChest, GeneralMerchant, QuestBoard, CosmeticsMerchant, FurnitureMerchant }
 /// <summary>
 /// Values are fixed out of declaration order so a stored or sent number keeps its meaning; reorder
@@ -60,7 +60,7 @@ public enum Phase { One, Two, Three, Four, Five }
 /// needs an unused number, and the next free one is 17.
 /// </summary>
 public enum PlayerFaceAnimation { Neutral = 14, NeutralBlink = 15, Cast = 0, Charge = 1, Hurt = 13, Death = 2, Swing = 16, ExpressAngry = 9, ExpressAngryBlink = 10, ExpressBored = 3, ExpressCheerful = 4, ExpressDying = 7, ExpressUnsure = 12, ExpressExcited = 11, ExpressCrying = 5, ExpressCryingBlink = 6, ExpressHurt = 8 }
-public enum PlayerBodyAnimation { Cast, Charge, Climb, Crouch, Death, Hurt, Idle, Jump, Land, Run, Swim, Swing }
+public enum PlayerBodyAnimation { Cast, Charge, Climb, Crouch, Death, Hurt, Idle, Jump, Land, Run, Swim, Swing, Dash }
 public enum PlayerOrientation { Right, Left }
 public enum PortalDestinationType { Portal, SpawnMarker }
 public enum PlayerAction { EnterDungeon, Teleport }

@@ -71,7 +71,7 @@ public partial class EnvironmentCritters : Node2D
     #region Static Methods
     private static List<EnvironmentCritterIdentifier> GetCritterIdentifiersByMap(MapIdentifier mapIdentifier)
     {
-        return mapIdentifier is MapIdentifier.ForestCampsite or MapIdentifier.ForestClearing or MapIdentifier.HiddenSapForest
+        return mapIdentifier is MapIdentifier.ForestBaseCamp or MapIdentifier.AnUnfamiliarPlace or MapIdentifier.HiddenSapForest
             ? [EnvironmentCritterIdentifier.MagicWisp]
             : null;
     }

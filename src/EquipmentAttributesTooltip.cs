@@ -221,7 +221,7 @@ public partial class EquipmentAttributesTooltip : VBoxContainer
 
         // Unlike the stat rows, the bonus label is shown explicitly as well as hidden, so its
         // visibility always follows the current item.
-        if (equipmentAttributes.BonusEffect != BuffEffect.None)
+        if (equipmentAttributes.BonusEffect != StatModifier.None)
         {
             // The label text is built from the effect together with its min and max values, so the
             // range formatting here is left to ItemDisplayHandler.

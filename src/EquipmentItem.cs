@@ -24,6 +24,18 @@ public partial class EquipmentItem : Item
 	public readonly StatModifier BonusEffect;
 	public readonly double BonusEffectValue;
 
+	/// <summary>
+	/// The stats added by the enhancement slots: the sum of the slot values of each attribute.
+	/// </summary>
+	[MemoryPackIgnore] public int EnhancedLife => (int)GetEnhancedValue(StatModifier.MaxLifeFixed);
+	[MemoryPackIgnore] public int EnhancedMana => (int)GetEnhancedValue(StatModifier.MaxManaFixed);
+	[MemoryPackIgnore] public int EnhancedWisdom => (int)GetEnhancedValue(StatModifier.WisdomFixed);
+	[MemoryPackIgnore] public int EnhancedDexterity => (int)GetEnhancedValue(StatModifier.DexterityFixed);
+	[MemoryPackIgnore] public int EnhancedWillpower => (int)GetEnhancedValue(StatModifier.WillpowerFixed);
+	[MemoryPackIgnore] public int EnhancedMovementSpeed => (int)GetEnhancedValue(StatModifier.MovementSpeedFixed);
+	[MemoryPackIgnore] public double EnhancedCriticalChance => GetEnhancedValue(StatModifier.CriticalChanceFixed);
+	[MemoryPackIgnore] public double EnhancedDamageReductionIgnore => GetEnhancedValue(StatModifier.DamageReductionIgnoreFixed);
+
 	public EquipmentItem(ItemIdentifier identifier, bool isIndestructible, EquipmentType equipmentType, string uniqueIdentifier, int requiredLevel, List<EnhancementSlot> slots, int attack, double criticalChance, double damageReductionIgnore, int defense, int dexterity, int life, int mana, int movementSpeed, int willpower, int wisdom, StatModifier bonusEffect, double bonusEffectValue)
 	{
 		Identifier = identifier;
@@ -44,5 +56,14 @@ public partial class EquipmentItem : Item
 		Wisdom = wisdom;
 		BonusEffect = bonusEffect;
 		BonusEffectValue = bonusEffectValue;
+	}
+
+	private double GetEnhancedValue(StatModifier attribute)
+	{
+		double value = 0;
+		foreach (EnhancementSlot slot in Slots ?? [])
+			if (slot.Attribute == attribute) value += slot.Value;
+
+		return value;
 	}
 }

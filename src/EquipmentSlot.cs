@@ -28,7 +28,7 @@ public partial class EquipmentSlot : PanelContainer
 				ButtonIndex: MouseButton.Right
 			} && _equipmentItem != null)
 		{
-			Events.InvokePlayerEquipmentSlotCleared(_equipmentSlotType);
+			Events.InvokePlayerEquipmentSlotCleared(_equipmentSlotType, null);
 		}
 	}
 

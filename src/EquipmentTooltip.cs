@@ -137,7 +137,7 @@ public partial class EquipmentTooltip : VBoxContainer
             _damageReductionIgnoreValue?.SetText($"{item.DamageReductionIgnore + item.EnhancedDamageReductionIgnore}%");
         else
             _damageReductionIgnoreContainer?.Hide();
-        if (item.BonusEffect != BuffEffect.None)
+        if (item.BonusEffect != StatModifier.None)
         {
             _bonusEffectLabel?.SetText(ItemDisplayHandler.GetBuffEffectLabel(item.BonusEffect, item.BonusEffectValue));
             // Shown explicitly because a refresh can follow an earlier call that hid the label.

@@ -89,6 +89,7 @@ public static class Events
 
     public static event MerchantButtonPressedEventHandler MerchantButtonPressed;
     public static event MerchantPurchaseRequestedEventHandler MerchantPurchaseRequested;
+    public static event MerchantPremiumPurchaseRequestedEventHandler MerchantPremiumPurchaseRequested;
     public static event MinimapUpdatedEventHandler MinimapUpdated;
     public static event NewMapLoadedEventHandler NewMapLoaded;
     public static event NpcInteractionEndedEventHandler NpcInteractionEnded;
@@ -122,6 +123,7 @@ public static class Events
     public static event PlayerBestiaryEntryUpdatedEventHandler PlayerBestiaryEntryUpdated;
 
     public static event PlayerBestiaryInitializedEventHandler PlayerBestiaryInitialized;
+    public static event PlayerBestiaryUpdatedEventHandler PlayerBestiaryUpdated;
 
     public static event PlayerBuffAddedEventHandler PlayerBuffAdded;
     public static event PlayerBuffsClearedEventHandler PlayerBuffsCleared;
@@ -286,7 +288,7 @@ public static class Events
     /// The name travels with the result so a listener can match the reply to the name it asked
     /// about, whether the check succeeded or failed.
     /// </summary>
-    public static void InvokeCharacterNameVerificationCompleted(bool success, string characterName)
+    public static void InvokeCharacterNameVerificationCompleted(bool success, string characterName = null)
     {
         CharacterNameVerificationCompleted?.Invoke(success, characterName);
     }
@@ -535,6 +537,11 @@ public static class Events
         MerchantPurchaseRequested?.Invoke(merchantIdentifier, category, itemIdentifier, bundleQuantity, cosmeticColor);
     }
 
+    public static void InvokeMerchantPremiumPurchaseRequested(NpcIdentifier merchantIdentifier, MerchantInventoryCategory category, ItemIdentifier itemIdentifier, CosmeticColor cosmeticColor)
+    {
+        MerchantPremiumPurchaseRequested?.Invoke(merchantIdentifier, category, itemIdentifier, cosmeticColor);
+    }
+
     public static void InvokeMinimapUpdated(bool minimapVisible, Vector2 minimapPosition)
     {
         MinimapUpdated?.Invoke(minimapVisible, minimapPosition);
@@ -684,6 +691,11 @@ public static class Events
     public static void InvokePlayerBestiaryInitialized(System.Collections.Generic.Dictionary<EnemyIdentifier, int> bestiary)
     {
         PlayerBestiaryInitialized?.Invoke(bestiary);
+    }
+
+    public static void InvokePlayerBestiaryUpdated(System.Collections.Generic.Dictionary<EnemyIdentifier, int> bestiary)
+    {
+        PlayerBestiaryUpdated?.Invoke(bestiary);
     }
 
     /// <summary>

@@ -1,4 +1,4 @@
-public record struct FerroSpell2Attributes(int level) : IDelayableSpell {
+public record struct FerroSpell2Attributes(int level) : ISpellAttributes, IDelayableSpell {
 
     /// <summary>
     /// Level can be changed on a stored copy; Level mirrors it read-only.

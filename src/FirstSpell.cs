@@ -9,12 +9,12 @@ internal class FirstSpell : QuestTemplate
     public override RegionIdentifier Region => RegionIdentifier.Forest;
 
     /// <summary>
-    /// No MinimumLevel is set. The only condition given here is that AMageNow is listed as a
+    /// No MinimumLevel is set. The only condition given here is that NewArrival is listed as a
     /// prerequisite quest.
     /// </summary>
     protected override QuestPrerequisites Prerequisites => new QuestPrerequisites
     {
-        Quests = [QuestIdentifier.AMageNow]
+        Quests = [QuestIdentifier.NewArrival]
     };
 
     /// <summary>

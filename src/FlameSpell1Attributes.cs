@@ -1,6 +1,6 @@
 using Godot;
 
-public record struct FlameSpell1Attributes(int level) : IDelayableSpell, IStatusAfflictingSpell {
+public record struct FlameSpell1Attributes(int level) : ISpellAttributes, IDelayableSpell, IStatusAfflictingSpell {
     
     public int level{
         readonly get;

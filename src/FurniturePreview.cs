@@ -107,7 +107,7 @@ public partial class FurniturePreview : Sprite2D
 	{
 		switch (cosmeticType)
 		{
-			case CosmeticType.FurnitureGround or CosmeticType.FurnitureStanding or CosmeticType.FurnitureWall:
+			case CosmeticType.FurnitureGround or CosmeticType.FurnitureSurface or CosmeticType.FurnitureWall:
 				// Sprite is centered, so for a 64x32 texture the anchor sits at (32, 16), the
 				// bottom middle.
 				_areaAnchorCollision?.SetPosition(textureSize / 2); // Set anchor at bottom middle of the texture.

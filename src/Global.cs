@@ -144,7 +144,7 @@ public partial class Global : Node
     /// A resolution larger than the usable screen area is ignored and not saved. Otherwise the
     /// window is centred, e.g. usable 1920x1040 with 1280x720 gives position (320, 160).
     /// </summary>
-    public static void SetResolution(Vector2I resolution, bool save)
+    public static void SetResolution(Vector2I resolution, bool save = true)
     {
         Rect2I usableRect = DisplayServer.ScreenGetUsableRect();
         if (resolution.X > usableRect.Size.X || resolution.Y > usableRect.Size.Y)
@@ -161,7 +161,7 @@ public partial class Global : Node
         }
     }
 
-    public static void SetFullscreen(bool isFullscreen, bool save)
+    public static void SetFullscreen(bool isFullscreen = true, bool save = true)
     {
         DisplayServer.WindowSetMode(isFullscreen ? DisplayServer.WindowMode.ExclusiveFullscreen : DisplayServer.WindowMode.Windowed);
         if (save)
@@ -170,7 +170,7 @@ public partial class Global : Node
         }
     }
 
-    public static void SetVSyncMode(DisplayServer.VSyncMode vSyncMode, bool save)
+    public static void SetVSyncMode(DisplayServer.VSyncMode vSyncMode, bool save = true)
     {
         DisplayServer.WindowSetVsyncMode(vSyncMode);
         if (save)
@@ -179,7 +179,7 @@ public partial class Global : Node
         }
     }
 
-    public static void SetCameraSmoothing(float smoothing, bool save)
+    public static void SetCameraSmoothing(float smoothing, bool save = true)
     {
         Events.InvokeCameraSmoothingChanged(smoothing);
         if (save)
@@ -188,7 +188,7 @@ public partial class Global : Node
         }
     }
 
-    public static void SetMaxFps(int maxFps, bool save)
+    public static void SetMaxFps(int maxFps, bool save = true)
     {
         Engine.SetMaxFps(maxFps);
         if (save)
@@ -233,7 +233,7 @@ public partial class Global : Node
         return GetNodeOrNull<Player>(NodePaths.Player);
     }
 
-    public void SetDisplayMargin(int margin, bool save)
+    public void SetDisplayMargin(int margin, bool save = true)
     {
         Events.InvokeDisplayMarginChanged(margin);
         if (save)
@@ -257,7 +257,7 @@ public partial class Global : Node
         Settings.SaveChatCensored(censored);
     }
 
-    public void SetEnemyLifeVisible(bool visible, bool save)
+    public void SetEnemyLifeVisible(bool visible, bool save = true)
     {
         Events.InvokeEnemyLifeVisibleChanged(visible);
         if (save)
@@ -266,7 +266,7 @@ public partial class Global : Node
         }
     }
 
-    public void SetEnemyNamesVisible(bool visible, bool save)
+    public void SetEnemyNamesVisible(bool visible, bool save = true)
     {
         Events.InvokeEnemyNamesVisibleChanged(visible);
         if (save)
@@ -308,7 +308,7 @@ public partial class Global : Node
         AudioServer.SetBusEffectEnabled(ambientBusIndex, 0, false);
     }
 
-    public static void SetMouseCursorSize(Settings.MouseCursorSize size, bool save)
+    public static void SetMouseCursorSize(Settings.MouseCursorSize size, bool save = true)
     {
         CompressedTexture2D defaultCursor = GetCursorDefault(size);
         CompressedTexture2D interactCursor = GetCursorInteract(size);

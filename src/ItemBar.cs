@@ -233,7 +233,7 @@ public partial class ItemBar : GridContainer
 			Item item = ItemData.GenerateItem(itemBarSlotData.ItemIdentifier, amount, false, CosmeticColor.None);
 			if (item is null) continue;
 			// No effects play when the bar is refilled on load.
-			if (GetChild(i) is ItemBarSlot itemBarSlot) itemBarSlot?.SetItem(item, withFX: false);
+			if (GetChild(i) is ItemBarSlot itemBarSlot) itemBarSlot?.SetItem(item, save: false);
 		}
 	}
 }

@@ -4,24 +4,9 @@ public static class MerchantInventoryItems
     /// RequiredCurrency prices the whole bundle: 300 buys 10 potions, 30 each, while the return
     /// scroll costs 150 alone.
     /// </summary>
-    public static MerchantInventoryItem SmallLifePotion = new()
-    {
-        ItemIdentifier = ItemIdentifier.SmallLifePotion,
-        BundleSize = 10,
-        RequiredCurrency = 300,
-    };
+    public static MerchantInventoryItem SmallLifePotion = new(ItemIdentifier.SmallLifePotion, bundleSize: 10, requiredCurrency: 300);
 
-    public static MerchantInventoryItem SmallManaPotion = new()
-    {
-        ItemIdentifier = ItemIdentifier.SmallManaPotion,
-        BundleSize = 10,
-        RequiredCurrency = 300,
-    };
+    public static MerchantInventoryItem SmallManaPotion = new(ItemIdentifier.SmallManaPotion, bundleSize: 10, requiredCurrency: 300);
 
-    public static MerchantInventoryItem ReturnItem = new()
-    {
-        ItemIdentifier = ItemIdentifier.ReturnScroll,
-        BundleSize = 1,
-        RequiredCurrency = 150,
-    };
+    public static MerchantInventoryItem ReturnItem = new(ItemIdentifier.ReturnScroll, bundleSize: 1, requiredCurrency: 150);
 }

@@ -117,7 +117,7 @@ public partial class MerchantPanel : TextureRect
                     
                     // The boolean marks whether the player already owns the recipe. False here
                     // means the recipe can still be bought.
-                    merchantPanelItem.ConfigureItem(merchantIdentifier, category, item, false);
+                    merchantPanelItem.ConfigureItem(merchantIdentifier, category, item, false, false);
                 }
                 
                 foreach (var item in unpurchasableRecipes)
@@ -125,7 +125,7 @@ public partial class MerchantPanel : TextureRect
                     var merchantPanelItem = _merchantPanelItemScene.Instantiate<MerchantPanelItem>();
                     _inventoryContainer.AddChild(merchantPanelItem);
                     
-                    merchantPanelItem.ConfigureItem(merchantIdentifier, category, item, true);
+                    merchantPanelItem.ConfigureItem(merchantIdentifier, category, item, true, false);
                 }
             }
             else

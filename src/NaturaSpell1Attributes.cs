@@ -1,7 +1,7 @@
 /// <summary>
 /// Same numbers as the other single-target delayed spells; damage stays flat at every level.
 /// </summary>
-public record struct NaturaSpell1Attributes(int level) : IDelayableSpell {
+public record struct NaturaSpell1Attributes(int level) : ISpellAttributes, IDelayableSpell {
 
     public int level{
         readonly get;

@@ -1,4 +1,4 @@
-public record struct NaturaSpell2Attributes(int level) : IDelayableSpell {
+public record struct NaturaSpell2Attributes(int level) : ISpellAttributes, IDelayableSpell {
 
     /// <summary>
     /// Mutable so upgrades can change level in place; Level exposes it read-only.

@@ -66,6 +66,10 @@ public static class NpcData
                 return new MountainBaseCampMerchant();
             case NpcIdentifier.MountainQuestBoard:
                 return new MountainQuestBoard();
+            case NpcIdentifier.CaveCosmeticsMerchant:
+                return new CaveCosmeticsMerchant();
+            case NpcIdentifier.MountainCosmeticsMerchant:
+                return new MountainCosmeticsMerchant();
             default:
                 return null;
         }

@@ -152,7 +152,7 @@ public partial class NpcSprite : AnimatedSprite2D
 	#endregion
 
 	#region ui
-	public void SetIconsVisible(bool visible)
+	public void SetIconsVisible(bool visible = true)
 	{
 		_iconContainer?.SetVisible(visible);
 	}

@@ -70,7 +70,7 @@ public partial class PlacedFurnitureItem : Sprite2D
                 var furniturePlacementArea = _furniturePlacementAreaScene.Instantiate<FurniturePlacementArea>();
                 // The new area becomes a target the preview counts, letting items be placed on top
                 // of this one.
-                furniturePlacementArea.FurnitureAreaType = cosmeticType == CosmeticType.FurnitureGround ? FurnitureAreaType.StackableGround : FurnitureAreaType.Wall;
+                furniturePlacementArea.FurnitureAreaType = cosmeticType == CosmeticType.FurnitureGround ? FurnitureAreaType.Surface : FurnitureAreaType.Wall;
                 furniturePlacementArea.CosmeticType = cosmeticType;
 
                 (furniturePlacementArea.CollisionShape?.GetShape() as RectangleShape2D)?.SetSize(textureSize);

@@ -125,7 +125,7 @@ public partial class PlayerSprite : Node2D
 	/// <param name="bodyAnimation">The body animation frames</param>
 	/// <param name="isPlaying">Whether to play the animation</param>
 	/// <param name="displayCastEffect">Whether to display a cast effect before starting playback</param>
-	public void PlayBodyAnimation(PlayerBodyAnimation bodyAnimation, bool isPlaying, bool displayCastEffect = false)
+	public void PlayBodyAnimation(PlayerBodyAnimation bodyAnimation, bool isPlaying = true, bool displayCastEffect = false)
 	{
 		// Skips work only when both the animation and its play state match, so a pause or resume
 		// of the same animation still goes through.
@@ -212,7 +212,7 @@ public partial class PlayerSprite : Node2D
 			}
 	}
 
-	public void DisplayReaction(Reaction? reaction)
+	public void DisplayReaction(Reaction? reaction = null)
 	{
 		if (reaction is null)
 			_reactionSprite?.Hide();

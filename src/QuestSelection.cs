@@ -32,10 +32,10 @@ public partial class QuestSelection : Button
 		QuestState = questState;
 		InitiationVisualHelper = questTemplate.InitiationVisualHelper;
 		CompletionVisualHelper = questTemplate.CompletionVisualHelper;
-		// Any state other than Initiatable shows the completion messages and the completable icon.
+		// Any state other than Available shows the completion messages and the completable icon.
 		_dialog = questState switch
 		{
-			QuestState.Initiatable => questTemplate.InitiationMessages,
+			QuestState.Available => questTemplate.InitiationMessages,
 			_ => questTemplate.CompletionMessages
         };
         _index = questIndex;
@@ -43,7 +43,7 @@ public partial class QuestSelection : Button
 		Text = questTemplate.DisplayName;
         SetButtonIcon(questState switch
         {
-            QuestState.Initiatable => _questAvailableIcon,
+            QuestState.Available => _questAvailableIcon,
             _ => _questCompletableIcon
         });
     }

@@ -17,7 +17,8 @@ public partial class ReactiveSprite : Sprite2D
 
     public enum AudioType
     {
-        Crystal
+        Crystal,
+        None
     }
 
     public override void _Ready()

@@ -46,7 +46,7 @@ public partial class ReactiveSpriteArea : Area2D
 	{
 		switch (audioType)
 		{
-			case ReactiveSprite.AudioType.CrystalChime:
+			case ReactiveSprite.AudioType.Crystal:
 			{
 				List<AudioStreamWav> audioStreams = new(8);
 				// Eight slots match the eight loads. CacheMode.Reuse lets every crystal share the

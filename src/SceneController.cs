@@ -332,7 +332,7 @@ public partial class SceneController : CanvasLayer
         regionIdentifier switch
         {
             RegionIdentifier.Forest => _forestTransitionColor,
-            RegionIdentifier.Cave or RegionIdentifier.CaveBranch => _caveTransitionColor,
+            RegionIdentifier.Cave or RegionIdentifier.CaveDungeon => _caveTransitionColor,
             _ => _forestTransitionColor
         };
 }

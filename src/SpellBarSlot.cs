@@ -201,7 +201,7 @@ public partial class SpellBarSlot : Control
     /// </summary>
     /// <param name="spellIdentifier">The spell to display.</param>
     /// <param name="save">Whether to save the spell or not.</param>
-    public void SetSpell(SpellIdentifier spellIdentifier, bool save)
+    public void SetSpell(SpellIdentifier spellIdentifier, bool save = true)
     {
         // Setting the spell a slot already holds does nothing, and no SpellBarSlotUpdated event is
         // raised. Clearing an empty slot is also a no-op.

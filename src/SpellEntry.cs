@@ -63,8 +63,8 @@ public partial class SpellEntry : HBoxContainer
 	public void SetState(SpellEntryState spellEntryState)
 	{
 		_lockButton?.SetVisible(spellEntryState == SpellEntryState.Locked);
-		// Pending and Unlocked show the icon; every other state makes it transparent.
-		_symbol?.SetSelfModulate(spellEntryState is SpellEntryState.Pending or SpellEntryState.Unlocked ? Colors.White : Global.Transparent);
+		// Locked and Unlocked show the icon; every other state makes it transparent.
+		_symbol?.SetSelfModulate(spellEntryState is SpellEntryState.Locked or SpellEntryState.Unlocked ? Colors.White : Global.Transparent);
 		_spellLevelIncrementButton?.SetVisible(spellEntryState == SpellEntryState.Unlocked);
 		_draggable = spellEntryState == SpellEntryState.Unlocked;
 	}

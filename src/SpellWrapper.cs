@@ -35,9 +35,9 @@ public partial class SpellWrapper : HBoxContainer
 	{
 		_spellIdentifier = spellIdentifier;
 		_spellLevel = spellLevel;
-		_spellNameLabel?.SetText(SpellDisplayHandler.GetSpellName(spellIdentifier: spellIdentifier));
+		_spellNameLabel?.SetText(SpellDisplayHandler.GetDisplayName(spellIdentifier: spellIdentifier));
 		UpdateSpellLevel(spellLevel: spellLevel);
-		Texture2D spellSymbol = SpellDisplayHandler.GetSpellSymbol(spellIdentifier: spellIdentifier);
+		Texture2D spellSymbol = SpellDisplayHandler.GetIcon(spellIdentifier: spellIdentifier);
 		if (spellSymbol is not null) _spellSymbol?.SetTexture(texture: spellSymbol);
 	}
 	private void UpdateSpellLevel(int spellLevel) => _spellLevelLabel?.SetText(spellLevel.ToString());

@@ -26,6 +26,6 @@ public partial class SpiritLevelIcon : TextureRect
 		_unlocked = spiritLevel > iconIndex;
 		// A null level draws black; a set level shows locked icons with Global.Transparent.
 		if (!_spiritLevel.HasValue) SetSelfModulate(Colors.Black);
-		else SetSelfModulate(color: _unlocked ? Colors.White : Global.Transparent);
+		else SetSelfModulate(_unlocked ? Colors.White : Global.Transparent);
 	}
 }

@@ -59,7 +59,7 @@ public partial class StorageSlot : PanelContainer
 			// Stacks above one raise an event to choose a quantity instead of removing directly.
 			case ConsumableItem { Quantity: > 1 }:
 			case MiscellaneousItem { Quantity: > 1 }:
-				Events.InvokePlayerRemoveStorageItemInitiated(Index, _item);
+				Events.InvokePlayerRemoveStorageItemInitiated(Index, _item, null, null);
 				return;
 		}
 

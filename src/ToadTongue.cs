@@ -3,7 +3,7 @@ using Godot;
 public partial class ToadTongue : AnimatedSprite2D, IEnemyAnimatable
 {
     /// <summary>
-    /// Starts hidden; only the Attack case shows it, and OnAnimationFinished hides it again.
+    /// Starts hidden; only the AttackOne case shows it, and OnAnimationFinished hides it again.
     /// </summary>
     public override void _EnterTree() => Hide();
 
@@ -11,7 +11,7 @@ public partial class ToadTongue : AnimatedSprite2D, IEnemyAnimatable
     {
         switch (animation)
         {
-            case EnemyAnimation.Attack:
+            case EnemyAnimation.AttackOne:
                 Show();
                 Play(EnemyData.GetAnimationName(animation));
                 break;

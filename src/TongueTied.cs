@@ -33,8 +33,8 @@ internal class TongueTied : QuestTemplate
     /// </summary>
     public override List<QuestReward> CompletionRewards =>
     [
-        new QuestRewardItem(ItemIdentifier.SmallLifePotion, count: 15),
-        new QuestRewardItem(ItemIdentifier.SmallManaPotion, count: 15),
+        new QuestRewardItem(ItemIdentifier.SmallLifePotion, Quantity: 15),
+        new QuestRewardItem(ItemIdentifier.SmallManaPotion, Quantity: 15),
         new QuestRewardItemChoice([
             new QuestRewardItem(ItemIdentifier.SmallLifePotionCraftingRecipe),
             new QuestRewardItem(ItemIdentifier.SmallManaPotionCraftingRecipe),

@@ -30,8 +30,8 @@ public class UpToBat : QuestTemplate
     public override List<QuestReward> CompletionRewards =>
 	[
         new QuestRewardItemChoice([
-            new QuestRewardItem(ItemIdentifier.IronBar, count: 1),
-            new QuestRewardItem(ItemIdentifier.GoldBar, count: 1),
+            new QuestRewardItem(ItemIdentifier.IronBar, Quantity: 1),
+            new QuestRewardItem(ItemIdentifier.GoldBar, Quantity: 1),
         ]),
 	];
 

@@ -404,7 +404,7 @@ public partial class UserInterface : CanvasLayer
 
 	public void ProcessCraftingCompleted(bool success)
 	{
-		_soundEffectPlayer?.PlayEffect(success ? SoundEffectPlayer.EffectName.CraftingSuccess : SoundEffectPlayer.EffectName.CraftingFailure);
+		_soundEffectPlayer?.PlayEffect(success ? SoundEffectPlayer.EffectName.CraftingSuccess : SoundEffectPlayer.EffectName.Failure);
 		// Subscribers are notified whether crafting succeeded or failed.
 		CraftingCompleted?.Invoke();
 	}

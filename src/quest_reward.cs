@@ -32,7 +32,7 @@ public record QuestRewardCurrency(int Currency) : QuestReward {
 /// The cosmetic color of the item to give to the player.
 /// </param>
 [MemoryPackable]
-public partial record QuestRewardItem(ItemIdentifier ItemIdentifier, int Quantity, bool IsIndestructible = false, CosmeticColor CosmeticColor = CosmeticColor.None) : QuestReward {
+public partial record QuestRewardItem(ItemIdentifier ItemIdentifier, int Quantity = 1, bool IsIndestructible = false, CosmeticColor CosmeticColor = CosmeticColor.None) : QuestReward {
     /// <summary>
     /// Declaring a field with the parameter's name replaces the property the record would generate,
     /// so each value is a public readonly field set only by the constructor and still compared by

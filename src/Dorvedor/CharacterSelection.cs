@@ -45,7 +45,7 @@ public partial class CharacterSelection : Button
         _soundEffectPlayer ??= GetNode<SoundEffectPlayer>(NodePaths.SoundEffectPlayer);
 
         // Play the idle body animation.
-        _playerSpriteDisplay?.PlayBodyAnimation(PlayerBodyAnimation.Idle, alwaysPlay: true);
+        _playerSpriteDisplay?.PlayBodyAnimation(PlayerBodyAnimation.Idle, isPlaying: true);
     }
 
     /// <summary>
@@ -73,27 +73,27 @@ public partial class CharacterSelection : Button
         // With no equipment map the equipment sprites are left untouched; a missing slot is drawn
         // as ItemIdentifier.None.
         if (character.Equipment is not null)
-            _playerSpriteDisplay?.UpdateEquipmentSprites(headwear: character.Equipment.GetValueOrDefault(EquipmentSlotType.Headwear, ItemIdentifier.None),
-                top: character.Equipment.GetValueOrDefault(EquipmentSlotType.Top, ItemIdentifier.None),
-                bottom: character.Equipment.GetValueOrDefault(EquipmentSlotType.Bottom, ItemIdentifier.None),
-                weapon: character.Equipment.GetValueOrDefault(EquipmentSlotType.Weapon, ItemIdentifier.None),
-                gloves: character.Equipment.GetValueOrDefault(EquipmentSlotType.Gloves, ItemIdentifier.None),
-                shoes: character.Equipment.GetValueOrDefault(EquipmentSlotType.Shoes, ItemIdentifier.None));
+            _playerSpriteDisplay?.UpdateEquipmentSprites(headwearIdentifier: character.Equipment.GetValueOrDefault(EquipmentSlotType.Headwear, ItemIdentifier.None),
+                topIdentifier: character.Equipment.GetValueOrDefault(EquipmentSlotType.Top, ItemIdentifier.None),
+                bottomIdentifier: character.Equipment.GetValueOrDefault(EquipmentSlotType.Bottom, ItemIdentifier.None),
+                weaponIdentifier: character.Equipment.GetValueOrDefault(EquipmentSlotType.Weapon, ItemIdentifier.None),
+                glovesIdentifier: character.Equipment.GetValueOrDefault(EquipmentSlotType.Gloves, ItemIdentifier.None),
+                shoesIdentifier: character.Equipment.GetValueOrDefault(EquipmentSlotType.Shoes, ItemIdentifier.None));
 
         // Name style takes only the cosmetic's colour and particles only its identifier; the other
         // slots pass the whole entry or its default.
         if (character.Cosmetics is not null)
             _playerSpriteDisplay?.UpdateCosmeticSprites(
-                headwear: character.Cosmetics.GetValueOrDefault(CosmeticSlotType.Headwear),
-                accessoryOne: character.Cosmetics.GetValueOrDefault(CosmeticSlotType.AccessoryOne),
-                accessoryTwo: character.Cosmetics.GetValueOrDefault(CosmeticSlotType.AccessoryTwo),
-                top: character.Cosmetics.GetValueOrDefault(CosmeticSlotType.Top),
-                bottom: character.Cosmetics.GetValueOrDefault(CosmeticSlotType.Bottom),
-                shoes: character.Cosmetics.GetValueOrDefault(CosmeticSlotType.Shoes),
-                weapon: character.Cosmetics.GetValueOrDefault(CosmeticSlotType.Weapon),
-                gloves: character.Cosmetics.GetValueOrDefault(CosmeticSlotType.Gloves),
-                nameStyle: character.Cosmetics.TryGetValue(CosmeticSlotType.NameStyle, out var nameStyle) ? nameStyle.Color : CosmeticColor.None,
-                particles: character.Cosmetics.TryGetValue(CosmeticSlotType.Particles, out var particles) ? particles.Identifier : ItemIdentifier.None);
+                headwearData: character.Cosmetics.GetValueOrDefault(CosmeticSlotType.Headwear),
+                accessoryOneData: character.Cosmetics.GetValueOrDefault(CosmeticSlotType.AccessoryOne),
+                accessoryTwoData: character.Cosmetics.GetValueOrDefault(CosmeticSlotType.AccessoryTwo),
+                topData: character.Cosmetics.GetValueOrDefault(CosmeticSlotType.Top),
+                bottomData: character.Cosmetics.GetValueOrDefault(CosmeticSlotType.Bottom),
+                shoesData: character.Cosmetics.GetValueOrDefault(CosmeticSlotType.Shoes),
+                weaponData: character.Cosmetics.GetValueOrDefault(CosmeticSlotType.Weapon),
+                glovesData: character.Cosmetics.GetValueOrDefault(CosmeticSlotType.Gloves),
+                nameStyleCosmeticColor: character.Cosmetics.TryGetValue(CosmeticSlotType.NameStyle, out var nameStyle) ? nameStyle.Color : CosmeticColor.None,
+                particlesItemIdentifier: character.Cosmetics.TryGetValue(CosmeticSlotType.Particles, out var particles) ? particles.Identifier : ItemIdentifier.None);
 
         // Runs once after all parts are set, so the display is redrawn once rather than per part.
         _playerSpriteDisplay?.RefreshSpriteDisplay();

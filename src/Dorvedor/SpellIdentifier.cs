@@ -8,6 +8,10 @@ public enum SpellIdentifier
 	/// None stays 0 so an empty slot equals the default value.
 	/// </summary>
 	None = 0,
+	/// <summary>
+	/// A plain hit rather than a cast spell, so it is never released.
+	/// </summary>
+	Hit = 1,
 	EnergyBall = 100,
 	EnergyShield = 101,
 	EnergyStrike = 102,

@@ -20,6 +20,7 @@ public class Control : CanvasItem
     public virtual GodotObject _MakeCustomTooltip(string forText) => default;
     public void AcceptEvent() => throw new NotImplementedException();
     public void AddThemeConstantOverride(StringName name, int constant) => throw new NotImplementedException();
+    public Rect2 GetGlobalRect() => throw new NotImplementedException();
     public Vector2 GetPosition() => throw new NotImplementedException();
     public Rect2 GetRect() => throw new NotImplementedException();
     public bool HasFocus() => throw new NotImplementedException();

@@ -18,6 +18,12 @@ public static class Mathf
     public static int FloorToInt(double s) => throw new NotImplementedException();
     public static float Lerp(float from, float to, float weight) => throw new NotImplementedException();
     public static double Lerp(double from, double to, double weight) => throw new NotImplementedException();
+    public static int Max(int a, int b) => throw new NotImplementedException();
+    public static float Max(float a, float b) => throw new NotImplementedException();
+    public static double Max(double a, double b) => throw new NotImplementedException();
+    public static int Min(int a, int b) => throw new NotImplementedException();
+    public static float Min(float a, float b) => throw new NotImplementedException();
+    public static double Min(double a, double b) => throw new NotImplementedException();
     public static int RoundToInt(float s) => throw new NotImplementedException();
     public static int RoundToInt(double s) => throw new NotImplementedException();
     public static float Sin(float s) => throw new NotImplementedException();

@@ -7,4 +7,5 @@ namespace Godot;
 public struct Rect2
 {
     public Vector2 Size { get; set; }
+    public bool HasPoint(Vector2 point) => throw new NotImplementedException();
 }

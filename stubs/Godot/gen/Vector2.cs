@@ -16,6 +16,7 @@ public struct Vector2
     public static Vector2 Up => throw new NotImplementedException();
     public static Vector2 Zero => throw new NotImplementedException();
     public float Angle() => throw new NotImplementedException();
+    public void Deconstruct(out float x, out float y) => throw new NotImplementedException();
     public Vector2 DirectionTo(Vector2 to) => throw new NotImplementedException();
     public float DistanceSquaredTo(Vector2 to) => throw new NotImplementedException();
     public float DistanceTo(Vector2 to) => throw new NotImplementedException();
