@@ -49,7 +49,7 @@ public partial class FogWater : MeshInstance3D
 			// Wrap UV offset to prevent precision issues
 			if (_uvOffset >= 1.0f)
 			{
-				_uvOffset = Mathf.Fmod(_uvOffset, 1.0f);
+				_uvOffset = Mathf.PosMod(_uvOffset, 1.0f);
 			}
 			UpdateUVOffset();
 		}
@@ -80,7 +80,7 @@ public partial class FogWater : MeshInstance3D
 		_uvOffset += IncrementSize;
 		if (_uvOffset >= 1.0f)
 		{
-			_uvOffset = Mathf.Fmod(_uvOffset, 1.0f);
+			_uvOffset = Mathf.PosMod(_uvOffset, 1.0f);
 		}
 		UpdateUVOffset();
 	}

@@ -294,7 +294,7 @@ public partial class Global : Node
         // the player is dead.
         AudioEffectLowPassFilter lowPassFilter = new()
         {
-            Cutoff = SoundEffectMaxDistance
+            CutoffHz = SoundEffectMaxDistance
         };
 
         int musicBusIndex = AudioServer.GetBusIndex(General.BackgroundMusicBusName);

@@ -257,7 +257,7 @@ public partial class MerchantPanelPremiumItem : VBoxContainer
 		var cosmeticInventoryTooltip = _cosmeticInventoryTooltipScene.Instantiate<CosmeticInventoryTooltip>();
 		var player = GetNode<Player>(NodePaths.Player);
 		// Null sprite data is passed through when the player has no sprite or display.
-		cosmeticInventoryTooltip.SetPreviewData(player.Sprite?.Display?.GetSpriteData(), _itemIdentifier, _selectedCosmeticColor, cosmeticType);
+		cosmeticInventoryTooltip.SetPreviewData(player.Sprite?.Display?.SpriteData, _itemIdentifier, _selectedCosmeticColor, cosmeticType);
 		return cosmeticInventoryTooltip;
 	}
 }

@@ -107,7 +107,7 @@ public partial class QuestTracker : DraggableControl
 
     private void UpdatePartyQuestObjectives(List<QuestObjective> objectives)
     {
-        _partyQuestObjectivesContainer?.DisplayQuestObjectives(objectives, QuestState.Active);
+        if (_partyQuestObjectivesContainer != null) QuestDisplayHandler.DisplayQuestObjectives(_partyQuestObjectivesContainer, objectives, QuestState.Active, false);
 
         // All on an empty list is true, so a party quest with no objectives shows the checkmark.
         var isPartyComplete = objectives.All(o => o.Completed);

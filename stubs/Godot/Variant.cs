@@ -17,6 +17,8 @@ public readonly struct Variant
 
     public GodotObject AsGodotObject() => _value as GodotObject;
 
+    public int AsInt32() => As<int>();
+
     public long AsInt64() => As<long>();
 
     public T As<[MustBeVariant] T>() => (T)Convert(_value, typeof(T));
@@ -35,6 +37,7 @@ public readonly struct Variant
         if (type.IsInstanceOfType(value)) return value;
 
         System.Type target = System.Nullable.GetUnderlyingType(type) ?? type;
+        if (target == typeof(ulong) && value is long signed) return unchecked((ulong)signed);
         if (target.IsEnum) return System.Enum.ToObject(target, System.Convert.ToInt64(value));
         if (target == typeof(string) || target == typeof(StringName) || target == typeof(NodePath))
         {
@@ -59,6 +62,7 @@ public readonly struct Variant
     public static implicit operator Variant(bool from) => new(from);
     public static implicit operator Variant(int from) => new((long)from);
     public static implicit operator Variant(long from) => new(from);
+    public static implicit operator Variant(uint from) => new((long)from);
     public static implicit operator Variant(ulong from) => new(from);
     public static implicit operator Variant(float from) => new((double)from);
     public static implicit operator Variant(double from) => new(from);
@@ -68,6 +72,10 @@ public readonly struct Variant
     public static implicit operator Variant(Vector2 from) => new(from);
     public static implicit operator Variant(Vector2I from) => new(from);
     public static implicit operator Variant(Color from) => new(from);
+    public static implicit operator Variant(Transform2D from) => new(from);
     public static implicit operator Variant(byte[] from) => new(from);
     public static implicit operator Variant(GodotObject from) => new(from);
+
+    public static explicit operator string(Variant from) => from.As<string>();
+    public static explicit operator long(Variant from) => from.As<long>();
 }

@@ -6,6 +6,7 @@ namespace Godot;
 
 public class Area2D : CollisionObject2D
 {
+    public bool Monitoring { get; set; }
     public Godot.Collections.Array<Area2D> GetOverlappingAreas() => throw new NotImplementedException();
-    public void SetMonitoring(bool enable) => throw new NotImplementedException();
+    public void SetMonitoring(bool enable) => Monitoring = enable;
 }

@@ -6,4 +6,5 @@ namespace Godot;
 
 public class AudioEffectFilter : AudioEffect
 {
+    public float CutoffHz { get; set; }
 }

@@ -8,12 +8,13 @@ public class AudioStreamPlayer2D : Node2D
 {
     public StringName Bus { get; set; }
     public float MaxDistance { get; set; }
+    public float PitchScale { get; set; }
     public AudioStream Stream { get; set; }
     public AudioStreamPlayback GetStreamPlayback() => throw new NotImplementedException();
     public void Play(float fromPosition = 0f) => throw new NotImplementedException();
-    public void SetBus(StringName bus) => throw new NotImplementedException();
-    public void SetMaxDistance(float pixels) => throw new NotImplementedException();
-    public void SetPitchScale(float pitchScale) => throw new NotImplementedException();
-    public void SetStream(AudioStream stream) => throw new NotImplementedException();
+    public void SetBus(StringName bus) => Bus = bus;
+    public void SetMaxDistance(float pixels) => MaxDistance = pixels;
+    public void SetPitchScale(float pitchScale) => PitchScale = pitchScale;
+    public void SetStream(AudioStream stream) => Stream = stream;
     public void Stop() => throw new NotImplementedException();
 }

@@ -9,7 +9,7 @@ public class AudioStreamRandomizer : AudioStream
     public AudioStreamRandomizer.PlaybackModeEnum PlaybackMode { get; set; }
     public float RandomPitch { get; set; }
     public void AddStream(int index, AudioStream stream, float weight = 1f) => throw new NotImplementedException();
-    public void SetRandomPitch(float scale) => throw new NotImplementedException();
+    public void SetRandomPitch(float scale) => RandomPitch = scale;
 
     public enum PlaybackModeEnum : long
     {

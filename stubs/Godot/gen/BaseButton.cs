@@ -8,8 +8,8 @@ public class BaseButton : Control
 {
     public event Action Pressed;
     public bool Disabled { get; set; }
-    public bool IsDisabled() => throw new NotImplementedException();
+    public bool IsDisabled() => Disabled;
     public bool IsPressed() => throw new NotImplementedException();
-    public void SetDisabled(bool disabled) => throw new NotImplementedException();
+    public void SetDisabled(bool disabled) => Disabled = disabled;
     public void SetPressedNoSignal(bool pressed) => throw new NotImplementedException();
 }

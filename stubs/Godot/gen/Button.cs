@@ -8,5 +8,5 @@ public class Button : BaseButton
 {
     public string Text { get; set; }
     public void SetButtonIcon(Texture2D texture) => throw new NotImplementedException();
-    public void SetText(string text) => throw new NotImplementedException();
+    public void SetText(string text) => Text = text;
 }

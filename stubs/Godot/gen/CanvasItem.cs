@@ -11,17 +11,22 @@ public class CanvasItem : Node
     public Color SelfModulate { get; set; }
     public bool Visible { get; set; }
     public bool YSortEnabled { get; set; }
+    public bool ZAsRelative { get; set; }
     public int ZIndex { get; set; }
     public void ForceUpdateTransform() => throw new NotImplementedException();
     public Vector2 GetGlobalMousePosition() => throw new NotImplementedException();
-    public Color GetSelfModulate() => throw new NotImplementedException();
+    public Color GetSelfModulate() => SelfModulate;
     public void Hide() => throw new NotImplementedException();
-    public bool IsVisible() => throw new NotImplementedException();
-    public void SetModulate(Color modulate) => throw new NotImplementedException();
-    public void SetSelfModulate(Color selfModulate) => throw new NotImplementedException();
-    public void SetVisible(bool visible) => throw new NotImplementedException();
-    public void SetYSortEnabled(bool enabled) => throw new NotImplementedException();
-    public void SetZAsRelative(bool enable) => throw new NotImplementedException();
-    public void SetZIndex(int zIndex) => throw new NotImplementedException();
+    public bool IsVisible() => Visible;
+    public void SetModulate(Color modulate) => Modulate = modulate;
+    public void SetSelfModulate(Color selfModulate) => SelfModulate = selfModulate;
+    public void SetVisible(bool visible) => Visible = visible;
+    public void SetYSortEnabled(bool enabled) => YSortEnabled = enabled;
+    public void SetZAsRelative(bool enable) => ZAsRelative = enable;
+    public void SetZIndex(int zIndex) => ZIndex = zIndex;
     public void Show() => throw new NotImplementedException();
+
+    public new class PropertyName : Node.PropertyName
+    {
+    }
 }

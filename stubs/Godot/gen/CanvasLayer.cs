@@ -7,7 +7,8 @@ namespace Godot;
 public class CanvasLayer : Node
 {
     public int Layer { get; set; }
+    public bool Visible { get; set; }
     public void Hide() => throw new NotImplementedException();
-    public bool IsVisible() => throw new NotImplementedException();
+    public bool IsVisible() => Visible;
     public void Show() => throw new NotImplementedException();
 }

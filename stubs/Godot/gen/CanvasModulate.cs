@@ -6,5 +6,6 @@ namespace Godot;
 
 public class CanvasModulate : Node2D
 {
-    public void SetColor(Color color) => throw new NotImplementedException();
+    public Color Color { get; set; }
+    public void SetColor(Color color) => Color = color;
 }

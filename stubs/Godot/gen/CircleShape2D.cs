@@ -7,5 +7,5 @@ namespace Godot;
 public class CircleShape2D : Shape2D
 {
     public float Radius { get; set; }
-    public void SetRadius(float radius) => throw new NotImplementedException();
+    public void SetRadius(float radius) => Radius = radius;
 }

@@ -7,10 +7,11 @@ namespace Godot;
 public class CollisionObject2D : Node2D
 {
     public uint CollisionLayer { get; set; }
+    public uint CollisionMask { get; set; }
     public CollisionObject2D.DisableModeEnum DisableMode { get; set; }
-    public uint GetCollisionMask() => throw new NotImplementedException();
+    public uint GetCollisionMask() => CollisionMask;
     public Rid GetRid() => throw new NotImplementedException();
-    public void SetCollisionMask(uint mask) => throw new NotImplementedException();
+    public void SetCollisionMask(uint mask) => CollisionMask = mask;
     public void SetCollisionMaskValue(int layerNumber, bool value) => throw new NotImplementedException();
 
     public enum DisableModeEnum : long

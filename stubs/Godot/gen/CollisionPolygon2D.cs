@@ -6,5 +6,6 @@ namespace Godot;
 
 public class CollisionPolygon2D : Node2D
 {
-    public Vector2[] GetPolygon() => throw new NotImplementedException();
+    public Vector2[] Polygon { get; set; }
+    public Vector2[] GetPolygon() => Polygon;
 }

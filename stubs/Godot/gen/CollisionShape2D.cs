@@ -7,6 +7,6 @@ namespace Godot;
 public class CollisionShape2D : Node2D
 {
     public Shape2D Shape { get; set; }
-    public Shape2D GetShape() => throw new NotImplementedException();
-    public void SetShape(Shape2D shape) => throw new NotImplementedException();
+    public Shape2D GetShape() => Shape;
+    public void SetShape(Shape2D shape) => Shape = shape;
 }

@@ -6,5 +6,6 @@ namespace Godot;
 
 public class ColorRect : Control
 {
-    public void SetColor(Color color) => throw new NotImplementedException();
+    public Color Color { get; set; }
+    public void SetColor(Color color) => Color = color;
 }

@@ -6,7 +6,8 @@ namespace Godot;
 
 public class Curve2D : Resource
 {
+    public int PointCount { get; set; }
     public float GetBakedLength() => throw new NotImplementedException();
-    public int GetPointCount() => throw new NotImplementedException();
+    public int GetPointCount() => PointCount;
     public Vector2 GetPointPosition(int idx) => throw new NotImplementedException();
 }

@@ -6,5 +6,6 @@ namespace Godot;
 
 public static class Engine
 {
-    public static void SetMaxFps(int maxFps) => throw new NotImplementedException();
+    public static int MaxFps { get; set; }
+    public static void SetMaxFps(int maxFps) => MaxFps = maxFps;
 }

@@ -9,6 +9,7 @@ public class GpuParticles2D : Node2D
     public bool Emitting { get; set; }
     public double Lifetime { get; set; }
     public Material ProcessMaterial { get; set; }
-    public void SetEmitting(bool emitting) => throw new NotImplementedException();
-    public void SetTexture(Texture2D texture) => throw new NotImplementedException();
+    public Texture2D Texture { get; set; }
+    public void SetEmitting(bool emitting) => Emitting = emitting;
+    public void SetTexture(Texture2D texture) => Texture = texture;
 }

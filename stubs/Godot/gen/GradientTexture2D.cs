@@ -6,5 +6,6 @@ namespace Godot;
 
 public class GradientTexture2D : Texture2D
 {
-    public void SetGradient(Gradient gradient) => throw new NotImplementedException();
+    public Gradient Gradient { get; set; }
+    public void SetGradient(Gradient gradient) => Gradient = gradient;
 }

@@ -8,6 +8,6 @@ public class Label : Control
 {
     public TextServer.AutowrapMode AutowrapMode { get; set; }
     public string Text { get; set; }
-    public string GetText() => throw new NotImplementedException();
-    public void SetText(string text) => throw new NotImplementedException();
+    public string GetText() => Text;
+    public void SetText(string text) => Text = text;
 }

@@ -7,5 +7,5 @@ namespace Godot;
 public class Light2D : Node2D
 {
     public float Energy { get; set; }
-    public void SetEnergy(float energy) => throw new NotImplementedException();
+    public void SetEnergy(float energy) => Energy = energy;
 }

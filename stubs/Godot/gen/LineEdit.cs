@@ -7,12 +7,15 @@ namespace Godot;
 public class LineEdit : Control
 {
     public int CaretColumn { get; set; }
+    public bool Editable { get; set; }
+    public int MaxLength { get; set; }
+    public bool Secret { get; set; }
     public string Text { get; set; }
     public void Clear() => throw new NotImplementedException();
-    public string GetText() => throw new NotImplementedException();
-    public void SetCaretColumn(int position) => throw new NotImplementedException();
-    public void SetEditable(bool enabled) => throw new NotImplementedException();
-    public void SetMaxLength(int chars) => throw new NotImplementedException();
-    public void SetSecret(bool enabled) => throw new NotImplementedException();
-    public void SetText(string text) => throw new NotImplementedException();
+    public string GetText() => Text;
+    public void SetCaretColumn(int position) => CaretColumn = position;
+    public void SetEditable(bool enabled) => Editable = enabled;
+    public void SetMaxLength(int chars) => MaxLength = chars;
+    public void SetSecret(bool enabled) => Secret = enabled;
+    public void SetText(string text) => Text = text;
 }

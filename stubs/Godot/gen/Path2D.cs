@@ -6,5 +6,6 @@ namespace Godot;
 
 public class Path2D : Node2D
 {
-    public Curve2D GetCurve() => throw new NotImplementedException();
+    public Curve2D Curve { get; set; }
+    public Curve2D GetCurve() => Curve;
 }

@@ -7,5 +7,6 @@ namespace Godot;
 public class PathFollow2D : Node2D
 {
     public float Progress { get; set; }
-    public float GetProgressRatio() => throw new NotImplementedException();
+    public float ProgressRatio { get; set; }
+    public float GetProgressRatio() => ProgressRatio;
 }

@@ -6,7 +6,9 @@ namespace Godot;
 
 public class Polygon2D : Node2D
 {
-    public void SetColor(Color color) => throw new NotImplementedException();
-    public void SetPolygon(Vector2[] polygon) => throw new NotImplementedException();
+    public Color Color { get; set; }
+    public Vector2[] Polygon { get; set; }
+    public void SetColor(Color color) => Color = color;
+    public void SetPolygon(Vector2[] polygon) => Polygon = polygon;
     public void SetPolygon(ReadOnlySpan<Vector2> polygon) => throw new NotImplementedException();
 }

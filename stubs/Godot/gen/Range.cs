@@ -12,8 +12,8 @@ public class Range : Control
     public double Step { get; set; }
     public double Value { get; set; }
     public void SetMax(double maximum) => throw new NotImplementedException();
-    public void SetStep(double step) => throw new NotImplementedException();
-    public void SetValue(double value) => throw new NotImplementedException();
+    public void SetStep(double step) => Step = step;
+    public void SetValue(double value) => Value = value;
     public void SetValueNoSignal(double value) => throw new NotImplementedException();
 
     public delegate void ValueChangedEventHandler(double value);

@@ -12,5 +12,5 @@ public class RayCast2D : Node2D
     public Vector2 GetCollisionNormal() => throw new NotImplementedException();
     public Vector2 GetCollisionPoint() => throw new NotImplementedException();
     public bool IsColliding() => throw new NotImplementedException();
-    public void SetTargetPosition(Vector2 localPoint) => throw new NotImplementedException();
+    public void SetTargetPosition(Vector2 localPoint) => TargetPosition = localPoint;
 }

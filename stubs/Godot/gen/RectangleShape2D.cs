@@ -7,5 +7,5 @@ namespace Godot;
 public class RectangleShape2D : Shape2D
 {
     public Vector2 Size { get; set; }
-    public void SetSize(Vector2 size) => throw new NotImplementedException();
+    public void SetSize(Vector2 size) => Size = size;
 }

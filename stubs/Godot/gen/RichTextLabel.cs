@@ -6,6 +6,7 @@ namespace Godot;
 
 public class RichTextLabel : Control
 {
+    public string Text { get; set; }
     public void AddText(string text) => throw new NotImplementedException();
     public void AppendText(string bbcode) => throw new NotImplementedException();
     public int GetParagraphCount() => throw new NotImplementedException();
@@ -20,7 +21,7 @@ public class RichTextLabel : Control
     public bool RemoveParagraph(int paragraph) => throw new NotImplementedException();
     public void ScrollToLine(int line) => throw new NotImplementedException();
     public void ScrollToParagraph(int paragraph) => throw new NotImplementedException();
-    public void SetText(string text) => throw new NotImplementedException();
+    public void SetText(string text) => Text = text;
 
     public enum MetaUnderline : long
     {

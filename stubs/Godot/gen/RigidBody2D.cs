@@ -6,8 +6,10 @@ namespace Godot;
 
 public class RigidBody2D : PhysicsBody2D
 {
+    public float AngularVelocity { get; set; }
+    public Vector2 LinearVelocity { get; set; }
     public void ApplyCentralForce(Vector2 force) => throw new NotImplementedException();
     public void ApplyCentralImpulse(Vector2? impulse = null) => throw new NotImplementedException();
-    public void SetAngularVelocity(float angularVelocity) => throw new NotImplementedException();
-    public void SetLinearVelocity(Vector2 linearVelocity) => throw new NotImplementedException();
+    public void SetAngularVelocity(float angularVelocity) => AngularVelocity = angularVelocity;
+    public void SetLinearVelocity(Vector2 linearVelocity) => LinearVelocity = linearVelocity;
 }

@@ -6,9 +6,11 @@ namespace Godot;
 
 public class Sprite2D : Node2D
 {
+    public bool FlipH { get; set; }
+    public Vector2 Offset { get; set; }
     public Texture2D Texture { get; set; }
-    public Texture2D GetTexture() => throw new NotImplementedException();
-    public void SetFlipH(bool flipH) => throw new NotImplementedException();
-    public void SetOffset(Vector2 offset) => throw new NotImplementedException();
-    public void SetTexture(Texture2D texture) => throw new NotImplementedException();
+    public Texture2D GetTexture() => Texture;
+    public void SetFlipH(bool flipH) => FlipH = flipH;
+    public void SetOffset(Vector2 offset) => Offset = offset;
+    public void SetTexture(Texture2D texture) => Texture = texture;
 }

@@ -7,6 +7,6 @@ namespace Godot;
 public class TextureRect : Control
 {
     public Texture2D Texture { get; set; }
-    public Texture2D GetTexture() => throw new NotImplementedException();
-    public void SetTexture(Texture2D texture) => throw new NotImplementedException();
+    public Texture2D GetTexture() => Texture;
+    public void SetTexture(Texture2D texture) => Texture = texture;
 }

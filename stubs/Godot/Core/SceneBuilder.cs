@@ -1,0 +1,224 @@
+// Stand-in for the Godot engine: what stands in place of scene files, which are not written. A
+// scene's root is made from the asked type, or from the class named like the file
+// (character_selection_screen.tscn -> CharacterSelectionScreen) where that class fits, else a plain
+// node; it is named after its class. Each [Export] member of a node type gets a new child of that
+// type, named after the member (_signInMenu -> SignInMenu), and so on down; a member of one of the
+// game's own types refers instead to an ancestor of that type, or to a node of that type already
+// made elsewhere in the scene. Resource exports get blank placeholders. Handlers named by Godot's
+// convention, On<NodeName><Signal>, are connected to that node's signal (the node itself where
+// the node name is empty), making the node where the scene has none.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace Godot;
+
+internal static class SceneBuilder
+{
+    private const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+    private const int MaxDepth = 12;
+
+    private static readonly Assembly _engine = typeof(Node).Assembly;
+
+    /// <summary>Makes the root of the scene at path, of the asked type or the file's class.</summary>
+    internal static Node Instantiate(string path, Type requested)
+    {
+        requested ??= typeof(Node);
+        var fileClass = path == null ? null : FindClass(GodotObject.ToPascalCase(System.IO.Path.GetFileNameWithoutExtension(path)));
+        var type = fileClass != null && requested.IsAssignableFrom(fileClass) ? fileClass : requested;
+        if (type.IsAbstract || !typeof(Node).IsAssignableFrom(type)) type = typeof(Node);
+
+        var root = (Node)Activator.CreateInstance(type, true)!;
+        root.IsSceneRoot = true;
+        root.Name = type.Name;
+        Fill(root, root, [], 0);
+        return root;
+    }
+
+    /// <summary>Makes the node that a GetNode&lt;T&gt; of a missing relative path expects, with any nodes on the way.</summary>
+    internal static Node MakeMissing(Node from, NodePath path, Type type)
+    {
+        var text = path?.NodePart ?? string.Empty;
+        if (text.Length == 0 || text.StartsWith('/') || type.IsAbstract || !typeof(Node).IsAssignableFrom(type)) return null;
+
+        var owner = from.IsSceneRoot ? from : from.SceneOwner ?? from;
+        var current = from;
+        var segments = text.Split('/', StringSplitOptions.RemoveEmptyEntries);
+        for (var i = 0; i < segments.Length; i++)
+        {
+            var segment = segments[i];
+            if (segment == ".") continue;
+            if (segment == "..")
+            {
+                current = current.ParentNode;
+                if (current == null) return null;
+                continue;
+            }
+
+            var unique = segment.StartsWith('%');
+            var name = unique ? segment[1..] : segment;
+            var next = unique ? current.FindUnique(name) : current.Children.FirstOrDefault(c => c.Name == name);
+            if (next == null)
+            {
+                next = i == segments.Length - 1 ? Make(type, owner) : new Node();
+                next.Name = name;
+                next.SceneOwner = owner;
+                (unique ? owner : current).AddChild(next);
+            }
+
+            current = next;
+        }
+
+        return type.IsInstanceOfType(current) ? current : null;
+    }
+
+    private static Node Make(Type type, Node owner)
+    {
+        var node = (Node)Activator.CreateInstance(type, true)!;
+        Fill(node, owner, [], 0);
+        return node;
+    }
+
+    private static void Fill(Node node, Node owner, List<Node> ancestors, int depth)
+    {
+        var chain = new List<Node>(ancestors) { node };
+        var own = new List<Node>();
+
+        foreach (var (member, type, set) in Exports(node.GetType()))
+        {
+            if (typeof(Node).IsAssignableFrom(type))
+            {
+                if (depth >= MaxDepth) continue;
+
+                var existing = type.Assembly != _engine
+                    ? ancestors.LastOrDefault(type.IsInstanceOfType) ?? FindInScene(owner, type, own)
+                    : null;
+                if (existing != null)
+                {
+                    set(node, existing);
+                    continue;
+                }
+
+                if (type.IsAbstract || chain.Any(a => a.GetType() == type)) continue;
+
+                var child = (Node)Activator.CreateInstance(type, true)!;
+                child.Name = GodotObject.ToPascalCase(member.TrimStart('_'));
+                child.SceneOwner = owner;
+                node.AddChild(child);
+                own.Add(child);
+                set(node, child);
+                Fill(child, owner, chain, depth + 1);
+            }
+            else if (typeof(Resource).IsAssignableFrom(type) && !type.IsAbstract)
+            {
+                set(node, Activator.CreateInstance(type, true));
+            }
+        }
+
+        ConnectHandlers(node, owner);
+    }
+
+    /// <summary>A node of the type made earlier in the scene, other than the node's own new children.</summary>
+    private static Node FindInScene(Node root, Type type, List<Node> own)
+    {
+        if (type.IsInstanceOfType(root) && !own.Contains(root)) return root;
+
+        foreach (var child in root.Children)
+        {
+            var found = FindInScene(child, type, own);
+            if (found != null) return found;
+        }
+
+        return null;
+    }
+
+    private static IEnumerable<(string Name, Type Type, Action<object, object> Set)> Exports(Type type)
+    {
+        var types = new List<Type>();
+        for (var t = type; t != null && t.Assembly != _engine; t = t.BaseType) types.Insert(0, t);
+
+        foreach (var t in types)
+        {
+            foreach (var field in t.GetFields(Members).Where(f => f.IsDefined(typeof(ExportAttribute))))
+                yield return (field.Name, field.FieldType, field.SetValue);
+
+            foreach (var property in t.GetProperties(Members).Where(p => p.IsDefined(typeof(ExportAttribute)) && p.SetMethod != null))
+                yield return (property.Name, property.PropertyType, property.SetValue);
+        }
+    }
+
+    /// <summary>Connects On&lt;NodeName&gt;&lt;Signal&gt; handlers of a node to the signals they name.</summary>
+    private static void ConnectHandlers(Node node, Node owner)
+    {
+        var methods = new List<MethodInfo>();
+        for (var t = node.GetType(); t != null && t.Assembly != _engine; t = t.BaseType)
+            methods.AddRange(t.GetMethods(Members | BindingFlags.Static).Where(m => m.Name.StartsWith("On") && m.Name.Length > 2));
+
+        foreach (var method in methods)
+        {
+            var rest = method.Name[2..];
+            foreach (var signal in Signals.Keys.Where(rest.EndsWith).OrderByDescending(s => s.Length))
+            {
+                var nodeName = rest[..^signal.Length];
+                var source = nodeName.Length == 0 ? node : Node.FindDescendant(node, nodeName);
+                var sourceType = source?.GetType() ?? Signals[signal].FirstOrDefault(t => Compatible(t.GetEvent(signal), method));
+                var evt = sourceType?.GetEvent(signal, BindingFlags.Instance | BindingFlags.Public);
+                if (evt == null || !Compatible(evt, method)) continue;
+
+                if (source == null)
+                {
+                    source = (Node)Activator.CreateInstance(sourceType, true)!;
+                    source.Name = nodeName;
+                    source.SceneOwner = owner;
+                    node.AddChild(source);
+                }
+
+                evt.AddEventHandler(source, method.IsStatic ? Delegate.CreateDelegate(evt.EventHandlerType!, method) : Delegate.CreateDelegate(evt.EventHandlerType!, node, method));
+                break;
+            }
+        }
+    }
+
+    private static bool Compatible(EventInfo evt, MethodInfo method)
+    {
+        if (evt == null) return false;
+        var invoke = evt.EventHandlerType!.GetMethod("Invoke")!;
+        var expected = invoke.GetParameters().Select(p => p.ParameterType).ToArray();
+        var actual = method.GetParameters().Select(p => p.ParameterType).ToArray();
+        return method.ReturnType == typeof(void) && expected.SequenceEqual(actual);
+    }
+
+    /// <summary>Every signal of the engine's node classes: its name and the classes that have it.</summary>
+    private static Dictionary<string, List<Type>> Signals { get; } = BuildSignals();
+
+    private static Dictionary<string, List<Type>> BuildSignals()
+    {
+        var signals = new Dictionary<string, List<Type>>();
+        foreach (var type in _engine.GetTypes().Where(t => typeof(Node).IsAssignableFrom(t) && !t.IsAbstract))
+        {
+            foreach (var evt in type.GetEvents(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
+            {
+                if (!signals.TryGetValue(evt.Name, out var list)) signals[evt.Name] = list = new List<Type>();
+                list.Add(type);
+            }
+        }
+
+        return signals;
+    }
+
+    private static Type FindClass(string name)
+    {
+        foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies().Where(a => a != _engine && !a.IsDynamic))
+        {
+            Type[] types;
+            try { types = assembly.GetTypes(); }
+            catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray()!; }
+
+            var type = types.FirstOrDefault(t => t.Name == name && t.Namespace == null && typeof(Node).IsAssignableFrom(t));
+            if (type != null) return type;
+        }
+
+        return null;
+    }
+}
