@@ -145,6 +145,9 @@ public partial class MainMenu : Control
         Events.RegistrationSucceeded += OnRegistrationSucceeded;
 
         VerifyClientVersion();
+        // Retries run until the server confirms the client is current (see
+        // OnClientVersionVerificationCompleted).
+        _verifyClientVersionTimer?.Start();
 
         // This has to run after VerifyClientVersion, which writes the "Attempting server
         // connection" text. The timeout text then replaces it and survives an UpToDate response.

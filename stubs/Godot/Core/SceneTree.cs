@@ -115,6 +115,7 @@ public class SceneTree : MainLoop
         for (_physicsTime += delta; _physicsTime >= PhysicsDelta; _physicsTime -= PhysicsDelta)
         {
             foreach (var node in Nodes().Where(n => n.IsInsideTree && !n.IsDisabled && n.ProcessesPhysics)) node._PhysicsProcess(PhysicsDelta);
+            foreach (var node in Nodes().Where(n => n.IsInsideTree && !n.IsDisabled)) (node as IEnginePhysics)?.PhysicsStep(PhysicsDelta);
         }
 
         foreach (var node in Nodes().Where(n => n.IsInsideTree && !n.IsDisabled))

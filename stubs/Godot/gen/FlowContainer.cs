@@ -1,9 +1,0 @@
-// Stand-in for the Godot engine (generated signatures, behaviour to write).
-using System;
-using System.Collections.Generic;
-
-namespace Godot;
-
-public class FlowContainer : Container
-{
-}
