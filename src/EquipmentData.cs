@@ -312,9 +312,9 @@ public static class EquipmentData
             return false;
         }
 
-        // Only an open slot with the same attribute accepts the fragment. A slot that already has
-        // a grade is never accepted again, whatever grade the fragment carries.
-        return slot.Attribute == ea && slot.Grade == EnhancementGrade.None;
+        // Only a slot with the same attribute accepts the fragment, and only when the fragment
+        // raises its grade: an open slot takes any grade, a graded one only a higher grade.
+        return slot.Attribute == ea && eg > slot.Grade;
     }
 
     /// <summary>

@@ -49,13 +49,16 @@ public static class Host
         var settings = ReadProjectSettings(Path.Combine(projectPath, "project.godot"));
         tree.ChangeSceneNow(scene ?? settings.GetValueOrDefault("application/run/main_scene"));
 
-        var reader = new Thread(() =>
+        // A test run is driven by the tests, not by stdin.
+        if (tests == null)
         {
-            string line;
-            while ((line = Console.ReadLine()) != null) _commands.Add(line);
-            _commands.CompleteAdding();
-        }) { IsBackground = true };
-        reader.Start();
+            new Thread(() =>
+            {
+                string line;
+                while ((line = Console.ReadLine()) != null) _commands.Add(line);
+                _commands.CompleteAdding();
+            }) { IsBackground = true }.Start();
+        }
 
         return Run(tree);
     }
@@ -128,6 +131,9 @@ public static class Host
         Console.Out.Flush();
         return tree.ExitCode ?? 0;
     }
+
+    /// <summary>Runs a command at once, as if the user had typed it (wait excepted).</summary>
+    internal static void Command(string line) => Execute(SceneTree.Current, line, 0);
 
     /// <summary>Runs one command; returns the time until which the next command waits.</summary>
     private static double Execute(SceneTree tree, string line, double now)
