@@ -32,10 +32,10 @@ public partial class PlayerActionHandler : Node
 		_player.State = PlayerState.ChargingAction;
 
 		_chargeTimer = GetTree().CreateTimer(PlayerData.GetActionChargeDuration(playerAction));
-		_chargeTimer.Timeout += OnChargeTimerTimeout;
+		_chargeTimer.Timeout += ChargeCompleted;
 	}
 
-	private void OnChargeTimerTimeout()
+	private void ChargeCompleted()
 	{
 		// A charge cancelled in the meantime has cleared the action.
 		if (_chargingAction is not PlayerAction playerAction || _player == null) return;
@@ -55,7 +55,7 @@ public partial class PlayerActionHandler : Node
 
 	public void CancelActionCharge()
 	{
-		if (_chargeTimer != null) _chargeTimer.Timeout -= OnChargeTimerTimeout;
+		if (_chargeTimer != null) _chargeTimer.Timeout -= ChargeCompleted;
 
 		_chargeTimer = null;
 		_chargingAction = null;

@@ -149,14 +149,15 @@ public static class Host
                     PrintTree(Find(tree, parts.Length > 1 ? parts[1] : "/root"));
                     break;
                 case "click":
-                    Click(tree, Find(tree, parts[1]), parts.Length > 2 ? parts[2] : null);
+                    Click(tree, Shown(Find(tree, parts[1])), parts.Length > 2 ? parts[2] : null);
                     break;
                 case "type":
-                    var lineEdit = (LineEdit)Find(tree, parts[1]);
-                    lineEdit.InsertTextTyped(parts.Length > 2 ? parts[2] : string.Empty);
+                    var typed = parts.Length > 2 ? parts[2] : string.Empty;
+                    if (Shown(Find(tree, parts[1])) is Range range) range.SetValueTyped(double.Parse(typed, System.Globalization.CultureInfo.InvariantCulture));
+                    else ((LineEdit)Find(tree, parts[1])).InsertTextTyped(typed);
                     break;
                 case "submit":
-                    ((LineEdit)Find(tree, parts[1])).Submit();
+                    ((LineEdit)Shown(Find(tree, parts[1]))).Submit();
                     break;
                 case "press":
                 case "release":
@@ -168,7 +169,7 @@ public static class Host
                     tree.PushInput(new InputEventKey { Keycode = key, Pressed = false });
                     break;
                 case "drag":
-                    Drag(Find(tree, parts[1]), Find(tree, parts[2]));
+                    Drag(Shown(Find(tree, parts[1])), Shown(Find(tree, parts[2])));
                     break;
                 case "wait":
                     return now + double.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture);
@@ -197,10 +198,20 @@ public static class Host
         return node ?? throw new ArgumentException($"no node at {path}");
     }
 
+    /// <summary>A node the user can reach: it and every node above it shown.</summary>
+    private static Node Shown(Node node)
+    {
+        for (var current = node; current != null; current = current.GetParent())
+            if (current is CanvasItem { Visible: false } or CanvasLayer { Visible: false })
+                throw new ArgumentException($"{node.Name} is not shown ({current.Name} is hidden)");
+
+        return node;
+    }
+
     private static void PrintTree(Node node, int depth = 0)
     {
         var line = new StringBuilder(new string(' ', depth * 2)).Append(node.Name).Append(" (").Append(node.GetType().Name).Append(')');
-        if (node is CanvasItem { Visible: false }) line.Append(" [hidden]");
+        if (node is CanvasItem { Visible: false } or CanvasLayer { Visible: false }) line.Append(" [hidden]");
         var text = node switch
         {
             Label label => label.Text,

@@ -4,9 +4,11 @@
 // node; it is named after its class. Each [Export] member of a node type gets a new child of that
 // type, named after the member (_signInMenu -> SignInMenu), and so on down; a member of one of the
 // game's own types refers instead to an ancestor of that type, or to a node of that type already
-// made elsewhere in the scene. Resource exports get blank placeholders. Handlers named by Godot's
+// made elsewhere in the scene, and any member to a node of its type and name already in the scene. Resource exports, and the art of the engine's nodes made here
+// (their textures, sprite frames, shapes and sound streams), get blank placeholders. Handlers named by Godot's
 // convention, On<NodeName><Signal>, are connected to that node's signal (the node itself where
-// the node name is empty), making the node where the scene has none.
+// the node name is empty), making the node where the scene has none. A class of the game whose
+// [Export] member refers to the root's class belongs to that scene too: one is made under the root.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -33,19 +35,45 @@ internal static class SceneBuilder
         root.IsSceneRoot = true;
         root.Name = type.Name;
         Fill(root, root, [], 0);
+
+        foreach (var member in SceneMembers(type).Where(member => FindInScene(root, member, []) == null))
+        {
+            var node = (Node)Activator.CreateInstance(member, true)!;
+            node.Name = member.Name;
+            node.SceneOwner = root;
+            root.AddChild(node);
+            Fill(node, root, [root], 1);
+        }
+
         return root;
     }
 
-    /// <summary>Makes the node that a GetNode&lt;T&gt; of a missing relative path expects, with any nodes on the way.</summary>
+    /// <summary>The game's classes with an [Export] member of the root's class.</summary>
+    private static IEnumerable<Type> SceneMembers(Type rootType) =>
+        rootType.Assembly == _engine ? [] : GameTypes().Where(t => typeof(Node).IsAssignableFrom(t) && !t.IsAbstract && t != rootType && Exports(t).Any(e => e.Type == rootType));
+
+    /// <summary>
+    /// Makes the node that a GetNode&lt;T&gt; of a missing path expects, with any nodes on the way.
+    /// An absolute path is made only below an existing scene, never as a new scene under /root.
+    /// </summary>
     internal static Node MakeMissing(Node from, NodePath path, Type type)
     {
         var text = path?.NodePart ?? string.Empty;
-        if (text.Length == 0 || text.StartsWith('/') || type.IsAbstract || !typeof(Node).IsAssignableFrom(type)) return null;
+        if (text.Length == 0 || type.IsAbstract || !typeof(Node).IsAssignableFrom(type)) return null;
 
-        var owner = from.IsSceneRoot ? from : from.SceneOwner ?? from;
         var current = from;
         var segments = text.Split('/', StringSplitOptions.RemoveEmptyEntries);
-        for (var i = 0; i < segments.Length; i++)
+        var start = 0;
+        if (text.StartsWith('/'))
+        {
+            var root = (from.Tree ?? SceneTree.Current)?.Root;
+            current = root?.Children.FirstOrDefault(c => segments.Length > 2 && c.Name == segments[1]);
+            if (current == null || segments[0] != root.Name) return null;
+            start = 2;
+        }
+
+        var owner = current.IsSceneRoot ? current : current.SceneOwner ?? current;
+        for (var i = start; i < segments.Length; i++)
         {
             var segment = segments[i];
             if (segment == ".") continue;
@@ -82,6 +110,8 @@ internal static class SceneBuilder
 
     private static void Fill(Node node, Node owner, List<Node> ancestors, int depth)
     {
+        GiveArt(node);
+
         var chain = new List<Node>(ancestors) { node };
         var own = new List<Node>();
 
@@ -91,9 +121,10 @@ internal static class SceneBuilder
             {
                 if (depth >= MaxDepth) continue;
 
+                var name = GodotObject.ToPascalCase(member.TrimStart('_'));
                 var existing = type.Assembly != _engine
                     ? ancestors.LastOrDefault(type.IsInstanceOfType) ?? FindInScene(owner, type, own)
-                    : null;
+                    : FindInScene(owner, type, own, name);
                 if (existing != null)
                 {
                     set(node, existing);
@@ -103,7 +134,7 @@ internal static class SceneBuilder
                 if (type.IsAbstract || chain.Any(a => a.GetType() == type)) continue;
 
                 var child = (Node)Activator.CreateInstance(type, true)!;
-                child.Name = GodotObject.ToPascalCase(member.TrimStart('_'));
+                child.Name = name;
                 child.SceneOwner = owner;
                 node.AddChild(child);
                 own.Add(child);
@@ -119,14 +150,28 @@ internal static class SceneBuilder
         ConnectHandlers(node, owner);
     }
 
-    /// <summary>A node of the type made earlier in the scene, other than the node's own new children.</summary>
-    private static Node FindInScene(Node root, Type type, List<Node> own)
+    /// <summary>Blank art for an engine node's empty texture, sprite frames, shape and stream properties.</summary>
+    private static void GiveArt(Node node)
     {
-        if (type.IsInstanceOfType(root) && !own.Contains(root)) return root;
+        foreach (var property in node.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public).Where(p => p.DeclaringType!.Assembly == _engine && p.CanWrite))
+        {
+            var art = property.PropertyType == typeof(Texture2D) ? new GradientTexture2D()
+                : property.PropertyType == typeof(SpriteFrames) ? new SpriteFrames()
+                : property.PropertyType == typeof(Shape2D) ? new RectangleShape2D()
+                : property.PropertyType == typeof(AudioStream) ? new AudioStreamPolyphonic()
+                : (object)null;
+            if (art != null && property.GetValue(node) == null) property.SetValue(node, art);
+        }
+    }
+
+    /// <summary>A node of the type (and name, where given) made earlier in the scene, other than the node's own new children.</summary>
+    private static Node FindInScene(Node root, Type type, List<Node> own, string name = null)
+    {
+        if (type.IsInstanceOfType(root) && !own.Contains(root) && (name == null || root.Name == name)) return root;
 
         foreach (var child in root.Children)
         {
-            var found = FindInScene(child, type, own);
+            var found = FindInScene(child, type, own, name);
             if (found != null) return found;
         }
 
@@ -195,7 +240,7 @@ internal static class SceneBuilder
     private static Dictionary<string, List<Type>> BuildSignals()
     {
         var signals = new Dictionary<string, List<Type>>();
-        foreach (var type in _engine.GetTypes().Where(t => typeof(Node).IsAssignableFrom(t) && !t.IsAbstract))
+        foreach (var type in _engine.GetTypes().Where(t => typeof(Node).IsAssignableFrom(t) && !typeof(Viewport).IsAssignableFrom(t) && !t.IsAbstract))
         {
             foreach (var evt in type.GetEvents(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
             {
@@ -207,7 +252,10 @@ internal static class SceneBuilder
         return signals;
     }
 
-    private static Type FindClass(string name)
+    private static Type FindClass(string name) => GameTypes().FirstOrDefault(t => t.Name == name && typeof(Node).IsAssignableFrom(t));
+
+    /// <summary>The game's own classes (global namespace, outside the engine).</summary>
+    private static IEnumerable<Type> GameTypes()
     {
         foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies().Where(a => a != _engine && !a.IsDynamic))
         {
@@ -215,10 +263,7 @@ internal static class SceneBuilder
             try { types = assembly.GetTypes(); }
             catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray()!; }
 
-            var type = types.FirstOrDefault(t => t.Name == name && t.Namespace == null && typeof(Node).IsAssignableFrom(t));
-            if (type != null) return type;
+            foreach (var type in types.Where(t => t.Namespace == null)) yield return type;
         }
-
-        return null;
     }
 }

@@ -180,7 +180,8 @@ public class ENetMultiplayerPeer : MultiplayerPeer
         while (_incoming.TryDequeue(out var message)) yield return message;
     }
 
-    private void Drop(int id) => _connections.Enqueue((id, false));
+    /// <summary>Closes the connection to one peer.</summary>
+    internal void Drop(int id) => _connections.Enqueue((id, false));
 
     private void Read(int id, TcpClient client, bool isClient)
     {
