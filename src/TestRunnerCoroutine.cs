@@ -6,11 +6,12 @@ using System.Reflection;
 
 /// <summary>
 /// Runs the coroutine tests one after another, stepping the current one once a frame. A test
-/// passes when its enumerator ends without throwing.
+/// passes when its enumerator ends without throwing. A test that yields another enumerator runs
+/// it to its end before going on.
 /// </summary>
 public class TestRunnerCoroutine : TestRunnerBase
 {
-    private IEnumerator _current;
+    private readonly Stack<IEnumerator> _running = new();
 
     public TestRunnerCoroutine(List<Tuple<Godot.Node, MethodInfo>> testMethods) : base(testMethods)
     {
@@ -22,10 +23,21 @@ public class TestRunnerCoroutine : TestRunnerBase
 
         try
         {
-            _current ??= (IEnumerator)method.Invoke(node, null);
+            if (_running.Count == 0) _running.Push((IEnumerator)method.Invoke(node, null));
 
-            // Still running: go on with it on the next frame.
-            if (_current.MoveNext()) return false;
+            while (_running.Count > 0)
+            {
+                var current = _running.Peek();
+                if (!current.MoveNext())
+                {
+                    _running.Pop();
+                    continue;
+                }
+
+                // A nested enumerator starts at once; anything else waits for the next frame.
+                if (current.Current is IEnumerator nested) _running.Push(nested);
+                else return false;
+            }
 
             SuccessfulNum++;
         }
@@ -35,7 +47,7 @@ public class TestRunnerCoroutine : TestRunnerBase
             GD.PrintErr($"FAILED {node.GetType().Name}.{method.Name}: {(exception is TargetInvocationException ? exception.InnerException : exception)?.Message}");
         }
 
-        _current = null;
+        _running.Clear();
         CurrentIndex++;
 
         return false;

@@ -132,11 +132,11 @@ public static class Host
         return tree.ExitCode ?? 0;
     }
 
-    /// <summary>Runs a command at once, as if the user had typed it (wait excepted).</summary>
-    internal static void Command(string line) => Execute(SceneTree.Current, line, 0);
+    /// <summary>Runs a command at once, as if the user had typed it (wait excepted); a failure throws.</summary>
+    internal static void Command(string line) => Execute(SceneTree.Current, line, 0, true);
 
     /// <summary>Runs one command; returns the time until which the next command waits.</summary>
-    private static double Execute(SceneTree tree, string line, double now)
+    private static double Execute(SceneTree tree, string line, double now, bool rethrow = false)
     {
         var parts = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
         if (parts.Length == 0) return now;
@@ -184,7 +184,7 @@ public static class Host
                     break;
             }
         }
-        catch (Exception exception)
+        catch (Exception exception) when (!rethrow)
         {
             Console.WriteLine($"{parts[0]} failed: {exception.Message}");
         }

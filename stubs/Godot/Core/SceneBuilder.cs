@@ -2,9 +2,9 @@
 // scene's root is made from the asked type, or from the class named like the file
 // (character_selection_screen.tscn -> CharacterSelectionScreen) where that class fits, else a plain
 // node; it is named after its class. Each [Export] member of a node type gets a new child of that
-// type, named after the member (_signInMenu -> SignInMenu), and so on down; a member of one of the
-// game's own types refers instead to an ancestor of that type, or to a node of that type already
-// made elsewhere in the scene, and any member to a node of its type and name already in the scene. Resource exports, and the art of the engine's nodes made here
+// type, named after the member (_signInMenu -> SignInMenu), and so on down; a member refers instead
+// to a node of one of the game's classes of its type and name already made in the scene, and a
+// member of one of the game's own types to an ancestor of that type. Resource exports, and the art of the engine's nodes made here
 // (their textures, sprite frames, shapes and sound streams), get blank placeholders. Handlers named by Godot's
 // convention, On<NodeName><Signal>, are connected to that node's signal (the node itself where
 // the node name is empty), making the node where the scene has none. A class of the game whose
@@ -122,9 +122,7 @@ internal static class SceneBuilder
                 if (depth >= MaxDepth) continue;
 
                 var name = GodotObject.ToPascalCase(member.TrimStart('_'));
-                var existing = type.Assembly != _engine
-                    ? ancestors.LastOrDefault(type.IsInstanceOfType) ?? FindInScene(owner, type, own)
-                    : FindInScene(owner, type, own, name);
+                var existing = (type.Assembly != _engine ? ancestors.LastOrDefault(type.IsInstanceOfType) : null) ?? FindInScene(owner, type, own, name);
                 if (existing != null)
                 {
                     set(node, existing);
@@ -164,10 +162,10 @@ internal static class SceneBuilder
         }
     }
 
-    /// <summary>A node of the type (and name, where given) made earlier in the scene, other than the node's own new children.</summary>
+    /// <summary>A node of one of the game's classes, of the type (and name, where given), made earlier in the scene, other than the node's own new children.</summary>
     private static Node FindInScene(Node root, Type type, List<Node> own, string name = null)
     {
-        if (type.IsInstanceOfType(root) && !own.Contains(root) && (name == null || root.Name == name)) return root;
+        if (type.IsInstanceOfType(root) && root.GetType().Assembly != _engine && !own.Contains(root) && (name == null || root.Name == name)) return root;
 
         foreach (var child in root.Children)
         {
@@ -206,7 +204,8 @@ internal static class SceneBuilder
             foreach (var signal in Signals.Keys.Where(rest.EndsWith).OrderByDescending(s => s.Length))
             {
                 var nodeName = rest[..^signal.Length];
-                var source = nodeName.Length == 0 ? node : Node.FindDescendant(node, nodeName);
+                // A scene's root is named after its class, so that name is the node itself too.
+                var source = nodeName.Length == 0 || nodeName == node.GetType().Name ? node : Node.FindDescendant(node, nodeName);
                 var sourceType = source?.GetType() ?? Signals[signal].FirstOrDefault(t => Compatible(t.GetEvent(signal), method));
                 var evt = sourceType?.GetEvent(signal, BindingFlags.Instance | BindingFlags.Public);
                 if (evt == null || !Compatible(evt, method)) continue;

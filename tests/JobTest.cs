@@ -1,0 +1,129 @@
+using System;
+using System.Collections;
+using System.Linq;
+using Godot;
+
+/// <summary>
+/// What the job tests share: they drive the program as its user does, with the host's commands
+/// (click, type, press, ...), from the main menu that the program starts at, and wait for what the
+/// screen shows. The account API and game server stand-ins run beside them (tests/run).
+/// </summary>
+public abstract partial class JobTest : Node
+{
+    protected const string Password = "password123";
+
+    private static int _unique = Environment.ProcessId % 1000 * 1000;
+
+    /// <summary>A name no earlier test used, letters and digits only.</summary>
+    protected static string NewName(string prefix) => $"{prefix}{++_unique}";
+
+    protected static void Do(string command) => Host.Command(command);
+
+    protected T Node<T>(string path) where T : class => GetNodeOrNull<T>(path.StartsWith('/') ? path : "/root/" + path);
+
+    protected string Text(string path) => Node<Node>(path) switch
+    {
+        Label label => label.Text,
+        Button button => button.Text,
+        LineEdit lineEdit => lineEdit.Text,
+        RichTextLabel richText => richText.Text,
+        null => throw new Exception($"no node at {path}"),
+        var other => throw new Exception($"{path} is a {other.GetType().Name}, which has no text"),
+    };
+
+    protected bool Shown(string path)
+    {
+        for (Node node = Node<Node>(path); node != null; node = node.GetParent())
+            if (node is CanvasItem { Visible: false } or CanvasLayer { Visible: false }) return false;
+
+        return Node<Node>(path) != null;
+    }
+
+    protected static IEnumerator Wait(double seconds)
+    {
+        var until = Time.GetTicksMsec() + (ulong)(seconds * 1000);
+        while (Time.GetTicksMsec() < until) yield return null;
+    }
+
+    protected static IEnumerator Until(Func<bool> condition, string what, double timeout = 15)
+    {
+        var until = Time.GetTicksMsec() + (ulong)(timeout * 1000);
+        while (!condition())
+        {
+            if (Time.GetTicksMsec() > until) throw new Exception($"timed out waiting until {what}");
+            yield return null;
+        }
+    }
+
+    /// <summary>Back to the main menu's sign-in, leaving the game world or the account screens as a user would.</summary>
+    protected IEnumerator ToSignIn()
+    {
+        if (Node<GameWorld>("GameWorld") != null)
+        {
+            Do("press exit");
+            Do("release exit");
+            yield return Until(() => Shown("GameWorld/UserInterface/ExitGameConfirmation"), "the exit confirmation shows");
+            Do("click GameWorld/UserInterface/ExitGameConfirmation/MenuButton");
+            yield return Until(() => Node<MainMenu>("MainMenu") != null, "the game is left for the main menu");
+        }
+
+        if (Node<CharacterSelectionScreen>("CharacterSelectionScreen") != null) Do("click CharacterSelectionScreen/SelectCharacterBackButton");
+        if (Node<CharacterCreationScreen>("CharacterCreationScreen") != null) Do("click CharacterCreationScreen/ExitTab");
+        yield return Until(() => Shown("MainMenu/SignInMenu/SignInButton"), "the sign-in menu shows");
+    }
+
+    /// <summary>Registers a new account through the registration menu; returns to the sign-in menu.</summary>
+    protected IEnumerator Register(string email)
+    {
+        yield return ToSignIn();
+        Do("click MainMenu/SignInMenu/RegistrationButton");
+        Do($"type MainMenu/RegistrationMenu/EmailInput {email}");
+        Do($"type MainMenu/RegistrationMenu/PasswordInput {Password}");
+        Do($"type MainMenu/RegistrationMenu/PasswordConfirmationInput {Password}");
+        Do("click MainMenu/RegistrationMenu/TermsOfServiceAcknowledgement");
+        Do("click MainMenu/RegistrationMenu/CreateAccountButton");
+        yield return Until(() => Shown("MainMenu/SignInMenu/SignInButton"), "registration returns to the sign-in menu");
+    }
+
+    protected IEnumerator SignIn(string email)
+    {
+        Node<LineEdit>("MainMenu/SignInMenu/EmailInput").Clear();
+        Node<LineEdit>("MainMenu/SignInMenu/PasswordInput").Clear();
+        Do($"type MainMenu/SignInMenu/EmailInput {email}");
+        Do($"type MainMenu/SignInMenu/PasswordInput {Password}");
+        Do("click MainMenu/SignInMenu/SignInButton");
+        yield return Until(() => Node<CharacterSelectionScreen>("CharacterSelectionScreen") != null && !Shown("SceneController"), "the character selection shows");
+    }
+
+    /// <summary>Creates a character from the selection screen; back on it, returns its id.</summary>
+    protected IEnumerator CreateCharacter(string name)
+    {
+        Do("click CharacterSelectionScreen/CreateCharacterButton");
+        yield return Until(() => Node<CharacterCreationScreen>("CharacterCreationScreen") != null && !Shown("SceneController"), "the character creation shows");
+        Do($"type CharacterCreationScreen/NameInput {name}");
+        Do("click CharacterCreationScreen/CreateButton");
+        yield return Until(() => CharacterButton(name) != null && !Shown("SceneController"), $"{name} is listed for selection");
+    }
+
+    /// <summary>The selection screen's button of a character.</summary>
+    protected Node CharacterButton(string name) =>
+        Node<Node>("CharacterSelectionScreen/GridContainer")?.GetChildren()
+            .FirstOrDefault(button => button.GetNodeOrNull<Label>("CharacterNameLabel")?.Text == name);
+
+    /// <summary>Selects a character and waits until the world shows it.</summary>
+    protected IEnumerator EnterWorld(string name)
+    {
+        Do($"click CharacterSelectionScreen/GridContainer/{CharacterButton(name).Name}");
+        yield return Until(() => Node<Player>("GameWorld/Player")?.PlayerName == name && !Shown("SceneController"), $"{name} is in the world", 20);
+    }
+
+    /// <summary>A new account with a new character, in the world.</summary>
+    protected IEnumerator NewPlayerInWorld(string name)
+    {
+        var email = $"{name.ToLowerInvariant()}@test.example";
+        yield return Register(email);
+        yield return SignIn(email);
+        yield return CreateCharacter(name);
+        yield return EnterWorld(name);
+    }
+}
