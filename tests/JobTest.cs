@@ -10,7 +10,7 @@ using Godot;
 /// </summary>
 public abstract partial class JobTest : Node
 {
-    protected const string Password = "password123";
+    public const string Password = "password123";
 
     private static int _unique = Environment.ProcessId % 1000 * 1000;
 
@@ -60,16 +60,20 @@ public abstract partial class JobTest : Node
     {
         if (Node<GameWorld>("GameWorld") != null)
         {
-            Do("press exit");
-            Do("release exit");
-            yield return Until(() => Shown("GameWorld/UserInterface/ExitGameConfirmation"), "the exit confirmation shows");
+            // The first presses close whatever panels are open.
+            for (var press = 0; press < 3 && !Shown("GameWorld/UserInterface/ExitGameConfirmation"); press++)
+            {
+                Do("press exit");
+                Do("release exit");
+                yield return Wait(0.1);
+            }
             Do("click GameWorld/UserInterface/ExitGameConfirmation/MenuButton");
             yield return Until(() => Node<MainMenu>("MainMenu") != null, "the game is left for the main menu");
         }
 
         if (Node<CharacterSelectionScreen>("CharacterSelectionScreen") != null) Do("click CharacterSelectionScreen/SelectCharacterBackButton");
         if (Node<CharacterCreationScreen>("CharacterCreationScreen") != null) Do("click CharacterCreationScreen/ExitTab");
-        yield return Until(() => Shown("MainMenu/SignInMenu/SignInButton"), "the sign-in menu shows");
+        yield return Until(() => Shown("MainMenu/SignInMenu/SignInButton") && !Shown("SceneController"), "the sign-in menu shows");
     }
 
     /// <summary>Registers a new account through the registration menu; returns to the sign-in menu.</summary>
@@ -125,5 +129,20 @@ public abstract partial class JobTest : Node
         yield return SignIn(email);
         yield return CreateCharacter(name);
         yield return EnterWorld(name);
+    }
+}
+
+public static class NodeExtensions
+{
+    /// <summary>The first node of a type under a node, depth first.</summary>
+    public static T FindChild<T>(this Node node) where T : class
+    {
+        foreach (var child in node.GetChildren())
+        {
+            if (child is T found) return found;
+            if (child.FindChild<T>() is { } deeper) return deeper;
+        }
+
+        return null;
     }
 }

@@ -1,11 +1,12 @@
 // Stand-in for the Godot engine: the host program, started as Godot is:
-//   dotnet run --project stubs/Godot -- --path <project folder> [res://scene.tscn] [--run-tests <Tests.dll>]
+//   dotnet run --project stubs/Godot -- --path <project folder> [res://scene.tscn] [--run-tests <Tests.dll> [--only <Class,...>]]
 // It reads project.godot, loads the game assembly that the project names (built into
 // .godot/mono/temp/bin/Debug), adds the autoloads under /root in order, changes to the main
 // scene and runs frames (about 60 a second) until the game quits or stdin ends. The user's
 // input and the screen are the stdin commands below, one a line:
 //   tree [path]                 the nodes under a path (default /root): name, class, hidden or not,
-//                               and the text of labels, buttons, line edits and rich text
+//                               the text of labels, buttons, line edits and rich text, and where
+//                               bodies (players, enemies, drops) are
 //   click <path> [right|double] a mouse click on a control or an object
 //   type <path> <text>          types text into a line edit
 //   submit <path>               presses Enter in a line edit
@@ -36,14 +37,16 @@ public static class Host
         var projectPath = ".";
         string scene = null;
         string tests = null;
+        string only = null;
         for (var i = 0; i < args.Length; i++)
         {
             if (args[i] == "--path") projectPath = args[++i];
             else if (args[i] == "--run-tests") tests = args[++i];
+            else if (args[i] == "--only") only = args[++i];
             else if (args[i].StartsWith("res://")) scene = args[i];
         }
 
-        var tree = Start(projectPath, tests);
+        var tree = Start(projectPath, tests, only);
         if (tree == null) return 1;
 
         var settings = ReadProjectSettings(Path.Combine(projectPath, "project.godot"));
@@ -64,7 +67,7 @@ public static class Host
     }
 
     /// <summary>Reads the project, loads the game and adds the autoloads; returns the tree.</summary>
-    public static SceneTree Start(string projectPath, string testAssembly = null)
+    public static SceneTree Start(string projectPath, string testAssembly = null, string only = null)
     {
         var settings = ReadProjectSettings(Path.Combine(projectPath, "project.godot"));
         var name = settings.GetValueOrDefault("application/config/name") ?? "Godot";
@@ -94,7 +97,7 @@ public static class Host
             tree.Root.AddChild(node);
         }
 
-        if (testsLoaded != null) tree.Root.AddChild(MakeTestRunner(game, testsLoaded));
+        if (testsLoaded != null) tree.Root.AddChild(MakeTestRunner(game, testsLoaded, only?.Split(',')));
 
         return tree;
     }
@@ -212,6 +215,7 @@ public static class Host
     {
         var line = new StringBuilder(new string(' ', depth * 2)).Append(node.Name).Append(" (").Append(node.GetType().Name).Append(')');
         if (node is CanvasItem { Visible: false } or CanvasLayer { Visible: false }) line.Append(" [hidden]");
+        if (node is PhysicsBody2D body) line.Append(FormattableString.Invariant($" at ({body.GlobalPosition.X:0}, {body.GlobalPosition.Y:0})"));
         var text = node switch
         {
             Label label => label.Text,
@@ -282,14 +286,15 @@ public static class Host
         return Enum.Parse<Key>(name, true);
     }
 
-    /// <summary>A TestRunner with one node of each class that has [Test] methods, from the game and the tests.</summary>
-    private static Node MakeTestRunner(Assembly game, Assembly tests)
+    /// <summary>A TestRunner with one node of each class that has [Test] methods, from the game and the tests (or only those named).</summary>
+    private static Node MakeTestRunner(Assembly game, Assembly tests, string[] only)
     {
         var runner = (Node)Activator.CreateInstance(game.GetType("TestRunner", true)!, true)!;
         runner.Name = "TestRunner";
         var testAttribute = game.GetType("Test", true)!;
         foreach (var type in new[] { game, tests }.SelectMany(a => a.GetTypes())
                      .Where(t => typeof(Node).IsAssignableFrom(t) && !t.IsAbstract && t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Any(m => m.IsDefined(testAttribute)))
+                     .Where(t => only == null || only.Contains(t.Name))
                      .OrderBy(t => t.Name))
         {
             var test = (Node)Activator.CreateInstance(type, true)!;

@@ -53,8 +53,9 @@ internal static class SceneBuilder
         rootType.Assembly == _engine ? [] : GameTypes().Where(t => typeof(Node).IsAssignableFrom(t) && !t.IsAbstract && t != rootType && Exports(t).Any(e => e.Type == rootType));
 
     /// <summary>
-    /// Makes the node that a GetNode&lt;T&gt; of a missing path expects, with any nodes on the way.
-    /// An absolute path is made only below an existing scene, never as a new scene under /root.
+    /// Makes the node that a GetNode&lt;T&gt; of a missing path expects, with any nodes on the way,
+    /// or moves there the scene's node of that type and name made for a member elsewhere. An
+    /// absolute path is made only below an existing scene, never as a new scene under /root.
     /// </summary>
     internal static Node MakeMissing(Node from, NodePath path, Type type)
     {
@@ -87,7 +88,14 @@ internal static class SceneBuilder
             var unique = segment.StartsWith('%');
             var name = unique ? segment[1..] : segment;
             var next = unique ? current.FindUnique(name) : current.Children.FirstOrDefault(c => c.Name == name);
-            if (next == null)
+            if (next == null && i == segments.Length - 1 && FindInScene(owner, type, [], name) is { } elsewhere)
+            {
+                // The scene's one node of that type and name, made for another node's member, is
+                // where the game looks for it.
+                elsewhere.Reparent(unique ? owner : current, false);
+                next = elsewhere;
+            }
+            else if (next == null)
             {
                 next = i == segments.Length - 1 ? Make(type, owner) : new Node();
                 next.Name = name;

@@ -82,7 +82,7 @@ public class ENetMultiplayerPeer : MultiplayerPeer
     private const byte AssignId = 0;
 
     private readonly ConcurrentQueue<(int Peer, byte[] Message)> _incoming = new();
-    private readonly ConcurrentQueue<(int Peer, bool Connected)> _connections = new();
+    private readonly ConcurrentQueue<(int Peer, bool Connected, TcpClient Client)> _connections = new();
     private readonly ConcurrentDictionary<int, TcpClient> _clients = new();
     private TcpListener _listener;
     private int _uniqueId;
@@ -110,7 +110,7 @@ public class ENetMultiplayerPeer : MultiplayerPeer
             }
             catch (Exception)
             {
-                _connections.Enqueue((1, false));
+                _connections.Enqueue((1, false, null));
             }
         }) { IsBackground = true }.Start();
 
@@ -133,7 +133,7 @@ public class ENetMultiplayerPeer : MultiplayerPeer
                 var id = Random.Shared.Next(2, int.MaxValue);
                 _clients[id] = client;
                 Write(client, [AssignId, .. BitConverter.GetBytes(id)]);
-                _connections.Enqueue((id, true));
+                _connections.Enqueue((id, true, client));
                 new Thread(() => Read(id, client, false)) { IsBackground = true }.Start();
             }
         }) { IsBackground = true }.Start();
@@ -161,7 +161,7 @@ public class ENetMultiplayerPeer : MultiplayerPeer
             if (peer != 0 && id != peer) continue;
 
             try { Write(client, message); }
-            catch (Exception) { Drop(id); }
+            catch (Exception) { Drop(id, client); }
         }
     }
 
@@ -170,7 +170,8 @@ public class ENetMultiplayerPeer : MultiplayerPeer
         while (_connections.TryDequeue(out var change))
         {
             if (change.Connected) RaisePeerConnected(change.Peer);
-            else if (_clients.TryRemove(change.Peer, out var client))
+            // A connection that has since been replaced (a reconnect) is not dropped again.
+            else if (_clients.TryGetValue(change.Peer, out var client) && (change.Client == null || change.Client == client) && _clients.TryRemove(change.Peer, out _))
             {
                 client.Close();
                 RaisePeerDisconnected(change.Peer);
@@ -180,8 +181,8 @@ public class ENetMultiplayerPeer : MultiplayerPeer
         while (_incoming.TryDequeue(out var message)) yield return message;
     }
 
-    /// <summary>Closes the connection to one peer.</summary>
-    internal void Drop(int id) => _connections.Enqueue((id, false));
+    /// <summary>Closes the connection to one peer (that connection only, where given).</summary>
+    internal void Drop(int id, TcpClient connection = null) => _connections.Enqueue((id, false, connection));
 
     private void Read(int id, TcpClient client, bool isClient)
     {
@@ -194,7 +195,7 @@ public class ENetMultiplayerPeer : MultiplayerPeer
                 if (isClient && message.Length == 5 && message[0] == AssignId)
                 {
                     _uniqueId = BitConverter.ToInt32(message, 1);
-                    _connections.Enqueue((1, true));
+                    _connections.Enqueue((1, true, client));
                     continue;
                 }
 
@@ -203,7 +204,7 @@ public class ENetMultiplayerPeer : MultiplayerPeer
         }
         catch (Exception)
         {
-            if (!_closed) Drop(id);
+            if (!_closed) Drop(id, client);
         }
     }
 
