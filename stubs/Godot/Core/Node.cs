@@ -24,6 +24,8 @@ public class Node : GodotObject
     internal Node SceneOwner;
     /// <summary>True for the root of an instantiated scene.</summary>
     internal bool IsSceneRoot;
+    /// <summary>True for a node made in place of a scene for another node's [Export] member.</summary>
+    internal bool MadeForMember;
 
     public event Action TreeExiting;
 

@@ -9,6 +9,8 @@
 // convention, On<NodeName><Signal>, are connected to that node's signal (the node itself where
 // the node name is empty), making the node where the scene has none. A class of the game whose
 // [Export] member refers to the root's class belongs to that scene too: one is made under the root.
+// An exported array of the game's nodes gets one node for each value of the node's exported
+// Identifier (else one node), laid out in a row (see Fill).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -88,7 +90,7 @@ internal static class SceneBuilder
             var unique = segment.StartsWith('%');
             var name = unique ? segment[1..] : segment;
             var next = unique ? current.FindUnique(name) : current.Children.FirstOrDefault(c => c.Name == name);
-            if (next == null && i == segments.Length - 1 && FindInScene(owner, type, [], name) is { } elsewhere)
+            if (next == null && i == segments.Length - 1 && FindInScene(owner, type, [], name) is { MadeForMember: true } elsewhere)
             {
                 // The scene's one node of that type and name, made for another node's member, is
                 // where the game looks for it.
@@ -122,6 +124,7 @@ internal static class SceneBuilder
 
         var chain = new List<Node>(ancestors) { node };
         var own = new List<Node>();
+        var arrays = new List<(string Member, Type Element, Action<object, object> Set)>();
 
         foreach (var (member, type, set) in Exports(node.GetType()))
         {
@@ -142,6 +145,7 @@ internal static class SceneBuilder
                 var child = (Node)Activator.CreateInstance(type, true)!;
                 child.Name = name;
                 child.SceneOwner = owner;
+                child.MadeForMember = true;
                 node.AddChild(child);
                 own.Add(child);
                 set(node, child);
@@ -151,6 +155,34 @@ internal static class SceneBuilder
             {
                 set(node, Activator.CreateInstance(type, true));
             }
+            else if (type.IsArray && type.GetElementType() is { } element && typeof(Node).IsAssignableFrom(element) && element.Assembly != _engine && !element.IsAbstract)
+            {
+                arrays.Add((member, element, set));
+            }
+        }
+
+        // A scene's lists of the game's nodes (a map's NPCs, portals, markers) hold one node for
+        // each value of the node's exported Identifier, else one node; they stand in one row,
+        // ordered by class name, from x = 300, 150 apart.
+        var x = 300f;
+        foreach (var (member, element, set) in arrays.OrderBy(a => a.Element.Name))
+        {
+            var identifier = Exports(element).FirstOrDefault(e => e.Name == "Identifier" && e.Type.IsEnum);
+            var values = identifier.Type != null ? Enum.GetValues(identifier.Type).Cast<object>().ToArray() : [null];
+            var nodes = Array.CreateInstance(element, values.Length);
+            for (var i = 0; i < values.Length; i++)
+            {
+                var child = Make(element, owner);
+                child.Name = element.Name + (values.Length > 1 ? values[i].ToString() : string.Empty);
+                child.SceneOwner = owner;
+                if (values[i] != null) identifier.Set(child, values[i]);
+                if (child is Node2D node2D) node2D.Position = new Vector2(x, 0);
+                x += 150;
+                node.AddChild(child);
+                nodes.SetValue(child, i);
+            }
+
+            set(node, nodes);
         }
 
         ConnectHandlers(node, owner);
