@@ -406,16 +406,16 @@ public partial class ApiHandler : Node
 
         if (responseCode != HttpStatusCode.OK)
         {
-            // Connection-info failures are reported as failed authentication, which is the same
-            // event sign-in uses.
-            Events.InvokeAuthenticationCompleted(false);
+            // Connection-info failures are reported as a failed character selection, which
+            // re-enables the selection screen.
+            Events.InvokeCharacterSelectionFailed();
             return;
         }
 
         var json = JsonSerializer.Deserialize<Dictionary<string, string>>(body);
         if (json == null)
         {
-            Events.InvokeAuthenticationCompleted(false);
+            Events.InvokeCharacterSelectionFailed();
             return;
         }
 
@@ -423,10 +423,10 @@ public partial class ApiHandler : Node
         var port = json.GetValueOrDefault("port");
         var token = json.GetValueOrDefault("token");
         // All three fields must be non-empty before a connection is attempted. Otherwise the
-        // attempt is reported as failed authentication.
+        // attempt is reported as a failed character selection.
         if (string.IsNullOrEmpty(ip) || string.IsNullOrEmpty(port) || string.IsNullOrEmpty(token))
         {
-            Events.InvokeAuthenticationCompleted(false);
+            Events.InvokeCharacterSelectionFailed();
             return;
         }
 

@@ -81,7 +81,7 @@ public partial class Audio : VBoxContainer
                 _characterPitchSlider.MaxValue = 1.2;
                 _characterPitchSlider.MinValue = 0.8;
                 _characterPitchSlider.Step = 0.05;
-                _characterPitchSlider.SetValueNoSignal(Settings.GetGameWorldSetting<double>("character_pitch", 1d));
+                _characterPitchSlider.SetValueNoSignal(Settings.GetAudioSetting<double>("character_pitch", 1d));
             }
 
             _characterPitchContainer?.Show();

@@ -81,7 +81,7 @@ public partial class GameServer : Node
         sceneMultiplayer.SendAuth((int)peerId, MemoryPackSerializer.Serialize(ref Global.AuthorizationToken));
     }
 
-    private static void OnPeerAuthenticationFailed(long peerId) => Events.InvokeGameServerVerificationFailed();
+    private static void OnPeerAuthenticationFailed(long peerId) => Events.InvokeCharacterSelectionFailed();
 
     private void ProcessAuthenticationResponse(long peerId, byte[] serializedAccountRole)
     {

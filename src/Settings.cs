@@ -392,7 +392,7 @@ public static class Settings
     /// <param name="pitch">The pitch scale value.</param>
     public static void SaveCharacterPitch(double pitch)
     {
-        _settingsConfig.SetValue(GameWorldSettingsSection, CharacterPitchKey, pitch);
+        _settingsConfig.SetValue(AudioSettingsSection, CharacterPitchKey, pitch);
         _settingsConfig.Save(SettingsConfigPath);
     }
     

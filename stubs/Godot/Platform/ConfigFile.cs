@@ -130,7 +130,7 @@ public class ConfigFile : RefCounted
 
         return text.Contains('.') || text.Contains('e') || text.Contains("inf") || text.Contains("nan")
             ? double.Parse(text, CultureInfo.InvariantCulture)
-            : long.Parse(text, CultureInfo.InvariantCulture);
+            : (object)long.Parse(text, CultureInfo.InvariantCulture);
     }
 
     /// <summary>Splits a list at its top-level commas.</summary>
