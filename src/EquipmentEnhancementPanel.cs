@@ -24,6 +24,9 @@ public partial class EquipmentEnhancementPanel : DraggablePanelContainer
     {
         ItemIdentifier = itemIdentifier;
         _slotIndex = inventorySlotIndex;
+        // A new enhancement starts without the equipment of the last one.
+        _uniqueIdentifier = null;
+        _enhancementSlot?.Clear();
     }
 
     /// <summary>

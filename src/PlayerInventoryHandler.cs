@@ -360,8 +360,8 @@ public class PlayerInventoryHandler
         // event.
         if (!(targetSlotIndex >= 0 && droppedSlotIndex >= 0 && targetSlotIndex < _consumablesInventory.Count && droppedSlotIndex < _consumablesInventory.Count)) return;
         var targetItem = _consumablesInventory[targetSlotIndex];
-        if (targetItem?.Quantity >= 999) return;
         var droppedItem = _consumablesInventory[droppedSlotIndex];
+        if (targetItem?.Quantity >= 999 && targetItem.Identifier == droppedItem?.Identifier) return;
         // Only two stacks of the same identifier are merged. Any other pairing, including an empty
         // slot on either side, falls through to a plain exchange of the two slots.
         if (targetItem != null && droppedItem != null && targetItem.Identifier == droppedItem.Identifier)
@@ -384,8 +384,8 @@ public class PlayerInventoryHandler
     {
         if (!(targetSlotIndex >= 0 && droppedSlotIndex >= 0 && targetSlotIndex < _miscellaneousInventory.Count && droppedSlotIndex < _miscellaneousInventory.Count)) return;
         var targetItem = _miscellaneousInventory[targetSlotIndex];
-        if (targetItem?.Quantity >= 999) return;
         var droppedItem = _miscellaneousInventory[droppedSlotIndex];
+        if (targetItem?.Quantity >= 999 && targetItem.Identifier == droppedItem?.Identifier) return;
         if (targetItem != null && droppedItem != null && targetItem.Identifier == droppedItem.Identifier)
         {
             // The transfer is capped by the room left in the target stack. For example, with

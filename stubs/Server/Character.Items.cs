@@ -21,7 +21,16 @@ public sealed partial class Character
                      (ItemIdentifier.LifeSpiritFragmentGradeF, 2), (ItemIdentifier.BasicStaff, 1), (ItemIdentifier.BasicClothHeadwear, 1),
                      (ItemIdentifier.LeatherHelmet, 1), (ItemIdentifier.StrawHat, 1), (ItemIdentifier.Log, 5), (ItemIdentifier.Cloth, 5),
                  })
-            AddItem(ItemData.GenerateItem(identifier, quantity));
+            AddItem(ItemData.GenerateItem(identifier, quantity, identifier == ItemIdentifier.BasicStaff));
+
+        // The first staff is indestructible, as the first quest (FirstSpell) gives it; two grade F
+        // spirit fragments fit the starting headwear's enhancement slot.
+        var headwearSlot = EquipmentInventory.First(e => e?.Identifier == ItemIdentifier.BasicClothHeadwear).Slots[0];
+        AddItem(ItemData.GenerateItem(System.Enum.GetValues<ItemIdentifier>().First(id => EquipmentData.GetEnhancementGradeByIdentifier(id) == EnhancementGrade.F &&
+            EquipmentData.GetEnhancementAttributeByItemIdentifier(id) == headwearSlot.Attribute), 2));
+
+        // Two stacks of stones, as withdrawing from storage into chosen slots leaves them.
+        for (var i = 0; i < 2; i++) Miscellaneous[Miscellaneous.IndexOf(null)] = (MiscellaneousItem)ItemData.GenerateItem(ItemIdentifier.Stone, 5);
 
         Life = MaxLife;
         Mana = MaxMana;

@@ -10,7 +10,9 @@
 // the node name is empty), making the node where the scene has none. A class of the game whose
 // [Export] member refers to the root's class belongs to that scene too: one is made under the root.
 // An exported array of the game's nodes gets one node for each value of the node's exported
-// Identifier (else one node), laid out in a row (see Fill).
+// Identifier (else one node), laid out in a row (see Fill). An exported enum member takes the value
+// that the node's name names (WeaponSlot: EquipmentSlotType.Weapon).
+// The nodes that a scene holds although no code names them are listed in SceneContent.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -122,6 +124,14 @@ internal static class SceneBuilder
     {
         GiveArt(node);
 
+        // An exported enum member takes the value that the node's name names, less the words the
+        // name shares with the enum's (WeaponSlot: EquipmentSlotType.Weapon), as the scene sets it.
+        foreach (var (_, type, set) in Exports(node.GetType()).Where(e => e.Type.IsEnum))
+        {
+            var named = string.Concat(Words(node.Name.ToString()).Except(Words(type.Name)));
+            if (named.Length > 0 && Enum.IsDefined(type, named)) set(node, Enum.Parse(type, named));
+        }
+
         var chain = new List<Node>(ancestors) { node };
         var own = new List<Node>();
         var arrays = new List<(string Member, Type Element, Action<object, object> Set)>();
@@ -158,6 +168,23 @@ internal static class SceneBuilder
             else if (type.IsArray && type.GetElementType() is { } element && typeof(Node).IsAssignableFrom(element) && element.Assembly != _engine && !element.IsAbstract)
             {
                 arrays.Add((member, element, set));
+            }
+        }
+
+        // The nodes that the scene holds under this one without the code naming them (SceneContent);
+        // several of a class are numbered through their exported index, as the scene sets each.
+        foreach (var (name, count) in SceneContent.Under.GetValueOrDefault(node.GetType().Name, []))
+        {
+            if (depth >= MaxDepth || FindClass(name) is not { } type || FindInScene(owner, type, own) != null) continue;
+
+            for (var i = 0; i < count; i++)
+            {
+                var child = (Node)Activator.CreateInstance(type, true)!;
+                child.Name = count > 1 ? name + (i + 1) : name;
+                child.SceneOwner = owner;
+                if (count > 1) Exports(type).FirstOrDefault(e => e.Type == typeof(int) && e.Name.TrimStart('_') is "index" or "Index").Set?.Invoke(child, i);
+                node.AddChild(child);
+                Fill(child, owner, chain, depth + 1);
             }
         }
 
@@ -290,6 +317,8 @@ internal static class SceneBuilder
 
         return signals;
     }
+
+    private static IEnumerable<string> Words(string name) => System.Text.RegularExpressions.Regex.Matches(name, "[A-Z][a-z0-9]*").Select(m => m.Value);
 
     private static Type FindClass(string name) => GameTypes().FirstOrDefault(t => t.Name == name && typeof(Node).IsAssignableFrom(t));
 

@@ -1,0 +1,23 @@
+// Stand-in for the Godot engine: the nodes that the game's scene files hold although no code
+// names them (no exported member, path or scene file of theirs leads to them), so that the scene
+// stand-in cannot find them from the code. A scene file puts them under a node of its own; here,
+// for each class of the game, the classes of the nodes that a scene holds under a node of that
+// class, and how many of each.
+using System.Collections.Generic;
+
+namespace Godot;
+
+internal static class SceneContent
+{
+    internal static readonly Dictionary<string, (string Class, int Count)[]> Under = new()
+    {
+        // The item bar under the user interface, with one slot for each item_bar_slot_N action.
+        ["UserInterface"] = [("ItemBar", 1)],
+        ["ItemBar"] = [("ItemBarSlot", 8)],
+        // The book's inventory and stats pages, the inventories of each category and the
+        // currency on the inventory page, the stats on the stats page.
+        ["BookPanel"] = [("InventoryPage", 1), ("StatsPage", 1)],
+        ["InventoryPage"] = [("PlayerCurrencyDisplay", 1), ("ConsumablesInventory", 1), ("EquipmentInventory", 1), ("CosmeticsInventory", 1), ("MiscellaneousInventory", 1)],
+        ["StatsPage"] = [("StatsPanel", 1)],
+    };
+}
