@@ -19,5 +19,7 @@ internal static class SceneContent
         ["BookPanel"] = [("InventoryPage", 1), ("StatsPage", 1)],
         ["InventoryPage"] = [("PlayerCurrencyDisplay", 1), ("ConsumablesInventory", 1), ("EquipmentInventory", 1), ("CosmeticsInventory", 1), ("MiscellaneousInventory", 1)],
         ["StatsPage"] = [("StatsPanel", 1)],
+        // The main menu's settings: the audio and graphics pages.
+        ["SettingsMenu"] = [("Audio", 1), ("Graphics", 1)],
     };
 }
