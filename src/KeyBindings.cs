@@ -31,7 +31,7 @@ public partial class KeyBindings : VBoxContainer
             _soundEffectPlayer = GetNode<SoundEffectPlayer>(NodePaths.SoundEffectPlayer);
         
         var keyBindingSettings = Settings.GetKeyBindingSettings();
-        var actions = Actions.BaseActions;
+        var actions = new Dictionary<StringName, StringName>(Actions.BaseActions);
         
         if (Global.IsAdmin)
             actions[Actions.ToggleAdminPanel] = "Toggle Admin Panel";

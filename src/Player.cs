@@ -1111,6 +1111,12 @@ private readonly List<Vector2> _externalForces = [];
             case TeleportMarker teleportMarker:
                 _overlappingTeleportMarker = teleportMarker;
                 break;
+            case CutsceneTriggerArea cutsceneTriggerArea when CutsceneController.ShouldShowCutscene(cutsceneTriggerArea.Cutscene):
+                Events.InvokeCutsceneTriggered(cutsceneTriggerArea.Cutscene);
+                break;
+            case EventTriggerArea eventTriggerArea:
+                Events.InvokeEventTriggerEntered(eventTriggerArea.Trigger, eventTriggerArea.GlobalPosition, eventTriggerArea.Name);
+                break;
         }
     }
 
@@ -1123,6 +1129,9 @@ private readonly List<Vector2> _externalForces = [];
                 break;
             case TeleportMarker:
                 _overlappingTeleportMarker = null;
+                break;
+            case EventTriggerArea eventTriggerArea:
+                Events.InvokeEventTriggerExited(eventTriggerArea.Trigger, eventTriggerArea.Name);
                 break;
         }
     }

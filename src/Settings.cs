@@ -550,6 +550,9 @@ public static class Settings
 	    {
 		    keyBindings[action] = (Key)GetKeyBinding(action);
 	    }
+
+	    if (Global.IsAdmin)
+		    keyBindings[Actions.ToggleAdminPanel] = (Key)GetKeyBinding(Actions.ToggleAdminPanel);
 	    
 	    return keyBindings;
     }
@@ -742,8 +745,7 @@ public static class Settings
 	    }
 
 	    // ToggleAdminPanel is not iterated from BaseActions, so it is written only here, and only
-	    // for admins. GetKeyBindingSettings walks BaseActions only, so it never reads this value
-	    // back.
+	    // for admins; GetKeyBindingSettings reads it back for admins.
 	    if (Global.IsAdmin)
 	    {
 		    var inputEvents = InputMap.ActionGetEvents(Actions.ToggleAdminPanel).ToList();

@@ -10,7 +10,8 @@
 // the node name is empty), making the node where the scene has none. A class of the game whose
 // [Export] member refers to the root's class belongs to that scene too: one is made under the root.
 // An exported array of the game's nodes gets one node for each value of the node's exported
-// Identifier (else one node), laid out in a row (see Fill).
+// Identifier (else one node), laid out in a row (see Fill). The folders of the scene files that the
+// game names tell which of the game's nodes sit in which (see FolderMembers).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -47,7 +48,76 @@ internal static class SceneBuilder
             Fill(node, root, [root], 1);
         }
 
+        AddFolderMembers(root, root, []);
         return root;
+    }
+
+    /// <summary>
+    /// Makes under each node of the game's classes in the scene the nodes that the scene folders
+    /// put inside it (see FolderMembers), where the scene has none of that class yet.
+    /// </summary>
+    private static void AddFolderMembers(Node node, Node root, List<Node> ancestors)
+    {
+        var chain = new List<Node>(ancestors) { node };
+        foreach (var member in FolderMembers.GetValueOrDefault(node.GetType(), []).Where(member => FindInScene(root, member, []) == null))
+        {
+            var made = (Node)Activator.CreateInstance(member, true)!;
+            made.Name = member.Name;
+            made.SceneOwner = root;
+            made.MadeForMember = true;
+            node.AddChild(made);
+            Fill(made, root, chain, chain.Count);
+        }
+
+        foreach (var child in node.Children.ToList().Where(child => child.SceneOwner == root)) AddFolderMembers(child, root, chain);
+    }
+
+    /// <summary>
+    /// The folders of the scene files that the game names are nested as the scenes are: in
+    /// res://user_interface/book_panel/settings_page/key_bindings/key_binding/key_binding.tscn,
+    /// a KeyBindings sits in the SettingsPage, which sits in the BookPanel. A folder counts when
+    /// it is named after one of the game's classes that has no scene file of its own (none named
+    /// after it, none directly in its folder); it sits in the nearest folder above it named after
+    /// one of the game's classes.
+    /// </summary>
+    private static Dictionary<Type, List<Type>> FolderMembers => _folderMembers ??= BuildFolderMembers();
+
+    private static Dictionary<Type, List<Type>> _folderMembers;
+
+    private static Dictionary<Type, List<Type>> BuildFolderMembers()
+    {
+        var scenes = new List<string[]>();
+        foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies().Where(a => a != _engine && !a.IsDynamic && a.Location.Length > 0 && GameTypes().Any(t => t.Assembly == a)))
+        {
+            using var reader = new System.Reflection.PortableExecutable.PEReader(System.IO.File.OpenRead(assembly.Location));
+            var metadata = System.Reflection.Metadata.PEReaderExtensions.GetMetadataReader(reader);
+            for (var handle = System.Reflection.Metadata.Ecma335.MetadataTokens.UserStringHandle(1); !handle.IsNil; handle = System.Reflection.Metadata.Ecma335.MetadataReaderExtensions.GetNextHandle(metadata, handle))
+            {
+                var text = metadata.GetUserString(handle);
+                if (text.StartsWith("res://") && text.EndsWith(".tscn")) scenes.Add(text["res://".Length..].Split('/'));
+            }
+        }
+
+        var owned = scenes.SelectMany(parts => new[] { System.IO.Path.GetFileNameWithoutExtension(parts[^1]), parts.Length > 1 ? parts[^2] : string.Empty }).ToHashSet();
+        var members = new Dictionary<Type, List<Type>>();
+        foreach (var parts in scenes)
+        {
+            Type outer = null;
+            foreach (var folder in parts[..^1])
+            {
+                var inner = FindClass(GodotObject.ToPascalCase(folder));
+                if (inner == null) continue;
+                if (outer != null && !owned.Contains(folder))
+                {
+                    if (!members.TryGetValue(outer, out var list)) members[outer] = list = [];
+                    if (!list.Contains(inner)) list.Add(inner);
+                }
+
+                outer = inner;
+            }
+        }
+
+        return members;
     }
 
     /// <summary>The game's classes with an [Export] member of the root's class.</summary>
