@@ -4,7 +4,7 @@ using Godot;
 
 /// <summary>
 /// The user interface's own jobs, which ask the server nothing new: key bindings, the expression
-/// wheel, the quest tracker and cutscenes, each saved per character where the game saves it.
+/// wheel, the minimap, the quest tracker and cutscenes, each saved where the game saves it.
 /// </summary>
 public sealed partial class InterfaceTests : JobTest
 {
@@ -79,6 +79,28 @@ public sealed partial class InterfaceTests : JobTest
         yield return Until(() => Smiler() != null, "the other player shows");
         other.Do("click GameWorld/Player/ExpressionWheel/CheerfulExpressionIcon");
         yield return Until(() => Smiler().Sprite.Display.ActiveFaceAnimation == PlayerFaceAnimation.ExpressCheerful, "the other player's face is seen cheerful", 5);
+    }
+
+    [Test]
+    public IEnumerator TestMinimapVisibilitySaved()
+    {
+        const string frame = "GameWorld/MinimapLayer/MinimapFrame";
+        var name = NewName("Mini");
+        yield return NewPlayerInWorld(name);
+        Assert.IsTrue(Shown(frame), "the minimap does not show");
+        Do("press toggle_minimap");
+        Do("release toggle_minimap");
+        yield return Wait(0.1);
+        Assert.IsFalse(Shown(frame), "the minimap's key does not hide it");
+
+        yield return ToSignIn();
+        yield return SignIn($"{name.ToLowerInvariant()}@test.example");
+        yield return EnterWorld(name);
+        Assert.IsFalse(Shown(frame), "the minimap's visibility was not restored");
+        Do("press toggle_minimap");
+        Do("release toggle_minimap");
+        yield return Wait(0.1);
+        Assert.IsTrue(Shown(frame), "the minimap does not show again");
     }
 
     [Test]

@@ -15,7 +15,8 @@
 //   drag <from> <to>            drags from one control and drops on another
 //   wait <seconds>              lets the game run
 //   quit                        closes the window
-// Paths are absolute (/root/MainMenu/SignInMenu) or relative to /root.
+// Paths are absolute (/root/MainMenu/SignInMenu) or relative to /root; a path in double quotes
+// may hold spaces.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -143,6 +144,14 @@ public static class Host
     {
         var parts = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
         if (parts.Length == 0) return now;
+        // A path in double quotes may hold spaces (a node named "Move Left").
+        var open = line.IndexOf('"');
+        var close = open < 0 ? -1 : line.IndexOf('"', open + 1);
+        if (parts.Length > 1 && parts[1].StartsWith('"') && close > open)
+        {
+            var rest = line[(close + 1)..].Trim();
+            parts = rest.Length > 0 ? [parts[0], line[(open + 1)..close], rest] : [parts[0], line[(open + 1)..close]];
+        }
 
         try
         {

@@ -11,7 +11,9 @@
 // [Export] member refers to the root's class belongs to that scene too: one is made under the root.
 // An exported array of the game's nodes gets one node for each value of the node's exported
 // Identifier (else one node), laid out in a row (see Fill). The folders of the scene files that the
-// game names tell which of the game's nodes sit in which (see FolderMembers).
+// game names tell which of the game's nodes sit in which (see FolderMembers); a canvas layer member
+// named after one of the game's layer classes carries that class, and a layer of the game holds
+// the controls named for what it shows (see LayerMembers).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -59,7 +61,7 @@ internal static class SceneBuilder
     private static void AddFolderMembers(Node node, Node root, List<Node> ancestors)
     {
         var chain = new List<Node>(ancestors) { node };
-        foreach (var member in FolderMembers.GetValueOrDefault(node.GetType(), []).Where(member => FindInScene(root, member, []) == null))
+        foreach (var member in FolderMembers.GetValueOrDefault(node.GetType(), []).Concat(LayerMembers(node.GetType())).Where(member => FindInScene(root, member, []) == null))
         {
             var made = (Node)Activator.CreateInstance(member, true)!;
             made.Name = member.Name;
@@ -70,6 +72,18 @@ internal static class SceneBuilder
         }
 
         foreach (var child in node.Children.ToList().Where(child => child.SceneOwner == root)) AddFolderMembers(child, root, chain);
+    }
+
+    /// <summary>
+    /// A canvas layer of the game named for what it shows (MinimapLayer) holds the game's controls
+    /// named for the same (MinimapFrame) that no class of the game refers to.
+    /// </summary>
+    private static IEnumerable<Type> LayerMembers(Type layer)
+    {
+        if (!typeof(CanvasLayer).IsAssignableFrom(layer) || layer.Assembly == _engine || !layer.Name.EndsWith("Layer") || layer.Name == "Layer") return [];
+        var stem = layer.Name[..^"Layer".Length];
+        return GameTypes().Where(t => typeof(Control).IsAssignableFrom(t) && !t.IsAbstract && t.Name.StartsWith(stem)
+            && !GameTypes().Any(other => Exports(other).Any(e => e.Type == t)));
     }
 
     /// <summary>
@@ -212,7 +226,10 @@ internal static class SceneBuilder
 
                 if (type.IsAbstract || chain.Any(a => a.GetType() == type)) continue;
 
-                var child = (Node)Activator.CreateInstance(type, true)!;
+                // A canvas layer member named after one of the game's layer classes (a CanvasLayer
+                // MinimapLayer) is a layer that carries that class.
+                var named = type == typeof(CanvasLayer) ? FindClass(name) : null;
+                var child = (Node)Activator.CreateInstance(named != null && type.IsAssignableFrom(named) && !named.IsAbstract ? named : type, true)!;
                 child.Name = name;
                 child.SceneOwner = owner;
                 child.MadeForMember = true;
