@@ -94,6 +94,24 @@ public class Node : GodotObject
         if (keepGlobalTransform && globalPosition.HasValue) ((Node2D)this).GlobalPosition = globalPosition.Value;
     }
 
+    /// <summary>
+    /// Moves the node where the scene has it, which the scene stand-in learns late: a node that
+    /// stays in or out of the tree doesn't leave and enter it again, as it never moved in the scene.
+    /// </summary>
+    internal void MoveInScene(Node newParent)
+    {
+        if (IsInsideTree != newParent.IsInsideTree)
+        {
+            Reparent(newParent, false);
+            return;
+        }
+
+        ParentNode?._children.Remove(this);
+        ParentNode = newParent;
+        newParent._children.Add(this);
+        newParent.MakeNameUnique(this, false);
+    }
+
     public Tween CreateTween() => new(this);
 
     public Node GetChild(int idx, bool includeInternal = false) => _children[idx < 0 ? _children.Count + idx : idx];

@@ -11,7 +11,8 @@
 // [Export] member refers to the root's class belongs to that scene too: one is made under the root.
 // An exported array of the game's nodes gets one node for each value of the node's exported
 // Identifier (else one node), laid out in a row (see Fill). An exported enum member takes the value
-// that the node's name names (WeaponSlot: EquipmentSlotType.Weapon).
+// that the node's name names (WeaponSlot: EquipmentSlotType.Weapon); a canvas layer member named
+// after one of the game's layer classes carries that class.
 // The nodes that a scene holds although no code names them are listed in SceneContent.
 using System;
 using System.Collections.Generic;
@@ -96,7 +97,7 @@ internal static class SceneBuilder
             {
                 // The scene's one node of that type and name, made for another node's member, is
                 // where the game looks for it.
-                elsewhere.Reparent(unique ? owner : current, false);
+                elsewhere.MoveInScene(unique ? owner : current);
                 next = elsewhere;
             }
             else if (next == null)
@@ -152,7 +153,10 @@ internal static class SceneBuilder
 
                 if (type.IsAbstract || chain.Any(a => a.GetType() == type)) continue;
 
-                var child = (Node)Activator.CreateInstance(type, true)!;
+                // A canvas layer member named after one of the game's layer classes (a CanvasLayer
+                // MinimapLayer) is a layer that carries that class.
+                var named = type == typeof(CanvasLayer) ? FindClass(name) : null;
+                var child = (Node)Activator.CreateInstance(named != null && type.IsAssignableFrom(named) && !named.IsAbstract ? named : type, true)!;
                 child.Name = name;
                 child.SceneOwner = owner;
                 child.MadeForMember = true;
