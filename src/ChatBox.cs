@@ -217,16 +217,17 @@ public partial class ChatBox : Control
 	public void PushMessage(ChatChannel channel, long? authorPlayerId, string authorName, string message)
 	{
 		// Admin messages have no label of their own, so they appear in whichever tab is selected.
-		// The cap check and count below use the original channel, so an Admin message is not
-		// counted toward that tab's cap and never shows a bubble.
-		var channelMessages = GetChannelMessages(channel == ChatChannel.Admin ? _selectedChannel : channel);
+		// The cap check and count below use that tab, so an Admin message counts toward its cap;
+		// the bubble check uses the original channel, so an Admin message never shows a bubble.
+		var tabChannel = channel == ChatChannel.Admin ? _selectedChannel : channel;
+		var channelMessages = GetChannelMessages(tabChannel);
 		if (channelMessages == null)
 			return;
-		if (IsChannelMessageCountAtCapacity(channel))
+		if (IsChannelMessageCountAtCapacity(tabChannel))
 		{
 			// Paragraph 0 is the first line. There is always a new line, even when empty, which is paragraph 1.
 			channelMessages.RemoveParagraph(0);
-			DecrementMessageCount(channel);
+			DecrementMessageCount(tabChannel);
 		}
 
 		_messageBuilder.Append(authorName);
@@ -246,7 +247,7 @@ public partial class ChatBox : Control
 		_messageBuilder.AppendLine();
 		channelMessages.AppendText(_messageBuilder.ToString());
 
-		IncrementMessageCount(channel);
+		IncrementMessageCount(tabChannel);
 
 		_messageBuilder.Clear();
 

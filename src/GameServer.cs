@@ -136,7 +136,7 @@ public partial class GameServer : Node
 
         // Subscribed after the peer is created and assigned. HandleDisconnect unsubscribes these
         // handlers, so each connect pairs with exactly one subscription.
-        _multiplayerPeer.PeerConnected += OnPeerConnected;
+        Multiplayer.PeerConnected += OnPeerConnected;
         _multiplayerPeer.PeerDisconnected += OnPeerDisconnected;
     }
 
@@ -289,7 +289,7 @@ public partial class GameServer : Node
         Multiplayer.SetMultiplayerPeer(null);
         // Handlers are removed because ConnectToServer adds them again on every connect. Leaving
         // them would make them fire more than once after reconnecting.
-        _multiplayerPeer.PeerConnected -= OnPeerConnected;
+        Multiplayer.PeerConnected -= OnPeerConnected;
         _multiplayerPeer.PeerDisconnected -= OnPeerDisconnected;
 
         StopTimeSynchronization();

@@ -4,7 +4,7 @@ using System.Linq;
 
 public class LatencyCalculator
 {
-    private const long DefaultLatency = 50;
+    private const long DefaultLatency = 50000;
     private const int MaxLatencyCount = 10;
     private readonly List<long> _latencies = [];
     private int _index;
@@ -35,7 +35,7 @@ public class LatencyCalculator
     public long GetLatency()
     {
         // Integer mean truncates, e.g. 10 samples summing to 537 give 53; with no samples, returns
-        // 50.
+        // 50000 (50 ms in microseconds).
         return _latencies.Count == 0 ? DefaultLatency : _latencies.Sum(Convert.ToInt64) / _latencies.Count;
     }
 }

@@ -62,7 +62,7 @@ public partial class OtherPlayer : Node2D, ISpellCaster
 			_playerName?.SetText(displayData.CharacterName);
 
 		// Set initial position
-		GlobalPosition = new Vector2(displayData.GlobalPositionX, displayData.GlobalPositionY);
+		SetEffectiveGlobalPosition(new Vector2(displayData.GlobalPositionX, displayData.GlobalPositionY));
 
 		// Set initial animations
 		Sprite.Display.PlayFaceAnimation(displayData.InitialFaceAnimation);

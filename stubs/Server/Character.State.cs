@@ -14,7 +14,8 @@ public sealed partial class Character
     public int Currency = 500;
     public int PremiumCurrency;
     public MapIdentifier Map = StartingMap;
-    public Vector2 Position;
+    /// <summary>The centre of the player's body, as player and world states carry it (a new character stands at the map's origin).</summary>
+    public Vector2 Position = PlayerData.GetPlayerCollisionPosition(false);
     public int Life;
     public int Mana;
 

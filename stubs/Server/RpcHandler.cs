@@ -58,11 +58,14 @@ public sealed partial class RpcHandler : Node
         Console.WriteLine($"game: {character.Name} entered the world");
 
         Send(session, "ReceiveCharacterSelectionResponse", session.PlayerId, character.Name, (int)character.Class);
-        EnterMap(session, character.Map, character.Position);
+        EnterMap(session, character.Map, character.Position - PlayerData.GetPlayerCollisionPosition(false));
         SendPlayerState(session);
     }
 
-    /// <summary>Puts the player on a map: the map data to the player, the newcomer to the others there.</summary>
+    /// <summary>
+    /// Puts the player on a map, standing at the spawn position: the map data to the player, the
+    /// newcomer to the others there.
+    /// </summary>
     private void EnterMap(Session session, MapIdentifier map, Vector2 spawnPosition)
     {
         var character = session.Character;
@@ -70,7 +73,7 @@ public sealed partial class RpcHandler : Node
             SendToOthersOnMap(session, "ReceiveOtherPlayerDespawnNotice", session.PlayerId);
 
         character.Map = map;
-        character.Position = spawnPosition;
+        character.Position = spawnPosition + PlayerData.GetPlayerCollisionPosition(false);
 
         var others = _world.SessionsOn(map).Where(s => s != session).Select(DisplayData).ToList();
         Send(session, "ReceiveNewMapData", Pack(others), (int)map, Vector2.Zero, spawnPosition, character.Name, true,

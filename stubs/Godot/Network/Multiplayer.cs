@@ -141,15 +141,12 @@ public class ENetMultiplayerPeer : MultiplayerPeer
         return Error.Ok;
     }
 
+    /// <summary>Closes every connection; as in Godot, no peer_disconnected is raised for them.</summary>
     public override void Close()
     {
         _closed = true;
         _listener?.Stop();
-        foreach (var (id, client) in _clients)
-        {
-            client.Close();
-            RaisePeerDisconnected(id);
-        }
+        foreach (var client in _clients.Values) client.Close();
         _clients.Clear();
         _uniqueId = 0;
     }
@@ -245,6 +242,7 @@ public class MultiplayerApi : RefCounted
             }
 
             _peer = value;
+            ForgetPeers();
             if (_peer != null)
             {
                 _peer.PeerConnected += OnPeerConnected;
@@ -263,6 +261,9 @@ public class MultiplayerApi : RefCounted
     public void SetMultiplayerPeer(MultiplayerPeer peer) => MultiplayerPeer = peer;
 
     private protected virtual void OnPeerConnected(long id) => RaiseConnected(id);
+
+    /// <summary>A new (or no) peer: the old one's peers are forgotten, without signals.</summary>
+    private protected virtual void ForgetPeers() { }
 
     private protected virtual void OnPeerDisconnected(long id) => PeerDisconnected?.Invoke(id);
 
@@ -412,6 +413,14 @@ public class SceneMultiplayer : MultiplayerApi
 
         _authStarted[id] = Environment.TickCount64 / 1000d;
         PeerAuthenticating?.Invoke(id);
+    }
+
+    private protected override void ForgetPeers()
+    {
+        _authenticated.Clear();
+        _completedHere.Clear();
+        _completedThere.Clear();
+        _authStarted.Clear();
     }
 
     private protected override void OnPeerDisconnected(long id)
