@@ -119,7 +119,8 @@ public partial class InventorySlot : PanelContainer
 	{
 		if (_suspended || data.AsGodotObject() is not ItemDragData ci) return false;
 
-		// Storage drops fill an empty slot or top up the same item while its stack is below 999.
+		// Storage drops fill an empty slot of the item's category or top up the same item while its
+		// stack is below 999.
 		return ci.DragSource switch
 		{
 			DragSource.Inventory => CanDropInventoryItem(ci),
@@ -127,7 +128,7 @@ public partial class InventorySlot : PanelContainer
 			DragSource.CosmeticsPanel => _item == null && InventoryCategory == InventoryCategory.Cosmetics,
 			DragSource.Storage => _item switch
 			{
-				null => true,
+				null => InventoryData.GetInventoryCategoryByItem(ci.Item) == InventoryCategory,
 				not null when _item.Identifier != ci.Item.Identifier => false,
 				_ => _item is IStackable { Quantity: < 999 }
 			},

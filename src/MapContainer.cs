@@ -3,7 +3,8 @@ using Godot;
 
 /// <summary>
 /// Holds the current map: loads the map scene that MapData names for a map identifier, places
-/// it, and puts a chest on each of its chest spawn markers.
+/// it, and puts a chest, with the area through which the player opens it, on each of its chest
+/// spawn markers.
 /// </summary>
 public partial class MapContainer : Node2D
 {
@@ -41,6 +42,7 @@ public partial class MapContainer : Node2D
 			ChestSprite chest = _chestScene.Instantiate<ChestSprite>();
 			chest.FlipH = chestSpawnMarker.Flip;
 			chestSpawnMarker.AddChild(chest);
+			chest.AddChild(new ChestArea { Name = "ChestArea" });
 			chest.SetSprite(chestSpawnMarker.SpriteType);
 
 			if (openChests?.Contains(chestSpawnMarker.Name) == true) chest.SetOpened();

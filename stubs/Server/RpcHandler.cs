@@ -103,7 +103,7 @@ public sealed partial class RpcHandler : Node
         Send(session, "ReceiveEnemyLookupEntries", Pack(EnemyLookupEntries()));
         Send(session, "ReceiveEnemyKillTrackerEntries", Pack(character.KillTracker));
         Send(session, "ReceiveActiveEnemySpiritChange", (int)character.ActiveEnemySpirit.Enemy, character.ActiveEnemySpirit.Stage);
-        Send(session, "ReceiveDroppedItems", Pack(new List<ItemDropData>()));
+        Send(session, "ReceiveDroppedItems", Pack(DropsOn(character.Map)));
     }
 
     /// <summary>The stats, and the life and mana bounds that follow from them.</summary>
@@ -245,9 +245,6 @@ public sealed partial class RpcHandler : Node
 
     /// <summary>The players of the caller's party (the caller alone outside a party).</summary>
     private IEnumerable<Session> PartyMembers(Session session) => [session];
-
-    /// <summary>What the merchants of a map sell (none until merchants are stocked).</summary>
-    private Dictionary<NpcIdentifier, Dictionary<MerchantInventoryCategory, List<MerchantInventoryItem>>> MerchantItems(MapIdentifier map) => new();
 
     /// <summary>Each enemy's level and maximum life, from the game's enemy data.</summary>
     private static Dictionary<EnemyIdentifier, EnemyStatLookupEntry> EnemyStatLookup() => new();
