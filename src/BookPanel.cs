@@ -32,7 +32,6 @@ public partial class BookPanel : Control
 	[Export] private TextureButton _socialTab;
 	[Export] private TextureButton _sortInventoryTab;
 	[Export] private TextureButton _statsTab;
-	[Export] private InventoryPage _inventoryPage;
 	
 	// Book panel initial positions.
 	private Vector2 _bestiaryTabInitialPosition, _exitTabInitialPosition, _inventoryTabInitialPosition, _questsTabInitialPosition, _settingsTabInitialPosition, _socialTabInitialPosition, _sortInventoryTabHiddenPosition, _sortInventoryTabInitialPosition, _statsTabInitialPosition;

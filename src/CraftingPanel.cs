@@ -19,7 +19,6 @@ public partial class CraftingPanel : Control
     private Player _player;
     [Export] private ResultingItemSlot _resultingItemSlot;
     [Export] private UserInterface _userInterface;
-    [Export] private EquipmentInventory _craftingEquipmentInventory;
 
     public CraftingRecipeItem SelectedCraftingRecipe;
 

@@ -3,10 +3,6 @@ using Godot;
 public partial class InventoryPage : Control
 {
 	[Export] private BookPanel _bookPanel = null!;
-	[Export] private ConsumablesInventory _consumablesInventory = null!;
-	[Export] private EquipmentInventory _equipmentInventory = null!;
-	[Export] private CosmeticsInventory _cosmeticsInventory = null!;
-	[Export] private MiscellaneousInventory _miscellaneousInventory = null!;
 
 	public override void _Ready()
 	{

@@ -24,12 +24,6 @@ public partial class StoragePanel : Control
 	[Export]
 	private GridContainer _slotContainer;
 
-	/// <summary> 存储面板旁的玩家物品栏，物品在两者之间拖放 </summary>
-	[Export] private ConsumablesInventory _playerConsumablesInventory;
-	[Export] private EquipmentInventory _playerEquipmentInventory;
-	[Export] private CosmeticsInventory _playerCosmeticsInventory;
-	[Export] private MiscellaneousInventory _playerMiscellaneousInventory;
-
 
 	/// <summary>
 	/// Godot的_Ready函数，组件创建完毕后立即执行

@@ -12,7 +12,7 @@ public sealed partial class ItemUseTests : JobTest
 {
     private const string Ui = "GameWorld/UserInterface/";
     private const string BookConsumables = Ui + "BookPanel/InventoryPage/ConsumablesInventory/ConsumablesSlotContainer";
-    private const string StorageConsumables = Ui + "StoragePanel/PlayerConsumablesInventory/ConsumablesSlotContainer";
+    private const string StorageConsumables = Ui + "StoragePanel/ConsumablesInventory/ConsumablesSlotContainer";
     private const string Storage = Ui + "StoragePanel/SlotContainer";
     private const float ChestX = 300;
 

@@ -57,9 +57,11 @@ public sealed partial class RpcHandler : Node
         character.EnsureStartingState();
         Console.WriteLine($"game: {character.Name} entered the world");
 
-        Send(session, "ReceiveCharacterSelectionResponse", session.PlayerId, character.Name, (int)character.Class);
+        // The player's state comes before the response: what the interface sets up when the player
+        // is initialized (the item bar's counts, the tracked quests) reads it.
         EnterMap(session, character.Map, character.Position - PlayerData.GetPlayerCollisionPosition(false));
         SendPlayerState(session);
+        Send(session, "ReceiveCharacterSelectionResponse", session.PlayerId, character.Name, (int)character.Class);
     }
 
     /// <summary>

@@ -179,7 +179,7 @@ internal static class SceneBuilder
         // several of a class are numbered through their exported index, as the scene sets each.
         foreach (var (name, count) in SceneContent.Under.GetValueOrDefault(node.GetType().Name, []))
         {
-            if (depth >= MaxDepth || FindClass(name) is not { } type || FindInScene(owner, type, own) != null) continue;
+            if (depth >= MaxDepth || FindClass(name) is not { } type || node.Children.Any(type.IsInstanceOfType)) continue;
 
             for (var i = 0; i < count; i++)
             {

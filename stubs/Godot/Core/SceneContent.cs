@@ -19,12 +19,15 @@ internal static class SceneContent
         ["BookPanel"] = [("InventoryPage", 1), ("StatsPage", 1), ("QuestsPage", 1), ("SocialPage", 1), ("SettingsPage", 1), ("EnemyPreview", 1)],
         ["InventoryPage"] = [("PlayerCurrencyDisplay", 1), ("ConsumablesInventory", 1), ("EquipmentInventory", 1), ("CosmeticsInventory", 1), ("MiscellaneousInventory", 1)],
         ["StatsPage"] = [("StatsPanel", 1), ("SpellsPanel", 1)],
-        // The other pages of the book: quests, party, key bindings.
-        ["QuestsPage"] = [("QuestPreview", 1)],
+        // The other pages of the book: party, key bindings.
         ["SocialPage"] = [("PartyPanel", 1)],
         ["SettingsPage"] = [("KeyBindings", 1)],
         // The minimap on its layer.
         ["MinimapLayer"] = [("MinimapFrame", 1)],
+        // Storage and crafting hide the book: the storage panel holds the player's inventories
+        // beside its own slots, crafting the equipment that unique ingredients are dragged from.
+        ["StoragePanel"] = [("ConsumablesInventory", 1), ("EquipmentInventory", 1), ("CosmeticsInventory", 1), ("MiscellaneousInventory", 1)],
+        ["CraftingPanel"] = [("EquipmentInventory", 1)],
         // The main menu's settings: the audio and graphics pages.
         ["SettingsMenu"] = [("Audio", 1), ("Graphics", 1)],
     };
