@@ -91,6 +91,10 @@ public partial class PlayerSpriteDisplay : Node2D
         PlayFaceAnimation(PlayerFaceAnimation.Neutral);
         PlayBodyAnimation(PlayerBodyAnimation.Idle, true);
 
+        // A swing completes when its animation ends.
+        if (_bodyAnimationPlayer is not null)
+            _bodyAnimationPlayer.AnimationFinished += OnBodyAnimationEnded;
+
         // Only the primary player listens to global events. Other instances are driven by callers
         // through UpdateCosmeticSprites, UpdateEquipmentSprites and RefreshSpriteDisplay.
         if (!_isPrimaryPlayer)
@@ -782,6 +786,12 @@ public partial class PlayerSpriteDisplay : Node2D
     public void SetCastEffectGlobalPosition(Vector2 globalPosition)
     {
         _castEffect?.SetGlobalPosition(globalPosition);
+    }
+
+    private void OnBodyAnimationEnded(StringName animationName)
+    {
+        if (animationName == PlayerData.GetBodyAnimationName(PlayerBodyAnimation.Swing))
+            OnBasicAttackCompleted();
     }
 
     private void OnBasicAttackCompleted()

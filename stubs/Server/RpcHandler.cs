@@ -30,7 +30,7 @@ public sealed partial class RpcHandler : Node
 
     private void SendToOthersOnMap(Session self, string method, params Variant[] args)
     {
-        foreach (var session in _world.SessionsOn(self.Character.Map).Where(s => s != self)) Send(session, method, args);
+        foreach (var session in _world.SessionsOn(self.Character.Map).Where(s => s != self && SameHouse(s, self))) Send(session, method, args);
     }
 
     private static byte[] Pack<T>(T value) => MemoryPackSerializer.Serialize(value);
@@ -72,9 +72,9 @@ public sealed partial class RpcHandler : Node
         character.Map = map;
         character.Position = spawnPosition;
 
-        var others = _world.SessionsOn(map).Where(s => s != session).Select(DisplayData).ToList();
-        Send(session, "ReceiveNewMapData", Pack(others), (int)map, Vector2.Zero, spawnPosition, character.Name, true,
-            Pack(new List<AreaEffectProperties>()), Pack(new HashSet<string>()), Pack(MerchantItems(map)), (int)DungeonIdentifier.None);
+        var others = _world.SessionsOn(map).Where(s => s != session && SameHouse(s, session)).Select(DisplayData).ToList();
+        Send(session, "ReceiveNewMapData", Pack(others), (int)map, Vector2.Zero, spawnPosition, MapOwner(session).Character.Name, MapOwner(session) == session,
+            Pack(new List<AreaEffectProperties>()), Pack(new HashSet<string>()), Pack(MerchantItems(map)), (int)DungeonOf(map));
         SendToOthersOnMap(session, "ReceiveNewPlayerData", Pack(DisplayData(session)));
     }
 
@@ -102,8 +102,8 @@ public sealed partial class RpcHandler : Node
         Send(session, "ReceiveEnemyStatLookup", Pack(EnemyStatLookup()));
         Send(session, "ReceiveEnemyLookupEntries", Pack(EnemyLookupEntries()));
         Send(session, "ReceiveEnemyKillTrackerEntries", Pack(character.KillTracker));
-        Send(session, "ReceiveActiveEnemySpiritChange", (int)character.ActiveEnemySpirit.Enemy, character.ActiveEnemySpirit.Stage);
-        Send(session, "ReceiveDroppedItems", Pack(new List<ItemDropData>()));
+        Send(session, "ReceiveActiveEnemySpiritChange", (int)character.ActiveEnemySpirit.Enemy, SpiritSpeed(character.ActiveEnemySpirit.Enemy));
+        Send(session, "ReceiveDroppedItems", Pack(_world.DropsOn(character.Map)));
     }
 
     /// <summary>The stats, and the life and mana bounds that follow from them.</summary>
@@ -231,7 +231,7 @@ public sealed partial class RpcHandler : Node
             EyeColor = character.EyeColor,
             HairStyle = character.HairStyle,
             HairColor = character.HairColor,
-            ActiveEnemySpirit = (character.ActiveEnemySpirit.Enemy, character.ActiveEnemySpirit.Stage),
+            ActiveEnemySpirit = (character.ActiveEnemySpirit.Enemy, SpiritSpeed(character.ActiveEnemySpirit.Enemy)),
             PlayerId = session.PlayerId,
             CharacterClass = character.Class,
             CharacterName = character.Name,
@@ -248,10 +248,4 @@ public sealed partial class RpcHandler : Node
 
     /// <summary>What the merchants of a map sell (none until merchants are stocked).</summary>
     private Dictionary<NpcIdentifier, Dictionary<MerchantInventoryCategory, List<MerchantInventoryItem>>> MerchantItems(MapIdentifier map) => new();
-
-    /// <summary>Each enemy's level and maximum life, from the game's enemy data.</summary>
-    private static Dictionary<EnemyIdentifier, EnemyStatLookupEntry> EnemyStatLookup() => new();
-
-    /// <summary>Each enemy's drops and spirit effects, from the game's enemy data.</summary>
-    private static Dictionary<EnemyIdentifier, EnemyLookupEntry> EnemyLookupEntries() => new();
 }

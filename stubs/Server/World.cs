@@ -13,7 +13,7 @@ using MemoryPack;
 namespace Server;
 
 /// <summary>A player in the world: a connected peer playing one character.</summary>
-public sealed class Session
+public sealed partial class Session
 {
     public long PlayerId;
     public Account Account;
@@ -131,7 +131,4 @@ public sealed partial class World
                 Rpc.Send(session, "ReceiveWorldState", ServerTime, (int)map, playerStates, enemyStates);
         }
     }
-
-    /// <summary>The enemies of a map as the world state carries them (none until the map has some).</summary>
-    private Dictionary<ulong, EnemyProperties> EnemyStates(MapIdentifier map) => new();
 }

@@ -1,0 +1,108 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using Godot;
+
+/// <summary>
+/// Fights and travel in the world: attacks and spells on the map's enemies, spells learnt and
+/// levelled, dying and respawning, portals and the house teleport, dungeons, spirits.
+/// </summary>
+public sealed partial class CombatTests : JobTest
+{
+    private const string Notifier = "GameWorld/UserInterface/NotifierMessages";
+
+    private List<EquipmentItem> _equipmentInventory = [];
+
+    [Test]
+    public IEnumerator TestBasicAttack()
+    {
+        yield return NewArmedPlayer("Fighter");
+        var player = Node<Player>("GameWorld/Player");
+
+        // Up to the first enemy of the map (they stand at its enemy spawn marker, from x = 390).
+        yield return WalkRightTo(350);
+        Do("press basic_attack");
+        yield return Until(() => Node<DamageNumbers>("GameWorld/DamageNumbers").FindChild<DamageNumber>() != null, "a damage number shows over the enemy");
+        yield return Until(() => player.StatHandler.Level == 2, "the killed enemy's experience raises the level", 20);
+        Do("release basic_attack");
+        yield return Until(() => player.State == PlayerState.Active, "the swing ends");
+    }
+
+    [Test]
+    public IEnumerator TestDieAndRespawn()
+    {
+        yield return NewPlayerInWorld(NewName("Victim"));
+        var player = Node<Player>("GameWorld/Player");
+
+        // Into the enemies, who hurt whoever touches them.
+        yield return WalkRightTo(390);
+        yield return Until(() => Node<DamageNumbers>("GameWorld/DamageNumbers").FindChild<DamageNumber>() != null, "the player's damage shows");
+        yield return Until(() => player.State == PlayerState.Dead, "the player dies");
+        yield return Until(() => Shown("GameWorld/UserInterface/RespawnPanel"), "the respawn panel shows");
+        Assert.Equal("0", Text("GameWorld/UserInterface/PlayerStatBars/LifeLabel"));
+
+        Do("click GameWorld/UserInterface/RespawnPanel/RespawnButton");
+        yield return Until(() => Shown("SceneController"), "the loading screen shows");
+        yield return Until(() => player.State == PlayerState.Active && !Shown("SceneController"), "the player is back after the loading screen");
+        Assert.Equal("32", Text("GameWorld/UserInterface/PlayerStatBars/LifeLabel"));
+        Assert.IsTrue(player.GlobalPosition.X > 1000, "the player is not at the base camp's spawn marker");
+    }
+
+    [Test]
+    public IEnumerator TestTeleportHomeAndPortals()
+    {
+        var name = NewName("Traveller");
+        yield return NewPlayerInWorld(name);
+        var player = Node<Player>("GameWorld/Player");
+
+        // The house shortcut charges the teleport, then the loading screen takes the player home,
+        // to the house's exit.
+        Do("click GameWorld/UserInterface/Shortcuts/HouseShortcut");
+        yield return Until(() => player.State == PlayerState.ChargingAction, "the teleport charges");
+        yield return Until(() => Shown("SceneController"), "the loading screen shows");
+        yield return Until(() => Text("GameWorld/UserInterface/MapLabel").Contains(name) && !Shown("SceneController"), "the player is home");
+        var exit = player.GlobalPosition;
+
+        // The next portal along stands on another map: the loading screen shows and goes, and the
+        // player stays home.
+        Do("press move_left");
+        yield return Until(() => Shown("SceneController"), "the other map's portal is tried");
+        Do("release move_left");
+        yield return Until(() => !Shown("SceneController") && player.CurrentFocusState == Player.FocusState.None, "the portal is refused");
+        Assert.Equal(MapIdentifier.PlayerHouse, Node<GameWorld>("GameWorld").MapIdentifier);
+
+        // Back through the house's exit, to the base camp.
+        Do("press move_right");
+        yield return Until(() => Node<GameWorld>("GameWorld").MapIdentifier == MapIdentifier.ForestBaseCamp || player.GlobalPosition.X > exit.X + 100, "the exit is entered");
+        Do("release move_right");
+        yield return Until(() => Text("GameWorld/UserInterface/MapLabel") == "Forest: Base Camp" && !Shown("SceneController"), "the player is back at the base camp");
+    }
+
+    /// <summary>A new player, who swings with no weapon first (and is told), then equips the starting staff.</summary>
+    private IEnumerator NewArmedPlayer(string prefix)
+    {
+        Events.PlayerEquipmentInventoryChanged += OnEquipmentInventoryChanged;
+        yield return NewPlayerInWorld(NewName(prefix));
+        Events.PlayerEquipmentInventoryChanged -= OnEquipmentInventoryChanged;
+
+        Do("press basic_attack");
+        Do("release basic_attack");
+        yield return Until(() => Text(Notifier).Contains("No weapon equipped"), "the swing without a weapon is refused");
+
+        // What a double-click on the staff in the inventory raises (the inventory page's slots are
+        // not part of these jobs).
+        var staff = _equipmentInventory.FindIndex(item => item?.Identifier == ItemIdentifier.BasicStaff);
+        Events.InvokeInventoryItemSelected(staff, _equipmentInventory[staff]);
+        yield return Until(() => Node<Player>("GameWorld/Player").EquipmentHandler.HasSlotEquipped(EquipmentSlotType.Weapon), "the staff is equipped");
+    }
+
+    private void OnEquipmentInventoryChanged(List<EquipmentItem> inventory) => _equipmentInventory = inventory;
+
+    private IEnumerator WalkRightTo(float x)
+    {
+        var player = Node<Player>("GameWorld/Player");
+        Do("press move_right");
+        yield return Until(() => player.GlobalPosition.X >= x, $"the player walks to x = {x}");
+        Do("release move_right");
+    }
+}
