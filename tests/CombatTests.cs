@@ -29,6 +29,48 @@ public sealed partial class CombatTests : JobTest
     }
 
     [Test]
+    public IEnumerator TestLearnAndCastSpell()
+    {
+        yield return NewArmedPlayer("Caster");
+        var name = Node<Player>("GameWorld/Player").PlayerName;
+        yield return WalkRightTo(350);
+        Do("press basic_attack");
+        yield return Until(() => Node<Player>("GameWorld/Player").StatHandler.Level == 2, "a kill brings level 2 and its spell point", 20);
+        Do("release basic_attack");
+
+        // The spells page of the book offers the first spell; it is learnt, bound to the spell
+        // bar, and levelled with the point.
+        Do("click GameWorld/UserInterface/Shortcuts/SpellsShortcut");
+        var entry = "GameWorld/UserInterface/BookPanel/StatsPage/SpellsPanel/SpellContainer/" + SpellEntry("Energy Ball").Name;
+        yield return Until(() => Shown(entry + "/LockButton"), "Energy Ball can be learnt");
+        Do($"click {entry}/LockButton");
+        yield return Until(() => Node<SpellBarSlot>("GameWorld/UserInterface/SpellBar/SpellBarSlot1").SpellIdentifier == SpellIdentifier.EnergyBall, "the spell is bound to the bar");
+        yield return Until(() => Shown(entry + "/SpellLevelIncrementButton"), "the spell can be levelled");
+        Do($"click {entry}/LevelIncrementButton");
+        yield return Until(() => Node<Player>("GameWorld/Player").SpellHandler.SpellLevels[SpellIdentifier.EnergyBall] == 1, "the spell is at level 1");
+        Do("click GameWorld/UserInterface/Shortcuts/SpellsShortcut");
+
+        // Cast at the next enemy: mana is paid and the enemy is hit.
+        var numbers = Node<DamageNumbers>("GameWorld/DamageNumbers");
+        yield return Until(() => numbers.GetChildCount() == 0, "the attack's damage numbers are gone");
+        var mana = int.Parse(Text("GameWorld/UserInterface/PlayerStatBars/ManaLabel"));
+        Do("press spell_1");
+        Do("release spell_1");
+        yield return Until(() => Text("GameWorld/UserInterface/PlayerStatBars/ManaLabel") == $"{mana - 3}", "the spell's mana is paid");
+        yield return Until(() => numbers.GetChildCount() > 0, "the spell hits the enemy");
+
+        // The bar keeps the spell for this character.
+        yield return ToSignIn();
+        yield return SignIn($"{name.ToLowerInvariant()}@test.example");
+        yield return EnterWorld(name);
+        Assert.Equal(SpellIdentifier.EnergyBall, Node<SpellBarSlot>("GameWorld/UserInterface/SpellBar/SpellBarSlot1").SpellIdentifier);
+    }
+
+    private SpellEntry SpellEntry(string name) =>
+        Node<Node>("GameWorld/UserInterface/BookPanel/StatsPage/SpellsPanel/SpellContainer").GetChildren().OfType<SpellEntry>()
+            .First(entry => entry.GetNode<Label>("NameLabel").Text == name);
+
+    [Test]
     public IEnumerator TestDieAndRespawn()
     {
         yield return NewPlayerInWorld(NewName("Victim"));

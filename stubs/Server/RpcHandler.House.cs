@@ -20,7 +20,7 @@ public sealed partial class RpcHandler
         session.Character.Map == MapIdentifier.PlayerHouse ? session.HouseOwner ?? session : session;
 
     /// <summary>Whether two players on the same map see each other (in a house, the same house).</summary>
-    private static bool SameHouse(Session one, Session other) => MapOwner(one) == MapOwner(other);
+    private static bool SameHouse(Session one, Session other) => one.Character.Map != MapIdentifier.PlayerHouse || MapOwner(one) == MapOwner(other);
 
     private static bool AtHome(Session session) => session.Character.Map == MapIdentifier.PlayerHouse && MapOwner(session) == session;
 

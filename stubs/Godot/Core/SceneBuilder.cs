@@ -10,7 +10,8 @@
 // the node name is empty), making the node where the scene has none. A class of the game whose
 // [Export] member refers to the root's class belongs to that scene too: one is made under the root.
 // An exported array of the game's nodes gets one node for each value of the node's exported
-// Identifier (else one node), laid out in a row (see Fill).
+// Identifier (else one node), laid out in a row (see Fill). A scene holds the game's classes that
+// its folder holds in the scene paths the code loads (see FolderParts).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -185,7 +186,65 @@ internal static class SceneBuilder
             set(node, nodes);
         }
 
+        foreach (var part in depth < MaxDepth ? FolderParts(node.GetType()) : [])
+        {
+            if (FindInScene(owner, part, []) != null) continue;
+
+            var child = (Node)Activator.CreateInstance(part, true)!;
+            child.Name = part.Name;
+            child.SceneOwner = owner;
+            node.AddChild(child);
+            Fill(child, owner, chain, depth + 1);
+        }
+
         ConnectHandlers(node, owner);
+    }
+
+    private static readonly Dictionary<Type, List<Type>> _folderParts = new();
+
+    /// <summary>
+    /// The game keeps each scene in a folder named like it, inside the folder of the scene that
+    /// holds it (res://user_interface/book_panel/stats_page/spells_panel/spell_entry/spell_entry.tscn).
+    /// So of the scene paths in the game's code, a folder named like one of the game's classes, in a
+    /// folder named like another, is a part of that other class's scene; the last folder is the
+    /// loaded scene's own (made by the code), as is any class whose own scene the code loads.
+    /// </summary>
+    private static List<Type> FolderParts(Type type)
+    {
+        if (type.Assembly == _engine || string.IsNullOrEmpty(type.Assembly.Location)) return [];
+
+        lock (_folderParts)
+        {
+            if (_folderParts.Count == 0)
+            {
+                using var file = System.IO.File.OpenRead(type.Assembly.Location);
+                using var pe = new System.Reflection.PortableExecutable.PEReader(file);
+                var metadata = System.Reflection.Metadata.PEReaderExtensions.GetMetadataReader(pe);
+                var paths = new List<string[]>();
+                for (var handle = System.Reflection.Metadata.Ecma335.MetadataTokens.UserStringHandle(1); !handle.IsNil; handle = System.Reflection.Metadata.Ecma335.MetadataReaderExtensions.GetNextHandle(metadata, handle))
+                {
+                    var text = metadata.GetUserString(handle);
+                    if (text.StartsWith("res://") && text.EndsWith(".tscn")) paths.Add(text["res://".Length..].Split('/'));
+                }
+
+                var classes = type.Assembly.GetTypes().Where(t => t.Namespace == null && typeof(Node).IsAssignableFrom(t) && !t.IsAbstract).ToDictionary(t => t.Name);
+                var loaded = paths.Where(p => p.Length > 1 && p[^1] == p[^2] + ".tscn").Select(p => GodotObject.ToPascalCase(p[^2])).ToHashSet();
+                foreach (var folders in paths.Select(p => p[..^2].Select(GodotObject.ToPascalCase).ToArray()))
+                {
+                    for (var i = 1; i < folders.Length; i++)
+                    {
+                        if (!classes.TryGetValue(folders[i - 1], out var holder) || !classes.TryGetValue(folders[i], out var part) || loaded.Contains(part.Name)) continue;
+
+                        if (!_folderParts.TryGetValue(holder, out var parts)) _folderParts[holder] = parts = new List<Type>();
+                        if (!parts.Contains(part)) parts.Add(part);
+                    }
+                }
+
+                _folderParts[typeof(Node)] = [];
+            }
+
+            return _folderParts.GetValueOrDefault(type) ?? [];
+        }
     }
 
     /// <summary>Blank art for an engine node's empty texture, sprite frames, shape and stream properties.</summary>
