@@ -78,10 +78,10 @@ public partial class DungeonProgressPanel : DraggablePanelContainer
 		_bossLifeMultiplierLabel?.SetText($"Boss life: {dungeonStatAdjustment.BossLifeMultiplier}x");
 		_bossLifeMultiplierLabel?.Show();
 		
-		_attackMultiplierLabel?.SetText($"Attack: {dungeonStatAdjustment.EnemyLifeMultiplier}x");
+		_attackMultiplierLabel?.SetText($"Attack: {dungeonStatAdjustment.AttackMultiplier}x");
 		_attackMultiplierLabel?.Show();
 		
-		_damageReductionMultiplierLabel?.SetText($"Damage reduction: {dungeonStatAdjustment.EnemyLifeMultiplier}x");
+		_damageReductionMultiplierLabel?.SetText($"Damage reduction: {dungeonStatAdjustment.DamageReductionMultiplier}x");
 		_damageReductionMultiplierLabel?.Show();
 
 		// Multipliers take the place of the ready count once adjustments are known.

@@ -91,11 +91,12 @@ public sealed partial class CombatTests : JobTest
     }
 
     [Test]
-    public IEnumerator TestTeleportHomeAndPortals()
+    public IEnumerator TestTravelIntoDungeon()
     {
         var name = NewName("Traveller");
         yield return NewPlayerInWorld(name);
         var player = Node<Player>("GameWorld/Player");
+        var world = Node<GameWorld>("GameWorld");
 
         // The house shortcut charges the teleport, then the loading screen takes the player home,
         // to the house's exit.
@@ -103,21 +104,104 @@ public sealed partial class CombatTests : JobTest
         yield return Until(() => player.State == PlayerState.ChargingAction, "the teleport charges");
         yield return Until(() => Shown("SceneController"), "the loading screen shows");
         yield return Until(() => Text("GameWorld/UserInterface/MapLabel").Contains(name) && !Shown("SceneController"), "the player is home");
-        var exit = player.GlobalPosition;
 
-        // The next portal along stands on another map: the loading screen shows and goes, and the
-        // player stays home.
+        // The next portal along stands on another map: the loading screen comes and goes.
         Do("press move_left");
         yield return Until(() => Shown("SceneController"), "the other map's portal is tried");
         Do("release move_left");
         yield return Until(() => !Shown("SceneController") && player.CurrentFocusState == Player.FocusState.None, "the portal is refused");
-        Assert.Equal(MapIdentifier.PlayerHouse, Node<GameWorld>("GameWorld").MapIdentifier);
+        Assert.Equal(MapIdentifier.PlayerHouse, world.MapIdentifier);
 
-        // Back through the house's exit, to the base camp.
-        Do("press move_right");
-        yield return Until(() => Node<GameWorld>("GameWorld").MapIdentifier == MapIdentifier.ForestBaseCamp || player.GlobalPosition.X > exit.X + 100, "the exit is entered");
-        Do("release move_right");
-        yield return Until(() => Text("GameWorld/UserInterface/MapLabel") == "Forest: Base Camp" && !Shown("SceneController"), "the player is back at the base camp");
+        // Out through the house's exit to the hub, past the exit's own portal there (refused), into
+        // the hub's cave portal, to the cave's base map.
+        yield return WalkThroughPortal("move_right", MapIdentifier.Hub);
+        Do("press move_left");
+        yield return Until(() => player.CurrentFocusState == Player.FocusState.Portal && player.GlobalPosition.X < world.MapContainer.Map.GetPortalPosition(PortalIdentifier.HubCave)!.Value.X + 24, "the hub's cave portal is entered");
+        Do("release move_left");
+        yield return Until(() => world.MapIdentifier == MapIdentifier.DeepCaveHideout && !Shown("SceneController"), "the player is in the cave's base map");
+
+        // Arrived at the map's way on: entered by interacting, then on past the next map.
+        Do("press interact");
+        Do("release interact");
+        yield return Until(() => world.MapIdentifier == MapIdentifier.ColdCaveInterior && !Shown("SceneController"), "the player is on the next map");
+        yield return WalkThroughPortal("move_right", MapIdentifier.CaveMineEntrance);
+
+        // The dungeon's entrance activates it; hardcore mode is switched on before the first stage.
+        const string panel = "GameWorld/UserInterface/DungeonProgressPanel";
+        yield return Until(() => Shown(panel) && Text(panel + "/HardcoreModeButton") == "Regular", "the dungeon is activated in regular mode");
+        Assert.Equal("Attack: 1x", Text(panel + "/AttackMultiplierLabel"));
+        Do($"click {panel}/HardcoreModeButton");
+        yield return Until(() => Text(panel + "/HardcoreModeButton") == "Hardcore", "hardcore mode is on");
+        Assert.Equal("Attack: 1.5x", Text(panel + "/AttackMultiplierLabel"));
+
+        // The first stage: its enemies to clear, and its way on shut until then.
+        yield return WalkThroughPortal("move_right", MapIdentifier.CaveMine1);
+        yield return Until(() => Text(panel + "/StageNumberLabel") == "Stage 1" && Node<Button>(panel + "/HardcoreModeButton").Disabled, "the first stage is entered");
+        Do("press interact");
+        Do("release interact");
+        yield return Until(() => Shown("SceneController"), "the stage's way on is tried");
+        yield return Until(() => !Shown("SceneController") && player.CurrentFocusState == Player.FocusState.None, "the way on is shut");
+        Assert.Equal(MapIdentifier.CaveMine1, world.MapIdentifier);
+    }
+
+    private IEnumerator WalkThroughPortal(string direction, MapIdentifier map)
+    {
+        var world = Node<GameWorld>("GameWorld");
+        Do($"press {direction}");
+        yield return Until(() => Shown("SceneController"), $"a portal to {map} is entered");
+        Do($"release {direction}");
+        yield return Until(() => world.MapIdentifier == map && !Shown("SceneController"), $"the player arrives in {map}");
+    }
+
+    [Test]
+    public IEnumerator TestSummonSpirit()
+    {
+        using var other = new OtherClient();
+        yield return Together(NewArmedPlayer("Tamer"), other.EnterWorld(NewName("Onlooker")));
+        yield return WalkRightTo(350);
+        Do("press basic_attack");
+        yield return Until(() => Node<Player>("GameWorld/Player").StatHandler.Level == 2, "an enemy is killed", 20);
+        Do("release basic_attack");
+
+        // The kill frees the enemy's spirit in the bestiary, which summons it; the other player
+        // sees it follow.
+        const string preview = "GameWorld/UserInterface/BookPanel/BestiaryPage/EnemyPreviewContainer/Snail";
+        Do("click GameWorld/UserInterface/Shortcuts/InventoryShortcut");
+        Do("click GameWorld/UserInterface/BookPanel/BestiaryTab");
+        yield return Until(() => Shown(preview + "/SummonButton") && Text(preview + "/KillCountLabel") == "1 slain", "the bestiary shows the slain enemy");
+        Do($"click {preview}/SummonButton");
+        var spirits = Node<EnemySpirits>("GameWorld/EnemySpirits");
+        yield return Until(() => spirits.PlayerSpiritIdentifier == EnemyIdentifier.Snail && Text(preview + "/SummonButton") == "Unsummon", "the spirit is summoned");
+        yield return UntilOther(other, "GameWorld/EnemySpirits", screen => screen.Split("(EnemySpirit)").Length == 3, "the other player sees the spirit");
+
+        Do($"click {preview}/SummonButton");
+        yield return Until(() => spirits.PlayerSpiritIdentifier == EnemyIdentifier.None, "the spirit is sent away");
+    }
+
+    /// <summary>Looks at the other client's screen under a path until it passes a check.</summary>
+    private static IEnumerator UntilOther(OtherClient other, string path, System.Func<string, bool> check, string what)
+    {
+        for (var look = 0; ; look++)
+        {
+            yield return other.Look(path);
+            if (check(other.Screen)) yield break;
+            if (look == 30) throw new System.Exception($"timed out waiting until {what}:\n{other.Screen}");
+            yield return Wait(0.5);
+        }
+    }
+
+    /// <summary>Runs flows side by side, a step of each a frame.</summary>
+    private static IEnumerator Together(params IEnumerator[] flows)
+    {
+        var stacks = flows.Select(flow => new Stack<IEnumerator>([flow])).ToList();
+        while (stacks.Any(stack => stack.Count > 0))
+        {
+            foreach (var stack in stacks.Where(stack => stack.Count > 0))
+                if (!stack.Peek().MoveNext()) stack.Pop();
+                else if (stack.Peek().Current is IEnumerator nested) stack.Push(nested);
+
+            yield return null;
+        }
     }
 
     /// <summary>A new player, who swings with no weapon first (and is told), then equips the starting staff.</summary>

@@ -1,10 +1,11 @@
 // Stand-in for the game server: travel. The map scenes' portal layout is not here, so where a
 // portal is and leads is the stand-in's plain choice from its identifier, <Map>_<n>: it stands on
-// that map (the cave dungeon's maps are CaveMine*, its portals CaveDungeon*); a map's first portal
-// leads back to the map before it in the list of portals, arriving at that map's last portal, and
-// its other portals lead on to the next map, arriving at its first portal. The house's entry
-// stands on the forest base camp and leads into the player's own house; the house's exit leads
-// back. The house shortcut's teleport takes a player home, or out of a dungeon.
+// that map (the cave dungeon's maps are CaveMine*, its portals CaveDungeon*). A map's last portal
+// leads on to the next map in the list of portals (the last map's to the first), arriving at that
+// map's first portal; its other portals lead back to the map before, arriving at that map's last
+// portal. The hub's portals lead to their region's base map, arriving at its last portal; the
+// house's entry stands on the hub and leads into the player's own house, whose exit leads back to
+// it. The house shortcut's teleport takes a player home, or out of a dungeon.
 //
 // Dungeons (DungeonData's configurations): arriving at a dungeon's entrance registers the player
 // (a party of one, ready) and activates the dungeon, in regular mode; until its first stage the
@@ -30,30 +31,33 @@ public sealed partial class RpcHandler
     {
         var name = portal.ToString();
         if (portal == PortalIdentifier.PlayerHouseExit) return MapIdentifier.PlayerHouse;
-        if (portal == PortalIdentifier.PlayerHouseEntry) return MapIdentifier.ForestBaseCamp;
-        if (name.StartsWith("Hub")) return MapIdentifier.Hub;
+        if (portal == PortalIdentifier.PlayerHouseEntry || name.StartsWith("Hub")) return MapIdentifier.Hub;
 
         var map = name.Contains('_') ? name[..name.LastIndexOf('_')].Replace("CaveDungeon", "CaveMine") : name;
         return Enum.TryParse<MapIdentifier>(map, out var identifier) ? identifier : null;
     }
 
-    /// <summary>Where a portal leads: the map, and the portal there that the player arrives at (none: the map's spawn marker).</summary>
-    private static (MapIdentifier Map, PortalIdentifier? Arrival)? PortalDestination(PortalIdentifier portal)
+    /// <summary>Where a portal leads: the map, and the portal there that the player arrives at.</summary>
+    private static (MapIdentifier Map, PortalIdentifier Arrival)? PortalDestination(PortalIdentifier portal)
     {
         switch (portal)
         {
             case PortalIdentifier.PlayerHouseEntry: return (MapIdentifier.PlayerHouse, PortalIdentifier.PlayerHouseExit);
-            case PortalIdentifier.PlayerHouseExit: return (MapIdentifier.ForestBaseCamp, PortalIdentifier.PlayerHouseEntry);
-            case PortalIdentifier.HubForest: return (MapIdentifier.ForestBaseCamp, null);
-            case PortalIdentifier.HubCave: return (MapIdentifier.DeepCaveHideout, null);
+            case PortalIdentifier.PlayerHouseExit: return (MapIdentifier.Hub, PortalIdentifier.PlayerHouseEntry);
+        }
+
+        if (portal.ToString().StartsWith("Hub") && Enum.TryParse<RegionIdentifier>(portal.ToString()[3..], out var region))
+        {
+            var baseMap = _portalChain.Select(m => MapData.GetRespawnMapByActiveMap(m.Map)).First(m => MapData.GetRegionIdentifierByMapIdentifier(m) == region);
+            return (baseMap, _portalChain.First(m => m.Map == baseMap).Portals[^1]);
         }
 
         var index = _portalChain.FindIndex(m => m.Portals.Contains(portal));
         if (index < 0) return null;
 
-        var back = _portalChain[index].Portals[0] == portal && index > 0;
-        var next = back ? _portalChain[index - 1] : _portalChain[(index + 1) % _portalChain.Count];
-        return (next.Map, back ? next.Portals[^1] : next.Portals[0]);
+        var on = _portalChain[index].Portals[^1] == portal || index == 0;
+        var next = on ? _portalChain[(index + 1) % _portalChain.Count] : _portalChain[index - 1];
+        return (next.Map, on ? next.Portals[0] : next.Portals[^1]);
     }
 
     /// <summary>Through a portal of the player's map to where it leads; any other portal is refused.</summary>
@@ -65,13 +69,13 @@ public sealed partial class RpcHandler
 
         var portalIdentifier = (PortalIdentifier)portal;
         if (session.Character.IsDead || MapOfPortal(portalIdentifier) != session.Character.Map || !PortalOpen(session, portalIdentifier) ||
-            PortalDestination(portalIdentifier) is not var (map, arrival))
+            PortalDestination(portalIdentifier) is not { } destination)
         {
             Send(session, "ReceivePlayerPortalEntryFailed");
             return;
         }
 
-        Travel(session, map, arrival, session);
+        Travel(session, destination.Map, destination.Arrival, session);
     }
 
     /// <summary>The house shortcut: home to the player's own house, or out of a dungeon to the region's respawn map.</summary>
@@ -123,10 +127,10 @@ public sealed partial class RpcHandler
 
     private static DungeonStatAdjustment Adjustment(DungeonRun run) => run.Hardcore ? _hardcoreMode : _regularMode;
 
-    /// <summary>On a dungeon stage, only the way back is open until the stage is cleared.</summary>
+    /// <summary>On a dungeon stage, the way on (the map's last portal) stays shut until the stage is cleared.</summary>
     private static bool PortalOpen(Session session, PortalIdentifier portal) =>
         session.DungeonRun?.StageIndex is not (>= 0 and var index) || session.DungeonRun.Stages[index].IsCompleted ||
-        _portalChain.FirstOrDefault(m => m.Map == session.Character.Map).Portals?.FirstOrDefault() == portal;
+        _portalChain.FirstOrDefault(m => m.Map == session.Character.Map).Portals?.LastOrDefault() != portal;
 
     /// <summary>A dungeon's entrance registers and activates the player's run; a stage map enters its stage; any other map ends the run.</summary>
     private void EnteredMap(Session session)

@@ -47,11 +47,11 @@ public static class EnemyKinds
 
     /// <summary>
     /// The kind that lives on a map: on a dungeon stage, the first kind the stage asks to clear
-    /// (DungeonData); elsewhere the roaming kinds in turn, by the map's number; none in a player's house.
+    /// (DungeonData); elsewhere the roaming kinds in turn, by the map's number; none at the hub or in a player's house.
     /// </summary>
     public static EnemyIdentifier? OfMap(MapIdentifier map)
     {
-        if (map is MapIdentifier.PlayerHouse or MapIdentifier.None) return null;
+        if (map is MapIdentifier.PlayerHouse or MapIdentifier.Hub or MapIdentifier.None) return null;
 
         var stage = Enum.GetValues<DungeonIdentifier>().Select(DungeonData.GetDungeonConfiguration).Where(c => c != null)
             .SelectMany(c => c.Stages).OfType<ClearEnemiesStage>().FirstOrDefault(s => s.MapIdentifier == map);
