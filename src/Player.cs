@@ -281,10 +281,10 @@ public Player()
             if (_state == value)
                 return;
 
-            // Entering Climbing XORs collision mask layers 1 and 11 (bits 0 and 10) off so the
+            // Entering Climbing clears collision mask layers 1 and 11 (bits 0 and 10) so the
             // body can pass through them. Leaving ORs both back on whatever their state.
             if (value == PlayerState.Climbing && _state != PlayerState.Climbing)
-                SetCollisionMask(GetCollisionMask() ^ 0b10000000001);
+                SetCollisionMask(GetCollisionMask() & ~0b10000000001u);
 
             if (value != PlayerState.Climbing && _state == PlayerState.Climbing)
                 SetCollisionMask(GetCollisionMask() | 0b10000000001);

@@ -97,6 +97,7 @@ public partial class PopupMessage : Control
 
 	private void Open()
 	{
+		Show();
 		_animationPlayer?.Play(_openAnimationName);
 		_soundEffectPlayer?.PlayEffect(SoundEffectPlayer.EffectName.Invitation);
 	}
@@ -190,5 +191,11 @@ public partial class PopupMessage : Control
 	private void Close()
 	{
 		_animationPlayer?.Play(_closeAnimationName);
+	}
+
+	private void OnAnimationPlayerAnimationFinished(StringName animationName)
+	{
+		// The popup is gone once it has closed.
+		if (animationName == _closeAnimationName && _activeMessage is null) Hide();
 	}
 }

@@ -29,28 +29,37 @@ public sealed partial class CombatTests : JobTest
     }
 
     [Test]
-    public IEnumerator TestLearnAndCastSpell()
+    public IEnumerator TestLearnAndCastSpells()
     {
         yield return NewArmedPlayer("Caster");
-        var name = Node<Player>("GameWorld/Player").PlayerName;
-        yield return WalkRightTo(350);
-        Do("press basic_attack");
-        yield return Until(() => Node<Player>("GameWorld/Player").StatHandler.Level == 2, "a kill brings level 2 and its spell point", 20);
-        Do("release basic_attack");
+        var player = Node<Player>("GameWorld/Player");
+        var name = player.PlayerName;
 
-        // The spells page of the book offers the first spell; it is learnt, bound to the spell
-        // bar, and levelled with the point.
+        // Three kills, one enemy after the other, bring level 3: two spells to learn, four points.
+        var kills = 0;
+        void Killed(EnemyIdentifier enemy, int count) => kills = count;
+        Events.EnemyKillTrackerEntryUpdated += Killed;
+        for (var enemy = 0; enemy < 3; enemy++)
+        {
+            yield return WalkRightTo(350 + 60 * enemy);
+            Do("press basic_attack");
+            yield return Until(() => kills == enemy + 1, "the enemy is killed", 20);
+            Do("release basic_attack");
+            yield return Until(() => player.State == PlayerState.Active, "the swing ends");
+        }
+
+        Events.EnemyKillTrackerEntryUpdated -= Killed;
+
+        Assert.Equal(3, player.StatHandler.Level);
+
+        // The spells page offers the first spell alone, then the others; each learnt spell is
+        // bound to the bar and levelled with a point.
         Do("click GameWorld/UserInterface/Shortcuts/SpellsShortcut");
-        var entry = "GameWorld/UserInterface/BookPanel/StatsPage/SpellsPanel/SpellContainer/" + SpellEntry("Energy Ball").Name;
-        yield return Until(() => Shown(entry + "/LockButton"), "Energy Ball can be learnt");
-        Do($"click {entry}/LockButton");
-        yield return Until(() => Node<SpellBarSlot>("GameWorld/UserInterface/SpellBar/SpellBarSlot1").SpellIdentifier == SpellIdentifier.EnergyBall, "the spell is bound to the bar");
-        yield return Until(() => Shown(entry + "/SpellLevelIncrementButton"), "the spell can be levelled");
-        Do($"click {entry}/LevelIncrementButton");
-        yield return Until(() => Node<Player>("GameWorld/Player").SpellHandler.SpellLevels[SpellIdentifier.EnergyBall] == 1, "the spell is at level 1");
+        yield return LearnSpell("Energy Ball", SpellIdentifier.EnergyBall, 1);
+        yield return LearnSpell("Energy Strike", SpellIdentifier.EnergyStrike, 2);
         Do("click GameWorld/UserInterface/Shortcuts/SpellsShortcut");
 
-        // Cast at the next enemy: mana is paid and the enemy is hit.
+        // Energy Ball pays its mana and hits the next enemy.
         var numbers = Node<DamageNumbers>("GameWorld/DamageNumbers");
         yield return Until(() => numbers.GetChildCount() == 0, "the attack's damage numbers are gone");
         var mana = int.Parse(Text("GameWorld/UserInterface/PlayerStatBars/ManaLabel"));
@@ -59,11 +68,35 @@ public sealed partial class CombatTests : JobTest
         yield return Until(() => Text("GameWorld/UserInterface/PlayerStatBars/ManaLabel") == $"{mana - 3}", "the spell's mana is paid");
         yield return Until(() => numbers.GetChildCount() > 0, "the spell hits the enemy");
 
-        // The bar keeps the spell for this character.
+        // Energy Strike goes into the cooldown the server gives it, and can't be cast again meanwhile.
+        yield return Until(() => player.State == PlayerState.Active, "the cast ends");
+        Do("press spell_2");
+        Do("release spell_2");
+        const string strikeSlot = "GameWorld/UserInterface/SpellBar/SpellBarSlot2";
+        yield return Until(() => Shown(strikeSlot + "/CooldownLabel") && int.TryParse(Text(strikeSlot + "/CooldownLabel"), out var seconds) && seconds is > 0 and <= 8, "the cooldown counts down");
+        yield return Until(() => player.State == PlayerState.Active, "the cast ends");
+        Do("press spell_2");
+        Do("release spell_2");
+        yield return Until(() => Text(Notifier).Contains("Spell is on cooldown"), "the spell in cooldown is refused");
+
+        // The bar keeps the spells for this character.
         yield return ToSignIn();
         yield return SignIn($"{name.ToLowerInvariant()}@test.example");
         yield return EnterWorld(name);
         Assert.Equal(SpellIdentifier.EnergyBall, Node<SpellBarSlot>("GameWorld/UserInterface/SpellBar/SpellBarSlot1").SpellIdentifier);
+        Assert.Equal(SpellIdentifier.EnergyStrike, Node<SpellBarSlot>(strikeSlot).SpellIdentifier);
+    }
+
+    /// <summary>Learns a spell on the open spells page and levels it once; it lands in a slot of the bar.</summary>
+    private IEnumerator LearnSpell(string name, SpellIdentifier spell, int slot)
+    {
+        var entry = "GameWorld/UserInterface/BookPanel/StatsPage/SpellsPanel/SpellContainer/" + SpellEntry(name).Name;
+        yield return Until(() => Shown(entry + "/LockButton"), $"{name} can be learnt");
+        Do($"click {entry}/LockButton");
+        yield return Until(() => Node<SpellBarSlot>($"GameWorld/UserInterface/SpellBar/SpellBarSlot{slot}").SpellIdentifier == spell, $"{name} is bound to the bar");
+        yield return Until(() => Shown(entry + "/SpellLevelIncrementButton") && !Node<BaseButton>(entry + "/SpellLevelIncrementButton").Disabled, $"{name} can be levelled");
+        Do($"click {entry}/LevelIncrementButton");
+        yield return Until(() => Node<Player>("GameWorld/Player").SpellHandler.SpellLevels[spell] == 1, $"{name} is at level 1");
     }
 
     private SpellEntry SpellEntry(string name) =>
@@ -104,6 +137,11 @@ public sealed partial class CombatTests : JobTest
         yield return Until(() => player.State == PlayerState.ChargingAction, "the teleport charges");
         yield return Until(() => Shown("SceneController"), "the loading screen shows");
         yield return Until(() => Text("GameWorld/UserInterface/MapLabel").Contains(name) && !Shown("SceneController"), "the player is home");
+
+        // Home already: the teleport is refused, and the loading screen goes.
+        Do("click GameWorld/UserInterface/Shortcuts/HouseShortcut");
+        yield return Until(() => Text(Notifier).Contains("Invalid teleport"), "the teleport home from home is refused", 20);
+        yield return Until(() => !Shown("SceneController") && player.State == PlayerState.Active, "the loading screen goes");
 
         // The next portal along stands on another map: the loading screen comes and goes.
         Do("press move_left");
@@ -178,6 +216,39 @@ public sealed partial class CombatTests : JobTest
         yield return Until(() => spirits.PlayerSpiritIdentifier == EnemyIdentifier.None, "the spirit is sent away");
     }
 
+    [Test]
+    public IEnumerator TestHouseInvite()
+    {
+        using var other = new OtherClient();
+        var guest = NewName("Guest");
+        yield return Together(NewPlayerInWorld(NewName("Host")), other.EnterWorld(guest));
+        bool GuestSeen() => Node<OtherPlayers>("GameWorld/OtherPlayers").GetChildren().OfType<OtherPlayer>().Any(o => o.FindChild<PlayerName>()?.Text == guest);
+        yield return Until(GuestSeen, "the guest shows");
+
+        // Both go home, each to a house of its own.
+        Do("click GameWorld/UserInterface/Shortcuts/HouseShortcut");
+        other.Do("click GameWorld/UserInterface/Shortcuts/HouseShortcut");
+        yield return Until(() => Node<GameWorld>("GameWorld").MapIdentifier == MapIdentifier.PlayerHouse && !Shown("SceneController"), "the host is home", 20);
+        yield return UntilOther(other, "GameWorld/UserInterface/MapLabel", screen => screen.Contains(guest), "the guest is home");
+        Assert.IsFalse(GuestSeen(), "the guest at home shows in the host's house");
+
+        // The guest speaks in the world channel; the host opens the guest's profile from the chat
+        // and invites the guest, who accepts and comes in.
+        other.Do("type GameWorld/UserInterface/ChatBox/MessageInput hello");
+        other.Do("submit GameWorld/UserInterface/ChatBox/MessageInput");
+        yield return Until(() => Text("GameWorld/UserInterface/ChatBox/WorldMessages").Contains("hello"), "the guest's message shows");
+        Do("click GameWorld/UserInterface/ChatBox/WorldMessages");
+        yield return Until(() => Shown("GameWorld/UserInterface/PlayerProfile") && Text("GameWorld/UserInterface/PlayerProfile/NameLabel") == guest, "the guest's profile shows");
+        Do("click GameWorld/UserInterface/PlayerProfile/HouseInviteButton");
+        yield return Until(() => Text(Notifier).Contains($"{guest} received your house invitation"), "the invitation is received");
+
+        yield return UntilOther(other, "GameWorld/UserInterface/PopupMessage", screen => screen.Contains("invited you to their house"), "the guest sees the invitation");
+        other.Do("click GameWorld/UserInterface/PopupMessage/InviteSection/AcceptStamp");
+        yield return Until(() => Text(Notifier).Contains($"{guest} accepted your house invitation"), "the invitation is accepted");
+        yield return Until(GuestSeen, "the guest comes in", 20);
+        yield return UntilOther(other, "GameWorld/UserInterface/PopupMessage", screen => screen.StartsWith("PopupMessage (PopupMessage) [hidden]"), "the guest's invitation closes");
+    }
+
     /// <summary>Looks at the other client's screen under a path until it passes a check.</summary>
     private static IEnumerator UntilOther(OtherClient other, string path, System.Func<string, bool> check, string what)
     {
@@ -202,6 +273,20 @@ public sealed partial class CombatTests : JobTest
 
             yield return null;
         }
+    }
+
+    [Test]
+    public void TestClimbingAfterJumpDown()
+    {
+        // A jump down turns the platforms' layer (11) off for a moment; climbing then must keep it
+        // off, with the ground's layer (1), and leaving the climb turns both back on.
+        var player = new Player();
+        player.SetCollisionMaskValue(11, false);
+        player.State = PlayerState.Climbing;
+        Assert.Equal(0u, player.CollisionMask & 0b10000000001u, "climbing turned a layer on");
+        player.State = PlayerState.Active;
+        Assert.Equal(0b10000000001u, player.CollisionMask & 0b10000000001u, "leaving the climb left a layer off");
+        player.Free();
     }
 
     /// <summary>A new player, who swings with no weapon first (and is told), then equips the starting staff.</summary>

@@ -66,6 +66,24 @@ public class Node : GodotObject
         if (IsInsideTree) node.PropagateEnterTree(Tree);
     }
 
+    /// <summary>
+    /// Puts a node of a scene being pieced together where the scene has it, as if it had always
+    /// been there: within the tree it neither leaves nor enters it again.
+    /// </summary>
+    internal void MoveInScene(Node newParent)
+    {
+        if (IsInsideTree != newParent.IsInsideTree)
+        {
+            Reparent(newParent, false);
+            return;
+        }
+
+        ParentNode?._children.Remove(this);
+        ParentNode = newParent;
+        newParent._children.Add(this);
+        newParent.MakeNameUnique(this, false);
+    }
+
     public void AddSibling(Node sibling, bool forceReadableName = false)
     {
         ParentNode.AddChild(sibling, forceReadableName);

@@ -11,7 +11,8 @@
 // [Export] member refers to the root's class belongs to that scene too: one is made under the root.
 // An exported array of the game's nodes gets one node for each value of the node's exported
 // Identifier (else one node), laid out in a row (see Fill). A scene holds the game's classes that
-// its folder holds in the scene paths the code loads (see FolderParts).
+// its folder holds in the scene paths the code loads (see FolderParts). An exported int Index is
+// the node's place among its parent's nodes of its class.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -95,7 +96,7 @@ internal static class SceneBuilder
             {
                 // The scene's one node of that type and name, made for another node's member, is
                 // where the game looks for it.
-                elsewhere.Reparent(unique ? owner : current, false);
+                elsewhere.MoveInScene(unique ? owner : current);
                 next = elsewhere;
             }
             else if (next == null)
@@ -159,6 +160,11 @@ internal static class SceneBuilder
             else if (type.IsArray && type.GetElementType() is { } element && typeof(Node).IsAssignableFrom(element) && element.Assembly != _engine && !element.IsAbstract)
             {
                 arrays.Add((member, element, set));
+            }
+            else if (type == typeof(int) && member.TrimStart('_').Equals("index", StringComparison.OrdinalIgnoreCase) && node.ParentNode is { } parent)
+            {
+                // A node's index is its place among its parent's nodes of its class (the slots of a bar).
+                set(node, parent.Children.Where(c => c.GetType() == node.GetType()).ToList().IndexOf(node));
             }
         }
 
