@@ -49,7 +49,7 @@ public partial class EnemyPreview : MarginContainer
 		if (killCount != _killCount)
 			RefreshKillCount(killCount);
 
-		if (enemyIdentifier != _enemyIdentifier)
+		if (enemyIdentifier != _enemyIdentifier || spiritLevel != _spiritLevel)
 			_nameLabel?.SetText(!spiritLevel.HasValue ? LockedNameText : EnemyDisplayHandler.GetEnemyName(enemyIdentifier));
 
 		// Kill count and name are refreshed before this check, so a call with the same enemy and

@@ -207,6 +207,7 @@ public sealed partial class CombatTests : JobTest
         Do("click GameWorld/UserInterface/Shortcuts/InventoryShortcut");
         Do("click GameWorld/UserInterface/BookPanel/BestiaryTab");
         yield return Until(() => Shown(preview + "/SummonButton") && Text(preview + "/KillCountLabel") == "1 slain", "the bestiary shows the slain enemy");
+        Assert.Equal("Sluggy", Text(preview + "/NameLabel"));
         Do($"click {preview}/SummonButton");
         var spirits = Node<EnemySpirits>("GameWorld/EnemySpirits");
         yield return Until(() => spirits.PlayerSpiritIdentifier == EnemyIdentifier.Snail && Text(preview + "/SummonButton") == "Unsummon", "the spirit is summoned");
@@ -246,6 +247,8 @@ public sealed partial class CombatTests : JobTest
         other.Do("click GameWorld/UserInterface/PopupMessage/InviteSection/AcceptStamp");
         yield return Until(() => Text(Notifier).Contains($"{guest} accepted your house invitation"), "the invitation is accepted");
         yield return Until(GuestSeen, "the guest comes in", 20);
+        yield return Wait(1);
+        Assert.IsTrue(GuestSeen(), "the guest left the house at once");
         yield return UntilOther(other, "GameWorld/UserInterface/PopupMessage", screen => screen.StartsWith("PopupMessage (PopupMessage) [hidden]"), "the guest's invitation closes");
     }
 

@@ -182,12 +182,12 @@ public sealed partial class RpcHandler
     /// <summary>How fast a spirit follows its player: what the client's spirit messages carry.</summary>
     private static int SpiritSpeed(EnemyIdentifier enemy) => enemy == EnemyIdentifier.None ? 0 : EnemyKinds.SpiritSpeed(enemy);
 
-    /// <summary>Where a player arrives on a map without a portal: its first spawn marker (named after the map), else any.</summary>
+    /// <summary>Where a player arrives on a map without a portal: its spawn marker (named after the map), else any.</summary>
     private Vector2 SpawnPosition(MapIdentifier map)
     {
         var scene = _world.MapScene(map);
-        return (Enum.TryParse<SpawnMarkerIdentifier>(map + "_1", out var marker) ? scene?.GetSpawnMarkerPosition(marker) : null)
-               ?? scene?.GetRandomSpawnMarkerPosition() ?? Vector2.Zero;
+        var marker = Enum.TryParse<SpawnMarkerIdentifier>(map + "_1", out var first) ? first : Enum.TryParse<SpawnMarkerIdentifier>(map.ToString(), out var only) ? only : (SpawnMarkerIdentifier?)null;
+        return (marker is { } named ? scene?.GetSpawnMarkerPosition(named) : null) ?? scene?.GetRandomSpawnMarkerPosition() ?? Vector2.Zero;
     }
 
     /// <summary>Whether a stroke from one point to another reaches an enemy's body, at the height of the player's body.</summary>

@@ -130,7 +130,8 @@ public sealed partial class RpcHandler
         Send(inviter, "ReceivePlayerHouseInviteAcknowledged", session.Character.Name, (int)(accepted ? HouseInviteResponse.Accepted : HouseInviteResponse.Declined));
         if (!accepted) return;
 
-        Travel(session, MapIdentifier.PlayerHouse, PortalIdentifier.PlayerHouseExit, inviter);
+        // At the house's spawn marker: with no loading screen over the arrival, the exit would take the guest out again.
+        Travel(session, MapIdentifier.PlayerHouse, null, inviter);
     }
 
     private Session FindSessionByName(string name) =>

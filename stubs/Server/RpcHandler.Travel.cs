@@ -113,6 +113,8 @@ public sealed partial class RpcHandler
 
         var position = arrival is { } portal ? _world.MapScene(map)?.Portals.FirstOrDefault(p => p.Identifier == portal)?.SpawnPosition : null;
         EnterMap(session, map, position ?? SpawnPosition(map));
+        // Unhurt for a moment on arrival, while the client still reports where it was before.
+        session.Character.InvincibleUntil = _world.ServerTime + PlayerData.DamageInvincibilityDuration * Second;
         Send(session, "ReceiveDroppedItems", Pack(_world.DropsOn(map)));
         SendHouse(session);
         EnteredMap(session);

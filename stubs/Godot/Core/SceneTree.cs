@@ -129,13 +129,15 @@ public class SceneTree : MainLoop
 
         for (var calls = 0; _deferred.Count > 0 && calls < 10000; calls++) _deferred.Dequeue()();
 
-        foreach (var node in _queuedFrees.ToList())
+        // Nodes queued while these leave the tree are freed at the next frame's end.
+        var freed = _queuedFrees.ToList();
+        _queuedFrees.Clear();
+        foreach (var node in freed)
         {
             node.ParentNode?.RemoveChild(node);
             node.Free();
             if (node == CurrentScene) CurrentScene = null;
         }
-        _queuedFrees.Clear();
 
         if (_pendingScene != null)
         {
