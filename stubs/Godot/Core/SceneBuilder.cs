@@ -206,7 +206,7 @@ internal static class SceneBuilder
         ConnectHandlers(node, owner);
     }
 
-    private static readonly Dictionary<Type, List<Type>> _folderParts = new();
+    private static readonly Dictionary<Assembly, Dictionary<Type, List<Type>>> _folderParts = new();
 
     /// <summary>
     /// The game keeps each scene in a folder named like it, inside the folder of the scene that
@@ -221,8 +221,9 @@ internal static class SceneBuilder
 
         lock (_folderParts)
         {
-            if (_folderParts.Count == 0)
+            if (!_folderParts.TryGetValue(type.Assembly, out var holders))
             {
+                _folderParts[type.Assembly] = holders = new Dictionary<Type, List<Type>>();
                 using var file = System.IO.File.OpenRead(type.Assembly.Location);
                 using var pe = new System.Reflection.PortableExecutable.PEReader(file);
                 var metadata = System.Reflection.Metadata.PEReaderExtensions.GetMetadataReader(pe);
@@ -241,15 +242,13 @@ internal static class SceneBuilder
                     {
                         if (!classes.TryGetValue(folders[i - 1], out var holder) || !classes.TryGetValue(folders[i], out var part) || loaded.Contains(part.Name)) continue;
 
-                        if (!_folderParts.TryGetValue(holder, out var parts)) _folderParts[holder] = parts = new List<Type>();
+                        if (!holders.TryGetValue(holder, out var parts)) holders[holder] = parts = new List<Type>();
                         if (!parts.Contains(part)) parts.Add(part);
                     }
                 }
-
-                _folderParts[typeof(Node)] = [];
             }
 
-            return _folderParts.GetValueOrDefault(type) ?? [];
+            return holders.GetValueOrDefault(type) ?? [];
         }
     }
 
