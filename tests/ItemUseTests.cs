@@ -30,8 +30,8 @@ public sealed partial class ItemUseTests : JobTest
         yield return Until(() => Drops >= 6, "the chest's drops lie around it");
 
         // Walking over the drops picks them up, one unit each.
-        yield return WalkTo(460);
-        yield return WalkTo(140);
+        yield return WalkTo(345);
+        yield return WalkTo(255);
         yield return Until(() => Drops == 0, "every drop is picked up");
         Assert.IsTrue(Inventory.GetItemQuantity(ItemIdentifier.RagePotion, InventoryCategory.Consumables) >= 1, "no rage potion was picked up");
         Assert.IsTrue(Inventory.GetItemQuantity(ItemIdentifier.SmallLifePotion, InventoryCategory.Consumables) > 10, "no small life potion was picked up");
@@ -59,7 +59,7 @@ public sealed partial class ItemUseTests : JobTest
     {
         yield return NewPlayerInWorld(NewName("Drinker"));
         yield return OpenChest();
-        yield return WalkTo(460);
+        yield return WalkTo(345);
         yield return Until(() => Inventory.GetItemQuantity(ItemIdentifier.RagePotion, InventoryCategory.Consumables) > 0
                                  && Inventory.GetItemQuantity(ItemIdentifier.ForestExperiencePotion, InventoryCategory.Consumables) > 0, "the potions are picked up");
         Do($"click {Ui}Shortcuts/InventoryShortcut");

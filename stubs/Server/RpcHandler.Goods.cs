@@ -20,7 +20,6 @@ public sealed partial class RpcHandler
     private const double ChestRefreshSeconds = 5;
 
     private readonly List<(MapIdentifier Map, ItemDropData Data, DateTime Expires)> _drops = new();
-    private readonly Dictionary<MapIdentifier, Map> _mapLayouts = new();
     private ulong _lastDropIdentifier;
     private ulong _lastAreaEffectIdentifier;
 
@@ -31,7 +30,7 @@ public sealed partial class RpcHandler
         return _drops.Where(drop => drop.Map == map).Select(drop => drop.Data).ToList();
     }
 
-    /// <summary>Drops one of each item around a position (a killed enemy, an opened chest); the players on the map see them.</summary>
+    /// <summary>Drops one of each item around a position, 8 apart (a killed enemy, an opened chest); the players on the map see them.</summary>
     public void DropItems(MapIdentifier map, Vector2 position, IReadOnlyList<ItemIdentifier> items)
     {
         for (var i = 0; i < items.Count; i++)
@@ -40,7 +39,7 @@ public sealed partial class RpcHandler
             {
                 ItemIdentifier = items[i],
                 InventoryCategory = InventoryData.GetInventoryCategoryByItem(ItemData.GenerateItem(items[i])),
-                PositionX = position.X + (i - (items.Count - 1) / 2f) * 30,
+                PositionX = position.X + (i - (items.Count - 1) / 2f) * 8,
                 PositionY = position.Y,
                 UniqueDropIdentifier = ++_lastDropIdentifier,
             };
@@ -84,7 +83,7 @@ public sealed partial class RpcHandler
         if (session == null) return;
 
         var character = session.Character;
-        if (MapLayout(character.Map)?.GetChestData() is not { } chests || !chests.TryGetValue(chestName, out var position)) return;
+        if (_world.MapScene(character.Map)?.GetChestData() is not { } chests || !chests.TryGetValue(chestName, out var position)) return;
         if (character.Position.DistanceTo(position) > ReachDistance || !character.OpenedChests.Add($"{character.Map}/{chestName}")) return;
 
         if (character.OpenedChests.Count == 1)
@@ -300,11 +299,4 @@ public sealed partial class RpcHandler
 
     private void SendStorageSlots(Session session, IEnumerable<int> slots) =>
         Send(session, "ReceivePlayerStorageSlotsChanged", Pack(slots.Select(i => new StorageModifiedSlot { Item = session.Character.Storage[i], SlotIndex = i }).ToList()));
-
-    /// <summary>A map as its scene lays it out (its chest markers and NPCs), made once.</summary>
-    private Map MapLayout(MapIdentifier map)
-    {
-        if (!_mapLayouts.TryGetValue(map, out var layout)) _mapLayouts[map] = layout = MapData.GetMapByIdentifier(map)?.Instantiate<Map>();
-        return layout;
-    }
 }

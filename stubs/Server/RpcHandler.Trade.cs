@@ -30,7 +30,7 @@ public sealed partial class RpcHandler
         var cosmetics = ItemData.CosmeticTypeLookup.Where(c => CosmeticCategory(c.Value) != null).ToList();
 
         var stock = new Dictionary<NpcIdentifier, Dictionary<MerchantInventoryCategory, List<MerchantInventoryItem>>>();
-        foreach (var npc in MapLayout(map)?.Npcs ?? [])
+        foreach (var npc in _world.MapScene(map)?.Npcs ?? [])
         {
             stock[npc.Identifier] = NpcData.GetNpcTemplate(npc.Identifier)?.NpcType switch
             {

@@ -1,6 +1,6 @@
 // Stand-in for the Godot engine: Node and the scene tree's order. Entering the tree runs
-// _EnterTree parent first, then _Ready children first (once per node); leaving runs _ExitTree
-// children first. QueueFree frees at the end of the frame.
+// _EnterTree parent first through the whole branch, then _Ready children first (once per node);
+// leaving runs _ExitTree children first. QueueFree frees at the end of the frame.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -66,6 +66,24 @@ public class Node : GodotObject
         if (IsInsideTree) node.PropagateEnterTree(Tree);
     }
 
+    /// <summary>
+    /// Puts a node of a scene being pieced together where the scene has it, as if it had always
+    /// been there: within the tree it neither leaves nor enters it again.
+    /// </summary>
+    internal void MoveInScene(Node newParent)
+    {
+        if (IsInsideTree != newParent.IsInsideTree)
+        {
+            Reparent(newParent, false);
+            return;
+        }
+
+        ParentNode?._children.Remove(this);
+        ParentNode = newParent;
+        newParent._children.Add(this);
+        newParent.MakeNameUnique(this, false);
+    }
+
     public void AddSibling(Node sibling, bool forceReadableName = false)
     {
         ParentNode.AddChild(sibling, forceReadableName);
@@ -92,24 +110,6 @@ public class Node : GodotObject
         ParentNode?.RemoveChild(this);
         newParent.AddChild(this);
         if (keepGlobalTransform && globalPosition.HasValue) ((Node2D)this).GlobalPosition = globalPosition.Value;
-    }
-
-    /// <summary>
-    /// Moves the node where the scene has it, which the scene stand-in learns late: a node that
-    /// stays in or out of the tree doesn't leave and enter it again, as it never moved in the scene.
-    /// </summary>
-    internal void MoveInScene(Node newParent)
-    {
-        if (IsInsideTree != newParent.IsInsideTree)
-        {
-            Reparent(newParent, false);
-            return;
-        }
-
-        ParentNode?._children.Remove(this);
-        ParentNode = newParent;
-        newParent._children.Add(this);
-        newParent.MakeNameUnique(this, false);
     }
 
     public Tween CreateTween() => new(this);
@@ -189,11 +189,15 @@ public class Node : GodotObject
 
     internal void PropagateEnterTree(SceneTree tree)
     {
+        EnterTree(tree);
+        PropagateReady();
+    }
+
+    private void EnterTree(SceneTree tree)
+    {
         Tree = tree;
         _EnterTree();
-        foreach (var child in _children.ToList()) if (child.ParentNode == this) child.PropagateEnterTree(tree);
-
-        PropagateReady();
+        foreach (var child in _children.ToList()) if (child.ParentNode == this) child.EnterTree(tree);
     }
 
     private void PropagateReady()

@@ -12,8 +12,9 @@
 // An exported array of the game's nodes gets one node for each value of the node's exported
 // Identifier (else one node), laid out in a row (see Fill). An exported enum member takes the value
 // that the node's name names (WeaponSlot: EquipmentSlotType.Weapon); a canvas layer member named
-// after one of the game's layer classes carries that class.
-// The nodes that a scene holds although no code names them are listed in SceneContent.
+// after one of the game's layer classes carries that class. An exported int Index is the node's
+// place among its parent's nodes of its class. The nodes that a scene holds although no code
+// names them are listed in SceneContent.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -160,7 +161,8 @@ internal static class SceneBuilder
                 child.Name = name;
                 child.SceneOwner = owner;
                 child.MadeForMember = true;
-                node.AddChild(child);
+                // A node that the scene's root names too (GameWorld.Player) stands under the root.
+                (Exports(owner.GetType()).Any(e => e.Type == type && GodotObject.ToPascalCase(e.Name.TrimStart('_')) == name) ? owner : node).AddChild(child);
                 own.Add(child);
                 set(node, child);
                 Fill(child, owner, chain, depth + 1);
@@ -173,10 +175,14 @@ internal static class SceneBuilder
             {
                 arrays.Add((member, element, set));
             }
+            else if (type == typeof(int) && member.TrimStart('_').Equals("index", StringComparison.OrdinalIgnoreCase) && node.ParentNode is { } parent)
+            {
+                // A node's index is its place among its parent's nodes of its class (the slots of a bar).
+                set(node, parent.Children.Where(c => c.GetType() == node.GetType()).ToList().IndexOf(node));
+            }
         }
 
-        // The nodes that the scene holds under this one without the code naming them (SceneContent);
-        // several of a class are numbered through their exported index, as the scene sets each.
+        // The nodes that the scene holds under this one without the code naming them (SceneContent).
         foreach (var (name, count) in SceneContent.Under.GetValueOrDefault(node.GetType().Name, []))
         {
             if (depth >= MaxDepth || FindClass(name) is not { } type || node.Children.Any(type.IsInstanceOfType)) continue;
@@ -186,7 +192,6 @@ internal static class SceneBuilder
                 var child = (Node)Activator.CreateInstance(type, true)!;
                 child.Name = count > 1 ? name + (i + 1) : name;
                 child.SceneOwner = owner;
-                if (count > 1) Exports(type).FirstOrDefault(e => e.Type == typeof(int) && e.Name.TrimStart('_') is "index" or "Index").Set?.Invoke(child, i);
                 node.AddChild(child);
                 Fill(child, owner, chain, depth + 1);
             }

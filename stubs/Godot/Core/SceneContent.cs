@@ -14,12 +14,12 @@ internal static class SceneContent
         // The item bar under the user interface, with one slot for each item_bar_slot_N action.
         ["UserInterface"] = [("ItemBar", 1)],
         ["ItemBar"] = [("ItemBarSlot", 8)],
-        // The book's inventory and stats pages, the inventories of each category and the
-        // currency on the inventory page, the stats on the stats page.
-        ["BookPanel"] = [("InventoryPage", 1), ("StatsPage", 1), ("QuestsPage", 1), ("SocialPage", 1), ("SettingsPage", 1), ("EnemyPreview", 1)],
+        // The book's pages; the inventories of each category and the currency on the inventory
+        // page, the stats and spells on the stats page.
+        ["BookPanel"] = [("InventoryPage", 1), ("StatsPage", 1), ("QuestsPage", 1), ("SocialPage", 1), ("SettingsPage", 1), ("BestiaryPage", 1)],
         ["InventoryPage"] = [("PlayerCurrencyDisplay", 1), ("ConsumablesInventory", 1), ("EquipmentInventory", 1), ("CosmeticsInventory", 1), ("MiscellaneousInventory", 1)],
         ["StatsPage"] = [("StatsPanel", 1), ("SpellsPanel", 1)],
-        // The other pages of the book: party, key bindings.
+        // The party on the social page, the key bindings on the settings page.
         ["SocialPage"] = [("PartyPanel", 1)],
         ["SettingsPage"] = [("KeyBindings", 1)],
         // The minimap on its layer.
