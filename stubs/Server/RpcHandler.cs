@@ -21,7 +21,12 @@ public sealed partial class RpcHandler : Node
     /// <summary>The player whose request is running; null for a peer that has not entered the world.</summary>
     private Session Caller => _world.FindSession(Multiplayer.GetRemoteSenderId());
 
-    public void Send(Session session, string method, params Variant[] args) => RpcId(session.PlayerId, method, args);
+    /// <summary>Sends a Receive* RPC to the player; what changes its inventories or spell levels counts again for its quests.</summary>
+    public void Send(Session session, string method, params Variant[] args)
+    {
+        RpcId(session.PlayerId, method, args);
+        if (method.Contains("Inventory") || method.StartsWith("ReceivePlayerSpellLevel")) CountQuestObjectives(session);
+    }
 
     private void SendToMap(MapIdentifier map, string method, params Variant[] args)
     {
@@ -201,8 +206,12 @@ public sealed partial class RpcHandler : Node
         SendStats(session);
     }
 
-    /// <summary>A player left the world: the others on its map stop seeing it.</summary>
-    public void PlayerLeft(Session session) => SendToMap(session.Character.Map, "ReceiveOtherPlayerDespawnNotice", session.PlayerId);
+    /// <summary>A player left the world: the others on its map stop seeing it; it leaves its party.</summary>
+    public void PlayerLeft(Session session)
+    {
+        SendToMap(session.Character.Map, "ReceiveOtherPlayerDespawnNotice", session.PlayerId);
+        LeaveParty(session);
+    }
 
     private PlayerDisplayData DisplayData(Session session)
     {
@@ -242,9 +251,6 @@ public sealed partial class RpcHandler : Node
             InitialBodyAnimationIsPlaying = session.IsActive,
         };
     }
-
-    /// <summary>The players of the caller's party (the caller alone outside a party).</summary>
-    private IEnumerable<Session> PartyMembers(Session session) => [session];
 
     /// <summary>What the merchants of a map sell (none until merchants are stocked).</summary>
     private Dictionary<NpcIdentifier, Dictionary<MerchantInventoryCategory, List<MerchantInventoryItem>>> MerchantItems(MapIdentifier map) => new();

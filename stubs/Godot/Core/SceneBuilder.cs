@@ -11,6 +11,7 @@
 // [Export] member refers to the root's class belongs to that scene too: one is made under the root.
 // An exported array of the game's nodes gets one node for each value of the node's exported
 // Identifier (else one node), laid out in a row (see Fill).
+// The nodes that a scene holds although no code names them are listed in SceneContent.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -133,7 +134,8 @@ internal static class SceneBuilder
                 if (depth >= MaxDepth) continue;
 
                 var name = GodotObject.ToPascalCase(member.TrimStart('_'));
-                var existing = (type.Assembly != _engine ? ancestors.LastOrDefault(type.IsInstanceOfType) : null) ?? FindInScene(owner, type, own, name);
+                var existing = SceneContent.OwnParts.Contains($"{node.GetType().Name}.{member}") ? null
+                    : (type.Assembly != _engine ? ancestors.LastOrDefault(type.IsInstanceOfType) : null) ?? FindInScene(owner, type, own, name);
                 if (existing != null)
                 {
                     set(node, existing);
@@ -158,6 +160,23 @@ internal static class SceneBuilder
             else if (type.IsArray && type.GetElementType() is { } element && typeof(Node).IsAssignableFrom(element) && element.Assembly != _engine && !element.IsAbstract)
             {
                 arrays.Add((member, element, set));
+            }
+        }
+
+        // The nodes that the scene holds under this one without the code naming them (SceneContent);
+        // several of a class are numbered through their exported index, as the scene sets each.
+        foreach (var (name, count) in SceneContent.Under.GetValueOrDefault(node.GetType().Name, []))
+        {
+            if (depth >= MaxDepth || FindClass(name) is not { } type || FindInScene(owner, type, own) != null) continue;
+
+            for (var i = 0; i < count; i++)
+            {
+                var child = (Node)Activator.CreateInstance(type, true)!;
+                child.Name = count > 1 ? name + (i + 1) : name;
+                child.SceneOwner = owner;
+                if (count > 1) Exports(type).FirstOrDefault(e => e.Type == typeof(int) && e.Name.TrimStart('_') is "index" or "Index").Set?.Invoke(child, i);
+                node.AddChild(child);
+                Fill(child, owner, chain, depth + 1);
             }
         }
 

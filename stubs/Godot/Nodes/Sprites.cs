@@ -1,7 +1,8 @@
 // Stand-in for the Godot engine: sprites, animations, camera, particles, lights and paths. There
 // is no art, so sprite frames are blank: an animation with no frames known finishes on the next
 // frame; one with frames finishes after its length unless it loops. An animation player has no
-// animations either: what it plays finishes on the next frame (a speed of 0 pauses it).
+// animations either: what it plays finishes on the next frame (a speed of 0 pauses it); the few
+// animations that show or hide the node holding the player are listed in SceneContent.
 using System;
 using System.Collections.Generic;
 
@@ -116,6 +117,7 @@ public class AnimationPlayer : AnimationMixer, IEngineProcess
     {
         if (name != null) CurrentAnimation = name;
         _finishing = customSpeed != 0;
+        if (GetParent() is CanvasItem holder && SceneContent.Shows.TryGetValue((holder.GetType().Name, CurrentAnimation.ToString()), out var shown)) holder.Visible = shown;
     }
 
     void IEngineProcess.EngineProcess(double delta)

@@ -1,0 +1,38 @@
+// Stand-in for the Godot engine: the nodes that the game's scene files hold although no code
+// names them (no exported member, path or scene file of theirs leads to them), so that the scene
+// stand-in cannot find them from the code. A scene file puts them under a node of its own; here,
+// for each class of the game, the classes of the nodes that a scene holds under a node of that
+// class, and how many of each.
+using System.Collections.Generic;
+
+namespace Godot;
+
+internal static class SceneContent
+{
+    internal static readonly Dictionary<string, (string Class, int Count)[]> Under = new()
+    {
+        // The book's quests and social pages; the party and the party quest on the social page.
+        ["BookPanel"] = [("QuestsPage", 1), ("SocialPage", 1)],
+        ["SocialPage"] = [("PartyPanel", 1), ("PartyQuestPanel", 1)],
+    };
+
+    /// <summary>
+    /// Members that hold a node of their own although another node of the scene has one of their
+    /// type and name (Class.member): the popup's invitation and the quest rewards have a stamp
+    /// each, as has each party quest option; the party quest panel has its own track button.
+    /// </summary>
+    internal static readonly HashSet<string> OwnParts =
+    [
+        "QuestRewardsSection._acceptStamp", "PartyQuestOption._acceptStamp", "PartyQuestPanel._trackButton",
+    ];
+
+    /// <summary>
+    /// The animations that show (true) or hide (false) the node that holds their AnimationPlayer:
+    /// the popup message (invitations, quest rewards) opens and closes by its animations.
+    /// </summary>
+    internal static readonly Dictionary<(string Holder, string Animation), bool> Shows = new()
+    {
+        [("PopupMessage", "Open")] = true,
+        [("PopupMessage", "Close")] = false,
+    };
+}
