@@ -10,8 +10,10 @@
 // the node name is empty), making the node where the scene has none. A class of the game whose
 // [Export] member refers to the root's class belongs to that scene too: one is made under the root.
 // An exported array of the game's nodes gets one node for each value of the node's exported
-// Identifier (else one node), laid out in a row (see Fill).
-// The nodes that a scene holds although no code names them are listed in SceneContent.
+// Identifier (else one node), laid out in a row (see Fill). An exported enum member takes the value
+// that the node's name names (WeaponSlot: EquipmentSlotType.Weapon).
+// The nodes that a scene holds although no code names them are listed in SceneContent, as are the
+// members that hold a node of their own where the scene has another of their type and name.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -122,6 +124,14 @@ internal static class SceneBuilder
     private static void Fill(Node node, Node owner, List<Node> ancestors, int depth)
     {
         GiveArt(node);
+
+        // An exported enum member takes the value that the node's name names, less the words the
+        // name shares with the enum's (WeaponSlot: EquipmentSlotType.Weapon), as the scene sets it.
+        foreach (var (_, type, set) in Exports(node.GetType()).Where(e => e.Type.IsEnum))
+        {
+            var named = string.Concat(Words(node.Name.ToString()).Except(Words(type.Name)));
+            if (named.Length > 0 && Enum.IsDefined(type, named)) set(node, Enum.Parse(type, named));
+        }
 
         var chain = new List<Node>(ancestors) { node };
         var own = new List<Node>();
@@ -309,6 +319,8 @@ internal static class SceneBuilder
 
         return signals;
     }
+
+    private static IEnumerable<string> Words(string name) => System.Text.RegularExpressions.Regex.Matches(name, "[A-Z][a-z0-9]*").Select(m => m.Value);
 
     private static Type FindClass(string name) => GameTypes().FirstOrDefault(t => t.Name == name && typeof(Node).IsAssignableFrom(t));
 

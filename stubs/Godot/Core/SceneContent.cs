@@ -11,8 +11,17 @@ internal static class SceneContent
 {
     internal static readonly Dictionary<string, (string Class, int Count)[]> Under = new()
     {
-        // The book's quests and social pages; the party and the party quest on the social page.
-        ["BookPanel"] = [("QuestsPage", 1), ("SocialPage", 1)],
+        // The item bar under the user interface, with one slot for each item_bar_slot_N action.
+        ["UserInterface"] = [("ItemBar", 1)],
+        ["ItemBar"] = [("ItemBarSlot", 8)],
+        // The book's inventory, stats, quests and social pages, the inventories of each category
+        // and the currency on the inventory page, the stats on the stats page.
+        ["BookPanel"] = [("InventoryPage", 1), ("StatsPage", 1), ("QuestsPage", 1), ("SocialPage", 1)],
+        ["InventoryPage"] = [("PlayerCurrencyDisplay", 1), ("ConsumablesInventory", 1), ("EquipmentInventory", 1), ("CosmeticsInventory", 1), ("MiscellaneousInventory", 1)],
+        ["StatsPage"] = [("StatsPanel", 1)],
+        // The main menu's settings: the audio and graphics pages.
+        ["SettingsMenu"] = [("Audio", 1), ("Graphics", 1)],
+        // The party and the party quest on the social page.
         ["SocialPage"] = [("PartyPanel", 1), ("PartyQuestPanel", 1)],
     };
 
