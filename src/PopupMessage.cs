@@ -64,10 +64,11 @@ public partial class PopupMessage : Control
 		}
 		_activeMessage = questRewardsMessage;
 		// If the section reports nothing to show (an unknown quest or no completion rewards), the
-		// popup is not opened.
+		// message is dismissed and the popup moves on to the next one.
 		bool canBeDisplayed =  _questRewardsSection?.DisplayQuestRewards(questRewardsMessage.QuestIdentifier, questRewardsMessage.RewardSelections) ?? false;
 		if (!canBeDisplayed)
 		{
+			DismissQuestRewards();
 			return;
 		}
 		Open();

@@ -44,7 +44,7 @@ public partial class QuestRewardsSection : VBoxContainer
         {
             (_rewardsContainer?.GetChild(childIndex)).QueueFree();
         }
-        // Position in rewardSelections. It advances once per item-choice reward that is shown.
+        // Position in rewardSelections. It advances once per item-choice reward.
         // With rewards [currency, choice of 3, choice of 2] and selections [2, 0], the popup shows
         // the currency, the third item of the first choice and the first item of the second.
         int currentItemChoiceIndex = 0;
@@ -68,10 +68,11 @@ public partial class QuestRewardsSection : VBoxContainer
                     itemDisplay.DisplayReward(questRewardItem);
                     break;
                 case QuestRewardItemChoice questRewardItemChoice:
-                    // A missing or out-of-range selection skips this reward without advancing the
-                    // position, so the next choice reward reads the same selection.
+                    // A missing or out-of-range selection skips this reward; the position still
+                    // advances, so the next choice reward reads its own selection.
                     if (currentItemChoiceIndex >= rewardSelections.Count || rewardSelections[currentItemChoiceIndex] >= questRewardItemChoice.Items.Count)
                     {
+                        currentItemChoiceIndex++;
                         continue;
                     }
                     QuestRewardItemDisplay chosenItemDisplay = _questRewardItemDisplayScene.Instantiate<QuestRewardItemDisplay>();

@@ -72,5 +72,5 @@ public sealed partial class Character
         return added.FirstOrDefault(item => copy.AddItem(item) == null);
     }
 
-    private static InventoryCategory CategoryOf(ItemIdentifier identifier) => InventoryData.GetInventoryCategoryByItem(ItemData.GenerateItem(identifier));
+    public static InventoryCategory CategoryOf(ItemIdentifier identifier) => InventoryData.GetInventoryCategoryByItem(ItemData.GenerateItem(identifier));
 }

@@ -8,7 +8,7 @@ namespace Server;
 public sealed class Party
 {
     /// <summary>How many players a party holds (the profile's invite button hides at this count).</summary>
-    public const int Capacity = 5;
+    public const int Capacity = General.MaxPartySize;
 
     public readonly string Id = System.Guid.NewGuid().ToString("N");
     public readonly List<Session> Members = new();

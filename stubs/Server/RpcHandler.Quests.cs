@@ -55,7 +55,7 @@ public sealed partial class RpcHandler
         character.ActiveQuests.Remove(identifier);
         character.CompletedQuests.Add(identifier);
         Send(session, "ReceivePlayerQuestCompleted", quest, Pack(selections));
-        foreach (var (item, quantity) in taken) SendInventorySlots(session, item, character.Remove(item, quantity));
+        foreach (var (item, quantity) in taken) SendSlots(session, Character.CategoryOf(item), character.Remove(item, quantity).ToArray());
 
         var currency = template.CompletionRewards.OfType<QuestRewardCurrency>().Sum(reward => reward.Currency);
         if (currency != 0)
@@ -130,30 +130,9 @@ public sealed partial class RpcHandler
         foreach (var item in items.Select(NewItem))
         {
             if (item is not CraftingRecipeItem)
-                SendInventorySlots(session, item.Identifier, character.AddItem(item) ?? []);
+                SendSlots(session, Character.CategoryOf(item.Identifier), (character.AddItem(item) ?? []).ToArray());
             else if (character.CraftingRecipes.TryAdd(item.Identifier, 1))
                 Send(session, "ReceivePlayerCraftingRecipeAdded", (int)item.Identifier);
-        }
-    }
-
-    /// <summary>Tells the player the changed slots of the inventory that holds an item.</summary>
-    private void SendInventorySlots(Session session, ItemIdentifier identifier, List<int> slots)
-    {
-        var character = session.Character;
-        switch (InventoryData.GetInventoryCategoryByItem(ItemData.GenerateItem(identifier)))
-        {
-            case InventoryCategory.Consumables:
-                Send(session, "ReceivePlayerConsumablesInventorySlotsChanged", Pack(slots.Select(i => new ConsumablesInventoryModifiedSlot { ConsumableItem = character.Consumables[i], SlotIndex = i }).ToList()));
-                break;
-            case InventoryCategory.Cosmetics:
-                Send(session, "ReceivePlayerCosmeticsInventorySlotsChanged", Pack(slots.Select(i => new CosmeticsInventoryModifiedSlot { CosmeticItem = character.CosmeticsInventory[i], SlotIndex = i }).ToList()));
-                break;
-            case InventoryCategory.Equipment:
-                Send(session, "ReceivePlayerEquipmentInventorySlotsChanged", Pack(slots.Select(i => new EquipmentInventoryModifiedSlot { EquipmentItem = character.EquipmentInventory[i], SlotIndex = i }).ToList()));
-                break;
-            default:
-                Send(session, "ReceivePlayerMiscellaneousInventorySlotsChanged", Pack(slots.Select(i => new MiscellaneousInventoryModifiedSlot { MiscellaneousItem = character.Miscellaneous[i], SlotIndex = i }).ToList()));
-                break;
         }
     }
 }
