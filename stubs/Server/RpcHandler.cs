@@ -63,11 +63,14 @@ public sealed partial class RpcHandler : Node
         Console.WriteLine($"game: {character.Name} entered the world");
 
         Send(session, "ReceiveCharacterSelectionResponse", session.PlayerId, character.Name, (int)character.Class);
-        EnterMap(session, character.Map, character.Position);
+        EnterMap(session, character.Map, character.Position - PlayerData.GetPlayerCollisionPosition(false));
         SendPlayerState(session);
     }
 
-    /// <summary>Puts the player on a map: the map data to the player, the newcomer to the others there.</summary>
+    /// <summary>
+    /// Puts the player on a map, standing at the spawn position: the map data to the player, the
+    /// newcomer to the others there.
+    /// </summary>
     private void EnterMap(Session session, MapIdentifier map, Vector2 spawnPosition)
     {
         var character = session.Character;
@@ -75,7 +78,7 @@ public sealed partial class RpcHandler : Node
             SendToOthersOnMap(session, "ReceiveOtherPlayerDespawnNotice", session.PlayerId);
 
         character.Map = map;
-        character.Position = spawnPosition;
+        character.Position = spawnPosition + PlayerData.GetPlayerCollisionPosition(false);
 
         var others = _world.SessionsOn(map).Where(s => s != session).Select(DisplayData).ToList();
         Send(session, "ReceiveNewMapData", Pack(others), (int)map, Vector2.Zero, spawnPosition, character.Name, true,
@@ -108,7 +111,7 @@ public sealed partial class RpcHandler : Node
         Send(session, "ReceiveEnemyLookupEntries", Pack(EnemyLookupEntries()));
         Send(session, "ReceiveEnemyKillTrackerEntries", Pack(character.KillTracker));
         Send(session, "ReceiveActiveEnemySpiritChange", (int)character.ActiveEnemySpirit.Enemy, character.ActiveEnemySpirit.Stage);
-        Send(session, "ReceiveDroppedItems", Pack(new List<ItemDropData>()));
+        Send(session, "ReceiveDroppedItems", Pack(DropsOn(character.Map)));
     }
 
     /// <summary>The stats, and the life and mana bounds that follow from them.</summary>
@@ -251,9 +254,6 @@ public sealed partial class RpcHandler : Node
             InitialBodyAnimationIsPlaying = session.IsActive,
         };
     }
-
-    /// <summary>What the merchants of a map sell (none until merchants are stocked).</summary>
-    private Dictionary<NpcIdentifier, Dictionary<MerchantInventoryCategory, List<MerchantInventoryItem>>> MerchantItems(MapIdentifier map) => new();
 
     /// <summary>Each enemy's level and maximum life, from the game's enemy data.</summary>
     private static Dictionary<EnemyIdentifier, EnemyStatLookupEntry> EnemyStatLookup() => new();

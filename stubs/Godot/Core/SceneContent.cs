@@ -14,15 +14,19 @@ internal static class SceneContent
         // The item bar under the user interface, with one slot for each item_bar_slot_N action.
         ["UserInterface"] = [("ItemBar", 1)],
         ["ItemBar"] = [("ItemBarSlot", 8)],
-        // The book's inventory, stats, quests and social pages, the inventories of each category
-        // and the currency on the inventory page, the stats on the stats page.
-        ["BookPanel"] = [("InventoryPage", 1), ("StatsPage", 1), ("QuestsPage", 1), ("SocialPage", 1)],
+        // The book's inventory and stats pages, the inventories of each category and the
+        // currency on the inventory page, the stats on the stats page.
+        ["BookPanel"] = [("InventoryPage", 1), ("StatsPage", 1), ("QuestsPage", 1), ("SocialPage", 1), ("SettingsPage", 1), ("EnemyPreview", 1)],
         ["InventoryPage"] = [("PlayerCurrencyDisplay", 1), ("ConsumablesInventory", 1), ("EquipmentInventory", 1), ("CosmeticsInventory", 1), ("MiscellaneousInventory", 1)],
-        ["StatsPage"] = [("StatsPanel", 1)],
+        ["StatsPage"] = [("StatsPanel", 1), ("SpellsPanel", 1)],
+        // The other pages of the book: quests, party and party quest, key bindings.
+        ["QuestsPage"] = [("QuestPreview", 1)],
+        ["SocialPage"] = [("PartyPanel", 1), ("PartyQuestPanel", 1)],
+        ["SettingsPage"] = [("KeyBindings", 1)],
+        // The minimap on its layer.
+        ["MinimapLayer"] = [("MinimapFrame", 1)],
         // The main menu's settings: the audio and graphics pages.
         ["SettingsMenu"] = [("Audio", 1), ("Graphics", 1)],
-        // The party and the party quest on the social page.
-        ["SocialPage"] = [("PartyPanel", 1), ("PartyQuestPanel", 1)],
     };
 
     /// <summary>
