@@ -26,7 +26,6 @@ public sealed partial class QuestTests : JobTest
 
         // A new player is offered only the first quest: the others need it done, or a higher level.
         yield return TalkToGuide();
-        yield return Until(() => Shown($"{Dialog}/AvailableQuestsContainer"), "the guide offers quests");
         Assert.Equal("New Arrival", string.Join(", ", Offered("AvailableQuestsContainer")));
         yield return Accept("New Arrival");
         yield return Until(() => Text($"{UserInterface}/Announcement") == "New quest: New Arrival", "the new quest is announced");
@@ -114,12 +113,12 @@ public sealed partial class QuestTests : JobTest
         yield return Until(() => Members().SequenceEqual([name]), "the party is made");
 
         yield return InviteFromProfile(otherName);
-        yield return other.WaitForPopup($"{name} invited you to their party");
+        yield return WaitForPopup(other, $"{name} invited you to their party");
         other.Do($"click {Popup}/InviteSection/DeclineStamp");
         yield return Until(() => Notified($"{otherName} declined your party invitation"), "the invitation is declined");
 
         yield return InviteFromProfile(otherName);
-        yield return other.WaitForPopup($"{name} invited you to their party");
+        yield return WaitForPopup(other, $"{name} invited you to their party");
         other.Do($"click {Popup}/InviteSection/AcceptStamp");
         yield return Until(() => Members().SequenceEqual([name, otherName]), "the other player joins");
 
@@ -267,16 +266,13 @@ public sealed partial class QuestTests : JobTest
         yield return Until(() => Shown($"{UserInterface}/PlayerProfile") && Text($"{UserInterface}/PlayerProfile/NameLabel") == name, "the profile shows");
         Do($"click {UserInterface}/PlayerProfile/PartyInviteButton");
     }
-}
 
-public static class OtherClientPopups
-{
     /// <summary>Waits until the other client's popup shows a message.</summary>
-    public static IEnumerator WaitForPopup(this OtherClient other, string message)
+    private static IEnumerator WaitForPopup(OtherClient other, string message)
     {
         for (var look = 0; look < 50; look++)
         {
-            yield return other.Look("GameWorld/UserInterface/PopupMessage");
+            yield return other.Look($"{Popup}");
             if (other.Screen.Contains(message) && !other.Screen.Contains("PopupMessage (PopupMessage) [hidden]")) yield break;
 
             other.Do("wait 0.2");
