@@ -64,10 +64,11 @@ public partial class PopupMessage : Control
 		}
 		_activeMessage = questRewardsMessage;
 		// If the section reports nothing to show (an unknown quest or no completion rewards), the
-		// popup is not opened.
+		// message is dismissed and the popup moves on to the next one.
 		bool canBeDisplayed =  _questRewardsSection?.DisplayQuestRewards(questRewardsMessage.QuestIdentifier, questRewardsMessage.RewardSelections) ?? false;
 		if (!canBeDisplayed)
 		{
+			DismissQuestRewards();
 			return;
 		}
 		Open();
@@ -97,7 +98,6 @@ public partial class PopupMessage : Control
 
 	private void Open()
 	{
-		Show();
 		_animationPlayer?.Play(_openAnimationName);
 		_soundEffectPlayer?.PlayEffect(SoundEffectPlayer.EffectName.Invitation);
 	}
@@ -191,11 +191,5 @@ public partial class PopupMessage : Control
 	private void Close()
 	{
 		_animationPlayer?.Play(_closeAnimationName);
-	}
-
-	private void OnAnimationPlayerAnimationFinished(StringName animationName)
-	{
-		// The popup is gone once it has closed.
-		if (animationName == _closeAnimationName && _activeMessage is null) Hide();
 	}
 }

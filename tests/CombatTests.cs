@@ -57,8 +57,9 @@ public sealed partial class CombatTests : JobTest
         yield return LearnSpell("Energy Strike", SpellIdentifier.EnergyStrike, 2);
         Do("click GameWorld/UserInterface/Shortcuts/SpellsShortcut");
 
-        // Energy Ball pays its mana and hits the next enemy.
+        // Energy Ball pays its mana and hits the next enemy, once the killed ones are back.
         var numbers = Node<DamageNumbers>("GameWorld/DamageNumbers");
+        yield return Until(() => Node<Enemies>("GameWorld/Enemies").EnemyUniqueIdentifiers.Count == 3, "the enemies are back", 20);
         yield return Until(() => numbers.GetChildCount() == 0, "the attack's damage numbers are gone");
         var mana = int.Parse(Text("GameWorld/UserInterface/PlayerStatBars/ManaLabel"));
         Do("press spell_1");

@@ -21,9 +21,6 @@ public sealed partial class RpcHandler
     private const float PlayerHalfHeight = 25;
     private const float PlayerHalfWidth = 10;
 
-    /// <summary>Kills count for the quests (the quests' part of the server counts them).</summary>
-    partial void CountKillForQuests(Session session, EnemyIdentifier enemy);
-
     /// <summary>Each enemy's level and maximum life.</summary>
     private static Dictionary<EnemyIdentifier, EnemyStatLookupEntry> EnemyStatLookup() =>
         Enum.GetValues<EnemyIdentifier>().Where(e => e != EnemyIdentifier.None)
@@ -245,7 +242,7 @@ public sealed partial class RpcHandler
                 Send(session, "ReceivePlayerEnemySpiritLevelChanged", (int)enemy.Kind, spiritLevel);
             }
 
-            CountKillForQuests(session, enemy.Kind);
+            ProgressKill(session, enemy.Kind);
             CountKillForDungeon(session, enemy);
             if (experience > 0) GrantExperience(session, experience);
         }

@@ -8,11 +8,7 @@ public static class GD
 {
     public static void Print(string what) => Console.WriteLine(what);
 
-    public static void Print(params object[] what) => Console.WriteLine(string.Concat(what.Select(w => w?.ToString())));
-
     public static void PrintErr(string what) => Console.Error.WriteLine(what);
-
-    public static void PrintErr(params object[] what) => Console.Error.WriteLine(string.Concat(what.Select(w => w?.ToString())));
 
     public static T Load<T>(string path) where T : class => ResourceLoader.Load<T>(path);
 

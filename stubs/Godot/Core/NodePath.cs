@@ -10,15 +10,8 @@ public sealed class NodePath : System.IEquatable<NodePath>
 
     public NodePath(string path) => _path = path ?? string.Empty;
 
-    public bool IsAbsolute() => _path.StartsWith('/');
-
-    public bool IsEmpty => _path.Length == 0;
-
     /// <summary>The node part, before any colon.</summary>
     internal string NodePart => _path.Split(':')[0];
-
-    /// <summary>The property names after the node part.</summary>
-    internal string[] PropertyPart => _path.Split(':')[1..];
 
     public bool Equals(NodePath other) => other is not null && other._path == _path;
 

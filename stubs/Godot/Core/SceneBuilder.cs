@@ -14,7 +14,8 @@
 // that the node's name names (WeaponSlot: EquipmentSlotType.Weapon); a canvas layer member named
 // after one of the game's layer classes carries that class. An exported int Index is the node's
 // place among its parent's nodes of its class. The nodes that a scene holds although no code
-// names them are listed in SceneContent.
+// names them are listed in SceneContent, as are the members that hold a node of their own where
+// the scene has another of their type and name.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -145,7 +146,8 @@ internal static class SceneBuilder
                 if (depth >= MaxDepth) continue;
 
                 var name = GodotObject.ToPascalCase(member.TrimStart('_'));
-                var existing = (type.Assembly != _engine ? ancestors.LastOrDefault(type.IsInstanceOfType) : null) ?? FindInScene(owner, type, own, name);
+                var existing = SceneContent.OwnParts.Contains($"{node.GetType().Name}.{member}") ? null
+                    : (type.Assembly != _engine ? ancestors.LastOrDefault(type.IsInstanceOfType) : null) ?? FindInScene(owner, type, own, name);
                 if (existing != null)
                 {
                     set(node, existing);

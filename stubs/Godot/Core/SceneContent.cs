@@ -19,8 +19,8 @@ internal static class SceneContent
         ["BookPanel"] = [("InventoryPage", 1), ("StatsPage", 1), ("QuestsPage", 1), ("SocialPage", 1), ("SettingsPage", 1), ("BestiaryPage", 1)],
         ["InventoryPage"] = [("PlayerCurrencyDisplay", 1), ("ConsumablesInventory", 1), ("EquipmentInventory", 1), ("CosmeticsInventory", 1), ("MiscellaneousInventory", 1)],
         ["StatsPage"] = [("StatsPanel", 1), ("SpellsPanel", 1)],
-        // The party on the social page, the key bindings on the settings page.
-        ["SocialPage"] = [("PartyPanel", 1)],
+        // The other pages of the book: party and party quest, key bindings.
+        ["SocialPage"] = [("PartyPanel", 1), ("PartyQuestPanel", 1)],
         ["SettingsPage"] = [("KeyBindings", 1)],
         // The minimap on its layer.
         ["MinimapLayer"] = [("MinimapFrame", 1)],
@@ -30,5 +30,25 @@ internal static class SceneContent
         ["CraftingPanel"] = [("EquipmentInventory", 1)],
         // The main menu's settings: the audio and graphics pages.
         ["SettingsMenu"] = [("Audio", 1), ("Graphics", 1)],
+    };
+
+    /// <summary>
+    /// Members that hold a node of their own although another node of the scene has one of their
+    /// type and name (Class.member): the popup's invitation and the quest rewards have a stamp
+    /// each, as has each party quest option; the party quest panel has its own track button.
+    /// </summary>
+    internal static readonly HashSet<string> OwnParts =
+    [
+        "QuestRewardsSection._acceptStamp", "PartyQuestOption._acceptStamp", "PartyQuestPanel._trackButton",
+    ];
+
+    /// <summary>
+    /// The animations that show (true) or hide (false) the node that holds their AnimationPlayer:
+    /// the popup message (invitations, quest rewards) opens and closes by its animations.
+    /// </summary>
+    internal static readonly Dictionary<(string Holder, string Animation), bool> Shows = new()
+    {
+        [("PopupMessage", "Open")] = true,
+        [("PopupMessage", "Close")] = false,
     };
 }

@@ -19,10 +19,6 @@ public struct Color : IEquatable<Color>
         A = a;
     }
 
-    public Color(Color c, float a = 1f) : this(c.R, c.G, c.B, a)
-    {
-    }
-
     /// <summary>From 32-bit RGBA, 8 bits each (0xRRGGBBAA).</summary>
     public Color(uint rgba) : this((rgba >> 24 & 0xFF) / 255f, (rgba >> 16 & 0xFF) / 255f, (rgba >> 8 & 0xFF) / 255f, (rgba & 0xFF) / 255f)
     {
@@ -48,12 +44,6 @@ public struct Color : IEquatable<Color>
     {
         var digits = hex.Length <= 4 ? hex.Substring(index, 1) + hex.Substring(index, 1) : hex.Substring(index * 2, 2);
         return int.Parse(digits, NumberStyles.HexNumber) / 255f;
-    }
-
-    public readonly string ToHtml(bool includeAlpha = true)
-    {
-        static string Byte(float value) => ((int)MathF.Round(Math.Clamp(value, 0f, 1f) * 255)).ToString("x2");
-        return Byte(R) + Byte(G) + Byte(B) + (includeAlpha ? Byte(A) : string.Empty);
     }
 
     public static bool operator ==(Color left, Color right) => left.Equals(right);

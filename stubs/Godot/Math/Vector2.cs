@@ -54,9 +54,7 @@ public struct Vector2 : IEquatable<Vector2>
     public static Vector2 operator -(Vector2 vec) => new(-vec.X, -vec.Y);
     public static Vector2 operator *(Vector2 vec, float scale) => new(vec.X * scale, vec.Y * scale);
     public static Vector2 operator *(float scale, Vector2 vec) => new(vec.X * scale, vec.Y * scale);
-    public static Vector2 operator *(Vector2 left, Vector2 right) => new(left.X * right.X, left.Y * right.Y);
     public static Vector2 operator /(Vector2 vec, float divisor) => new(vec.X / divisor, vec.Y / divisor);
-    public static Vector2 operator /(Vector2 vec, Vector2 divisorv) => new(vec.X / divisorv.X, vec.Y / divisorv.Y);
     public static bool operator ==(Vector2 left, Vector2 right) => left.Equals(right);
     public static bool operator !=(Vector2 left, Vector2 right) => !left.Equals(right);
 
