@@ -125,8 +125,8 @@ public sealed partial class RpcHandler : Node
         Send(session, "ReceivePlayerStatsChanged", Pack(character.Stats));
         Send(session, "ReceivePlayerMaxLifeChanged", character.MaxLife);
         Send(session, "ReceivePlayerMaxManaChanged", character.MaxMana);
-        Send(session, "ReceivePlayerLifeChanged", character.Life, character.Life);
-        Send(session, "ReceivePlayerManaChanged", character.Mana, character.Mana);
+        Send(session, "ReceivePlayerLifeChanged", character.Life, 0);
+        Send(session, "ReceivePlayerManaChanged", character.Mana, 0);
     }
 
     /// <summary>The player's position and look, sent on every other physics tick.</summary>
