@@ -68,7 +68,7 @@ public sealed partial class RpcHandler
 
         _drops.RemoveAll(d => d.Data.UniqueDropIdentifier == uniqueDropIdentifier);
         Send(session, "ReceiveItemPickupSucceeded", uniqueDropIdentifier);
-        SendGoodsSlots(session, drop.InventoryCategory, slots);
+        SendSlots(session, drop.InventoryCategory, slots);
         SendToOthersOnMap(session, "ReceiveDroppedItems", Pack(DropsOn(character.Map)));
     }
 
@@ -140,7 +140,7 @@ public sealed partial class RpcHandler
         else return;
 
         Character.TakeFrom(character.InventoryOf(InventoryCategory.Consumables), slot, 1);
-        SendGoodsSlots(session, InventoryCategory.Consumables, [slot]);
+        SendSlots(session, InventoryCategory.Consumables, [slot]);
     }
 
     /// <summary>Places an area effect where the player stands, for its duration, which is also its cooldown.</summary>
@@ -212,7 +212,7 @@ public sealed partial class RpcHandler
         if (!Character.TakeFrom(slots, itemSlotIndex, stack is null ? 1 : quantity)) return;
 
         character.Storage[storageSlotIndex] = stack is { } total ? ItemData.GenerateItem(item.Identifier, total, item.IsIndestructible) : item;
-        SendGoodsSlots(session, category, [itemSlotIndex]);
+        SendSlots(session, category, [itemSlotIndex]);
         SendStorageSlots(session, [storageSlotIndex]);
     }
 
@@ -251,7 +251,7 @@ public sealed partial class RpcHandler
         }
 
         Character.TakeFrom(character.Storage, storageSlotIndex, quantity);
-        SendGoodsSlots(session, category, changed);
+        SendSlots(session, category, changed);
         SendStorageSlots(session, [storageSlotIndex]);
     }
 
@@ -273,28 +273,6 @@ public sealed partial class RpcHandler
         else (storage[targetSlotIndex], storage[droppedSlotIndex]) = (dropped, target);
 
         SendStorageSlots(session, [targetSlotIndex, droppedSlotIndex]);
-    }
-
-    /// <summary>The inventory slots of a category that changed, as the client's slot messages carry them.</summary>
-    private void SendGoodsSlots(Session session, InventoryCategory category, IEnumerable<int> slots)
-    {
-        var character = session.Character;
-        var indexes = slots.Distinct().ToList();
-        switch (category)
-        {
-            case InventoryCategory.Consumables:
-                Send(session, "ReceivePlayerConsumablesInventorySlotsChanged", Pack(indexes.Select(i => new ConsumablesInventoryModifiedSlot { ConsumableItem = character.Consumables[i], SlotIndex = i }).ToList()));
-                break;
-            case InventoryCategory.Cosmetics:
-                Send(session, "ReceivePlayerCosmeticsInventorySlotsChanged", Pack(indexes.Select(i => new CosmeticsInventoryModifiedSlot { CosmeticItem = character.CosmeticsInventory[i], SlotIndex = i }).ToList()));
-                break;
-            case InventoryCategory.Equipment:
-                Send(session, "ReceivePlayerEquipmentInventorySlotsChanged", Pack(indexes.Select(i => new EquipmentInventoryModifiedSlot { EquipmentItem = character.EquipmentInventory[i], SlotIndex = i }).ToList()));
-                break;
-            default:
-                Send(session, "ReceivePlayerMiscellaneousInventorySlotsChanged", Pack(indexes.Select(i => new MiscellaneousInventoryModifiedSlot { MiscellaneousItem = character.Miscellaneous[i], SlotIndex = i }).ToList()));
-                break;
-        }
     }
 
     private void SendStorageSlots(Session session, IEnumerable<int> slots) =>

@@ -313,10 +313,11 @@ public sealed partial class RpcHandler
         }
     }
 
-    /// <summary>Some slots of an inventory, with what they hold now.</summary>
-    private void SendSlots(Session session, InventoryCategory category, params int[] indexes)
+    /// <summary>Some slots of an inventory, each once, with what they hold now.</summary>
+    private void SendSlots(Session session, InventoryCategory category, params IEnumerable<int> slots)
     {
         var character = session.Character;
+        var indexes = slots.Distinct().ToList();
         switch (category)
         {
             case InventoryCategory.Consumables:

@@ -195,7 +195,7 @@ public sealed partial class RpcHandler
         foreach (var member in party.Members.ToList())
         {
             Send(member, "ReceivePartyQuestCompleted");
-            foreach (var (_, item, quantity) in taken.Where(t => t.Member == member)) SendSlots(member, Character.CategoryOf(item), member.Character.Remove(item, quantity).ToArray());
+            foreach (var (_, item, quantity) in taken.Where(t => t.Member == member)) SendSlots(member, Character.CategoryOf(item), member.Character.Remove(item, quantity));
             GrantRewards(member, quest.Rewards.OfType<QuestRewardExperience>(), rewardItems);
         }
     }

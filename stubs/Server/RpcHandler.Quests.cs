@@ -55,7 +55,7 @@ public sealed partial class RpcHandler
         character.ActiveQuests.Remove(identifier);
         character.CompletedQuests.Add(identifier);
         Send(session, "ReceivePlayerQuestCompleted", quest, Pack(selections));
-        foreach (var (item, quantity) in taken) SendSlots(session, Character.CategoryOf(item), character.Remove(item, quantity).ToArray());
+        foreach (var (item, quantity) in taken) SendSlots(session, Character.CategoryOf(item), character.Remove(item, quantity));
 
         var currency = template.CompletionRewards.OfType<QuestRewardCurrency>().Sum(reward => reward.Currency);
         if (currency != 0)
@@ -130,7 +130,7 @@ public sealed partial class RpcHandler
         foreach (var item in items.Select(NewItem))
         {
             if (item is not CraftingRecipeItem)
-                SendSlots(session, Character.CategoryOf(item.Identifier), (character.AddItem(item) ?? []).ToArray());
+                SendSlots(session, Character.CategoryOf(item.Identifier), character.AddItem(item) ?? []);
             else if (character.CraftingRecipes.TryAdd(item.Identifier, 1))
                 Send(session, "ReceivePlayerCraftingRecipeAdded", (int)item.Identifier);
         }

@@ -94,7 +94,7 @@ public sealed partial class RpcHandler
             character.CraftingRecipes[identifier] = 1;
             Send(session, "ReceivePlayerCraftingRecipeAdded", itemIdentifier);
         }
-        else if (character.AddItem(item) is { } slots) SendGoodsSlots(session, InventoryData.GetInventoryCategoryByItem(item), slots);
+        else if (character.AddItem(item) is { } slots) SendSlots(session, InventoryData.GetInventoryCategoryByItem(item), slots);
         else
         {
             PurchaseFailed(session, PurchaseFailureReason.InsufficientInventoryCapacity);
@@ -155,10 +155,10 @@ public sealed partial class RpcHandler
             return;
         }
 
-        foreach (var (category, slot, _) in taken) SendGoodsSlots(session, category, [slot]);
+        foreach (var (category, slot, _) in taken) SendSlots(session, category, [slot]);
         foreach (var requirement in recipe.Requirements.Where(r => !r.IsUnique))
-            SendGoodsSlots(session, InventoryCategory.Miscellaneous, character.TakeItem(requirement.ItemIdentifier, InventoryCategory.Miscellaneous, requirement.RequiredQuantity * quantity));
-        SendGoodsSlots(session, resultCategory, resultSlots);
+            SendSlots(session, InventoryCategory.Miscellaneous, character.TakeItem(requirement.ItemIdentifier, InventoryCategory.Miscellaneous, requirement.RequiredQuantity * quantity));
+        SendSlots(session, resultCategory, resultSlots);
 
         character.Currency -= recipe.RequiredCurrency * quantity;
         Send(session, "ReceivePlayerCurrencyChanged", -recipe.RequiredCurrency * quantity);
