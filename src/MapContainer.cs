@@ -3,8 +3,8 @@ using Godot;
 
 /// <summary>
 /// Holds the current map: loads the map scene that MapData names for a map identifier, places
-/// it, and puts a chest, with the area through which the player opens it, on each of its chest
-/// spawn markers.
+/// it, puts the client's own scenes on its markers, and puts a chest, with the area through which
+/// the player opens it, on each of its chest spawn markers.
 /// </summary>
 public partial class MapContainer : Node2D
 {
@@ -36,6 +36,12 @@ public partial class MapContainer : Node2D
 		Map.MapIdentifier = mapIdentifier;
 		Map.Position = mapPosition;
 		AddChild(Map);
+
+		// The map's markers stand where the scenes that the client places itself go (the house).
+		foreach (Node node in GetTree().GetNodesInGroup(Groups.DynamicSceneMarkers))
+		{
+			if (node is DynamicSceneMarker marker && MapDisplayHandler.GetClientScene(marker.Identifier) is { } scene) marker.ReplaceWithNode(scene);
+		}
 
 		foreach (ChestSpawnMarker chestSpawnMarker in Map.ChestSpawnMarkers)
 		{

@@ -251,6 +251,35 @@ public sealed partial class CombatTests : JobTest
         yield return UntilOther(other, "GameWorld/UserInterface/PopupMessage", screen => screen.StartsWith("PopupMessage (PopupMessage) [hidden]"), "the guest's invitation closes");
     }
 
+    [Test]
+    public IEnumerator TestPlaceFurniture()
+    {
+        yield return NewPlayerInWorld(NewName("Decorator"));
+        var inventory = Node<Player>("GameWorld/Player").InventoryHandler;
+        bool HasBench() => inventory.HasItem(InventoryCategory.Cosmetics, ItemIdentifier.RusticWoodBench);
+        var stock = MerchantHandler.MerchantItems[NpcIdentifier.ForestBaseCampFurnitureMerchant][MerchantInventoryCategory.Furniture];
+        Nodes.RpcHandler.SendPlayerMerchantPurchaseRequest(NpcIdentifier.ForestBaseCampFurnitureMerchant, MerchantInventoryCategory.Furniture, ItemIdentifier.RusticWoodBench, stock.FindIndex(item => item.ItemIdentifier == ItemIdentifier.RusticWoodBench), 1, CosmeticColor.None);
+        yield return Until(HasBench, "the bench is bought");
+        Do("click GameWorld/UserInterface/Shortcuts/HouseShortcut");
+        yield return Until(() => Node<House>("GameWorld/MapContainer/Map/House") != null && !Shown("SceneController"), "the player is home in the house", 20);
+
+        // Picked in the book (after the straw hat), the bench follows the mouse: the wall does not
+        // take it, the ground does.
+        Do("click GameWorld/UserInterface/Shortcuts/InventoryShortcut");
+        Do($"click GameWorld/UserInterface/BookPanel/InventoryPage/CosmeticsInventory/CosmeticsSlotContainer/{Node<Node>("GameWorld/UserInterface/BookPanel/InventoryPage/CosmeticsInventory/CosmeticsSlotContainer").GetChild(1).Name} double");
+        Do("click GameWorld/UserInterface/Shortcuts/InventoryShortcut");
+        var house = Node<House>("GameWorld/MapContainer/Map/House");
+        Do("click GameWorld/MapContainer/Map/House/Wall");
+        yield return Wait(1);
+        Assert.IsNull(house.FindChild<PlacedFurnitureItem>(), "the bench was put on the wall");
+        Do("click GameWorld/MapContainer/Map/House/Ground");
+        yield return Until(() => house.FindChild<PlacedFurnitureItem>() != null && !HasBench(), "the bench stands on the ground");
+
+        // A right click takes it back into the inventory.
+        Do($"click GameWorld/MapContainer/Map/House/{house.FindChild<PlacedFurnitureItem>().Name}/ClickableArea right");
+        yield return Until(() => house.FindChild<PlacedFurnitureItem>() == null && HasBench(), "the bench is taken back");
+    }
+
     /// <summary>Looks at the other client's screen under a path until it passes a check.</summary>
     private static IEnumerator UntilOther(OtherClient other, string path, System.Func<string, bool> check, string what)
     {

@@ -7,7 +7,7 @@
 //   tree [path]                 the nodes under a path (default /root): name, class, hidden or not,
 //                               the text of labels, buttons, line edits and rich text, and where
 //                               bodies (players, enemies, drops) are
-//   click <path> [right|double] a mouse click on a control or an object
+//   click <path> [right|double] a mouse click on a control, or on an object in the world
 //   type <path> <text>          types text into a line edit
 //   submit <path>               presses Enter in a line edit
 //   press <action> / release <action>   holds or lets go of an input action
@@ -252,12 +252,16 @@ public static class Host
             case Control control:
                 control.ReceiveClick(press, release);
                 break;
-            case CollisionObject2D body:
-                body.ReceiveInputEvent(press);
-                body.ReceiveInputEvent(release);
+            case Node2D:
+                // The mouse rests on the object a moment before the button goes down, as a user's does.
+                tree.CreateTimer(0.2).Timeout += () =>
+                {
+                    tree.PushInput(press);
+                    tree.PushInput(release);
+                };
                 break;
             default:
-                throw new ArgumentException($"{node.Name} is not a control or an object that takes clicks");
+                throw new ArgumentException($"{node.Name} is not a control or an object in the world");
         }
     }
 

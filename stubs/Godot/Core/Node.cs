@@ -26,6 +26,8 @@ public class Node : GodotObject
     internal bool IsSceneRoot;
     /// <summary>True for a node made in place of a scene for another node's [Export] member.</summary>
     internal bool MadeForMember;
+    /// <summary>The groups that the node's scene puts it in.</summary>
+    internal readonly HashSet<string> Groups = new();
 
     public event Action TreeExiting;
 

@@ -43,6 +43,19 @@ internal static class SceneBuilder
         root.Name = type.Name;
         Fill(root, root, [], 0);
 
+        // The nodes that the scene file holds by name (SceneContent.InFile), on along the row of its
+        // other nodes, 150 apart.
+        var x = root.Children.OfType<Node2D>().Select(n => n.Position.X).DefaultIfEmpty(0).Max();
+        foreach (var (className, name) in SceneContent.InFile.GetValueOrDefault(System.IO.Path.GetFileNameWithoutExtension(path ?? string.Empty), []))
+        {
+            var node = (Node)Activator.CreateInstance(FindClass(className)!, true)!;
+            node.Name = name;
+            node.SceneOwner = root;
+            if (node is Node2D node2D) node2D.Position = new Vector2(x += 150, 0);
+            root.AddChild(node);
+            Fill(node, root, [root], 1);
+        }
+
         foreach (var member in SceneMembers(type).Where(member => FindInScene(root, member, []) == null))
         {
             var node = (Node)Activator.CreateInstance(member, true)!;
@@ -126,12 +139,14 @@ internal static class SceneBuilder
     private static void Fill(Node node, Node owner, List<Node> ancestors, int depth)
     {
         GiveArt(node);
+        if (SceneContent.Groups.TryGetValue(node.GetType().Name, out var group)) node.Groups.Add(group);
 
         // An exported enum member takes the value that the node's name names, less the words the
-        // name shares with the enum's (WeaponSlot: EquipmentSlotType.Weapon), as the scene sets it.
+        // name shares with the enum's or the node's class (WeaponSlot: EquipmentSlotType.Weapon;
+        // a DynamicSceneMarker HouseMarker: DynamicSceneIdentifier.House), as the scene sets it.
         foreach (var (_, type, set) in Exports(node.GetType()).Where(e => e.Type.IsEnum))
         {
-            var named = string.Concat(Words(node.Name.ToString()).Except(Words(type.Name)));
+            var named = string.Concat(Words(node.Name.ToString()).Except(Words(type.Name)).Except(Words(node.GetType().Name)));
             if (named.Length > 0 && Enum.IsDefined(type, named)) set(node, Enum.Parse(type, named));
         }
 
@@ -284,6 +299,10 @@ internal static class SceneBuilder
                 var nodeName = rest[..^signal.Length];
                 // A scene's root is named after its class, so that name is the node itself too.
                 var source = nodeName.Length == 0 || nodeName == node.GetType().Name ? node : Node.FindDescendant(node, nodeName);
+                // A handler that names no node, on a node without the signal, hears the node's own
+                // member that has it (FurniturePreview.OnAreaEntered: its area anchor).
+                if (nodeName.Length == 0 && node.GetType().GetEvent(signal) == null)
+                    source = node.Children.FirstOrDefault(c => c.MadeForMember && c.GetType().GetEvent(signal) != null) ?? node;
                 var sourceType = source?.GetType() ?? Signals[signal].FirstOrDefault(t => Compatible(t.GetEvent(signal), method));
                 var evt = sourceType?.GetEvent(signal, BindingFlags.Instance | BindingFlags.Public);
                 if (evt == null || !Compatible(evt, method)) continue;

@@ -33,6 +33,20 @@ internal static class SceneContent
     };
 
     /// <summary>
+    /// The nodes of the game's classes that a scene file (by its name) holds by name under its
+    /// root: the player's house map the marker where the house stands; the house its areas for
+    /// furniture on the ground, on the wall and on the ceiling.
+    /// </summary>
+    internal static readonly Dictionary<string, (string Class, string Name)[]> InFile = new()
+    {
+        ["player_house"] = [("DynamicSceneMarker", "HouseMarker")],
+        ["house"] = [("FurniturePlacementArea", "Ground"), ("FurniturePlacementArea", "Wall"), ("FurniturePlacementArea", "Ceiling")],
+    };
+
+    /// <summary>The group that the scenes put each node of a class in.</summary>
+    internal static readonly Dictionary<string, string> Groups = new() { ["DynamicSceneMarker"] = "DynamicSceneMarkers" };
+
+    /// <summary>
     /// Members that hold a node of their own although another node of the scene has one of their
     /// type and name (Class.member): the popup's invitation and the quest rewards have a stamp
     /// each, as has each party quest option; the party quest panel has its own track button.

@@ -54,6 +54,8 @@ public class SceneTree : MainLoop
         return Error.Ok;
     }
 
+    public Collections.Array<Node> GetNodesInGroup(StringName group) => new(Nodes().Where(n => n.Groups.Contains(group.ToString())));
+
     public SceneTreeTimer CreateTimer(double timeSec, bool processAlways = true, bool processInPhysics = false, bool ignoreTimeScale = false)
     {
         var timer = new SceneTreeTimer(timeSec);

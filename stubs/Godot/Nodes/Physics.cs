@@ -21,10 +21,6 @@ public class CollisionObject2D : Node2D
     private static readonly Dictionary<long, CollisionObject2D> _byRid = new();
     private readonly long _rid = ++_nextRid;
 
-    public event InputEventEventHandler InputEvent;
-
-    public delegate void InputEventEventHandler(Node viewport, InputEvent @event, long shapeIdx);
-
     public CollisionObject2D() => _byRid[_rid] = this;
 
     public uint CollisionLayer { get; set; } = 1;
@@ -58,9 +54,6 @@ public class CollisionObject2D : Node2D
             };
         }
     }
-
-    /// <summary>A click from the host on the object.</summary>
-    internal void ReceiveInputEvent(InputEvent inputEvent) => InputEvent?.Invoke(GetViewport(), inputEvent, 0);
 
     public enum DisableModeEnum : long
     {
