@@ -154,25 +154,26 @@ public sealed partial class ItemTests : JobTest
         yield return OpenBook();
         Do("press toggle_cosmetics_panel");
         Do("release toggle_cosmetics_panel");
+        yield return Until(() => Shown($"{UserInterface}/CosmeticsPanel"), "the cosmetics panel shows");
+        // The client wears and takes off at once; the server's answer (another cosmetics message
+        // may come first) says the same.
+        ItemIdentifier? Worn() => Node<Player>("GameWorld/Player").CosmeticHandler.GetEquippedIdentifier(CosmeticSlotType.Headwear);
         var answers = 0;
         PlayerCosmeticsChangedEventHandler counted = _ => answers++;
         Events.PlayerCosmeticsChanged += counted;
         try
         {
             Do($"click {Slot(Cosmetics, 0)} double");
-            yield return Until(() => answers == 1, "the server answers the straw hat");
-            Assert.Equal(ItemIdentifier.StrawHat, Node<Player>("GameWorld/Player").CosmeticHandler.GetEquippedIdentifier(CosmeticSlotType.Headwear));
+            yield return Until(() => answers >= 1 && Worn() == ItemIdentifier.StrawHat, "the server answers the straw hat");
             Assert.IsNull(ItemIn(Cosmetics, 0), "the straw hat is still in the inventory");
 
             Do($"click {UserInterface}/CosmeticsPanel/CosmeticsSlotsContainer/HeadwearSlot right");
-            yield return Until(() => answers == 2, "the server answers taking it off");
-            Assert.IsNull(Node<Player>("GameWorld/Player").CosmeticHandler.GetEquippedIdentifier(CosmeticSlotType.Headwear), "the straw hat is still worn");
+            yield return Until(() => answers >= 2 && Worn() == null, "the server answers taking it off");
             Assert.Equal(ItemIdentifier.StrawHat, ItemIn(Cosmetics, 0)?.Identifier);
 
             // A drop on the panel's headwear slot wears it again.
             Do($"drag {Slot(Cosmetics, 0)} {UserInterface}/CosmeticsPanel/CosmeticsSlotsContainer/HeadwearSlot");
-            yield return Until(() => answers == 3, "the server answers the drop");
-            Assert.Equal(ItemIdentifier.StrawHat, Node<Player>("GameWorld/Player").CosmeticHandler.GetEquippedIdentifier(CosmeticSlotType.Headwear));
+            yield return Until(() => answers >= 3 && Worn() == ItemIdentifier.StrawHat, "the server answers the drop");
         }
         finally
         {
