@@ -7,7 +7,8 @@
 // member of one of the game's own types to an ancestor of that type. Resource exports, and the art of the engine's nodes made here
 // (their textures, sprite frames, shapes and sound streams), get blank placeholders. Handlers named by Godot's
 // convention, On<NodeName><Signal>, are connected to that node's signal (the node itself where
-// the node name is empty), making the node where the scene has none. A class of the game whose
+// the node name is empty, or its member that has the signal), making the node where the scene has
+// none. A class of the game whose
 // [Export] member refers to the root's class belongs to that scene too: one is made under the root.
 // An exported array of the game's nodes gets one node for each value of the node's exported
 // Identifier (else one node), laid out in a row (see Fill). An exported enum member takes the value
