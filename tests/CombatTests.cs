@@ -266,7 +266,8 @@ public sealed partial class CombatTests : JobTest
         // Picked in the book (after the straw hat), the bench follows the mouse: the wall does not
         // take it, the ground does.
         Do("click GameWorld/UserInterface/Shortcuts/InventoryShortcut");
-        Do($"click GameWorld/UserInterface/BookPanel/InventoryPage/CosmeticsInventory/CosmeticsSlotContainer/{Node<Node>("GameWorld/UserInterface/BookPanel/InventoryPage/CosmeticsInventory/CosmeticsSlotContainer").GetChild(1).Name} double");
+        const string cosmetics = "GameWorld/UserInterface/BookPanel/InventoryPage/CosmeticsInventory/CosmeticsSlotContainer";
+        Do($"click {cosmetics}/{Node<Node>(cosmetics).GetChild(1).Name} double");
         Do("click GameWorld/UserInterface/Shortcuts/InventoryShortcut");
         var house = Node<House>("GameWorld/MapContainer/Map/House");
         Do("click GameWorld/MapContainer/Map/House/Wall");

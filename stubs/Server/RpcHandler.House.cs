@@ -82,7 +82,7 @@ public sealed partial class RpcHandler
         character.CosmeticsInventory[slot] = character.FurnitureItems[uniqueIdentifier];
         character.FurnitureItems.Remove(uniqueIdentifier);
         Send(session, "ReceivePlayerFurnitureItemRemovalConfirmed", uniqueIdentifier, true);
-        Send(session, "ReceivePlayerCosmeticsInventoryChanged", Pack(character.CosmeticsInventory));
+        SendSlots(session, InventoryCategory.Cosmetics, slot);
         SendToOthersOnMap(session, "ReceiveOtherPlayerFurnitureItemRemoved", uniqueIdentifier);
     }
 

@@ -146,7 +146,7 @@ public sealed partial class RpcHandler
         }
 
         var configuration = DungeonData.GetDungeonConfiguration(dungeon);
-        var run = session.DungeonRun ??= new DungeonRun { Dungeon = dungeon, Configuration = configuration, Stages = configuration.Stages };
+        var run = session.DungeonRun ??= new DungeonRun { Stages = configuration.Stages };
         if (map == configuration.EntranceMapIdentifier)
         {
             Send(session, "ReceiveDungeonRegistrationChanged", 1, 1, run.Hardcore, true);

@@ -13,8 +13,6 @@ public sealed partial class Session
 /// <summary>A run through a dungeon: its mode and its stages (DungeonData's configuration), the stage the player is on.</summary>
 public sealed class DungeonRun
 {
-    public DungeonIdentifier Dungeon;
-    public DungeonConfiguration Configuration;
     public System.Collections.Generic.List<DungeonStage> Stages;
     public bool Hardcore;
     /// <summary>The stage the player is on; -1 before the first.</summary>
