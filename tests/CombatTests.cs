@@ -50,6 +50,13 @@ public sealed partial class CombatTests : JobTest
 
         Assert.Equal(3, player.StatHandler.Level);
 
+        // Back out of the enemies' touch before they return (a hit breaks a spell's charge), facing
+        // them again, still within the spells' reach.
+        Do("press move_left");
+        yield return Until(() => player.GlobalPosition.X <= 120, "the player walks back");
+        Do("release move_left");
+        yield return WalkRightTo(150);
+
         // The spells page offers the first spell alone, then the others; each learnt spell is
         // bound to the bar and levelled with a point.
         Do("click GameWorld/UserInterface/Shortcuts/SpellsShortcut");
