@@ -156,9 +156,10 @@ public sealed partial class RpcHandler
             GlobalPositionY = session.Character.Position.Y,
         };
 
+        // The placer learns the cooldown before the effect shows, so a use while it burns is refused at once.
         session.Character.AreaEffectCooldowns[areaEffect] = DateTime.UtcNow.AddSeconds(duration);
-        SendToMap(map, "ReceiveAreaEffectAdded", Pack(properties));
         Send(session, "ReceivePlayerAreaEffectCooldownUpdated", (int)areaEffect, (double)duration);
+        SendToMap(map, "ReceiveAreaEffectAdded", Pack(properties));
         GetTree().CreateTimer(duration).Timeout += () => SendToMap(map, "ReceiveAreaEffectRemoved", properties.UniqueIdentifier);
     }
 
