@@ -202,14 +202,16 @@ public sealed partial class CombatTests : JobTest
     {
         using var other = new OtherClient();
         yield return Together(NewArmedPlayer("Tamer"), other.EnterWorld(NewName("Onlooker")));
+        // The kill is awaited in the bestiary, not by the level: an earlier player's damage on the
+        // enemy takes its share of the experience.
+        const string preview = "GameWorld/UserInterface/BookPanel/BestiaryPage/EnemyPreviewContainer/Snail";
         yield return WalkRightTo(350);
         Do("press basic_attack");
-        yield return Until(() => Node<Player>("GameWorld/Player").StatHandler.Level == 2, "an enemy is killed", 20);
+        yield return Until(() => Text(preview + "/KillCountLabel") == "1 slain", "an enemy is killed", 20);
         Do("release basic_attack");
 
         // The kill frees the enemy's spirit in the bestiary, which summons it; the other player
         // sees it follow.
-        const string preview = "GameWorld/UserInterface/BookPanel/BestiaryPage/EnemyPreviewContainer/Snail";
         Do("click GameWorld/UserInterface/Shortcuts/InventoryShortcut");
         Do("click GameWorld/UserInterface/BookPanel/BestiaryTab");
         yield return Until(() => Shown(preview + "/SummonButton") && Text(preview + "/KillCountLabel") == "1 slain", "the bestiary shows the slain enemy");
