@@ -43,21 +43,7 @@ public sealed partial class InterfaceTests : JobTest
     [Test]
     public IEnumerator TestAdminToggleOnlyForAdmins()
     {
-        const string admin = "admin@test.example";
-        yield return ToSignIn();
-        Do("click MainMenu/SignInMenu/RegistrationButton");
-        Do($"type MainMenu/RegistrationMenu/EmailInput {admin}");
-        Do($"type MainMenu/RegistrationMenu/PasswordInput {Password}");
-        Do($"type MainMenu/RegistrationMenu/PasswordConfirmationInput {Password}");
-        Do("click MainMenu/RegistrationMenu/TermsOfServiceAcknowledgement");
-        Do("click MainMenu/RegistrationMenu/CreateAccountButton");
-        // Another test may have registered the admin already: then the menu says so.
-        yield return Until(() => Shown("MainMenu/SignInMenu/SignInButton") || Text("MainMenu/RegistrationMenu/Message").Length > 0, "the registration answers");
-        if (!Shown("MainMenu/SignInMenu/SignInButton")) Do("click MainMenu/RegistrationMenu/BackButton");
-        yield return SignIn(admin);
-        var name = NewName("Boss");
-        yield return CreateCharacter(name);
-        yield return EnterWorld(name);
+        yield return AdminInWorld();
         Assert.IsNotNull(Node<KeyBinding>($"{Bindings}/Toggle Admin Panel"), "an admin has no admin panel toggle");
 
         yield return NewPlayerInWorld(NewName("Plain"));

@@ -11,6 +11,8 @@ using Godot;
 public abstract partial class JobTest : Node
 {
     public const string Password = "password123";
+    /// <summary>The account that tests/run starts the game server stand-in with as an admin.</summary>
+    protected const string AdminEmail = "admin@test.example";
 
     private static int _unique = Environment.ProcessId % 1000 * 1000;
 
@@ -87,6 +89,31 @@ public abstract partial class JobTest : Node
         Do("click MainMenu/RegistrationMenu/TermsOfServiceAcknowledgement");
         Do("click MainMenu/RegistrationMenu/CreateAccountButton");
         yield return Until(() => Shown("MainMenu/SignInMenu/SignInButton"), "registration returns to the sign-in menu");
+    }
+
+    /// <summary>The admin account (registered by the first test that needs it) in the world with one of its characters.</summary>
+    protected IEnumerator AdminInWorld()
+    {
+        yield return ToSignIn();
+        Do("click MainMenu/SignInMenu/RegistrationButton");
+        Do($"type MainMenu/RegistrationMenu/EmailInput {AdminEmail}");
+        Do($"type MainMenu/RegistrationMenu/PasswordInput {Password}");
+        Do($"type MainMenu/RegistrationMenu/PasswordConfirmationInput {Password}");
+        Do("click MainMenu/RegistrationMenu/TermsOfServiceAcknowledgement");
+        Do("click MainMenu/RegistrationMenu/CreateAccountButton");
+        yield return Until(() => Shown("MainMenu/SignInMenu/SignInButton") || Text("MainMenu/RegistrationMenu/Message").StartsWith("Something went wrong"), "the registration is answered");
+        if (!Shown("MainMenu/SignInMenu/SignInButton")) Do("click MainMenu/RegistrationMenu/BackButton");
+
+        yield return SignIn(AdminEmail);
+        var name = Node<Node>("CharacterSelectionScreen/GridContainer").GetChildren()
+            .Select(button => button.GetNodeOrNull<Label>("CharacterNameLabel")?.Text).FirstOrDefault(text => !string.IsNullOrEmpty(text));
+        if (name == null)
+        {
+            name = NewName("Admin");
+            yield return CreateCharacter(name);
+        }
+
+        yield return EnterWorld(name);
     }
 
     protected IEnumerator SignIn(string email)

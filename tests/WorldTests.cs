@@ -8,9 +8,6 @@ using Godot;
 /// </summary>
 public sealed partial class WorldTests : JobTest
 {
-    /// <summary>The account that tests/run starts the game server stand-in with as an admin.</summary>
-    private const string AdminEmail = "admin@test.example";
-
     private const string ChatBox = "GameWorld/UserInterface/ChatBox";
 
     private const string ChatInput = ChatBox + "/MessageInput";
@@ -201,30 +198,5 @@ public sealed partial class WorldTests : JobTest
         Do("release focus_chat");
         Do($"type {ChatInput} {message}");
         Do($"submit {ChatInput}");
-    }
-
-    /// <summary>The admin account (registered by the first test that needs it) in the world with one of its characters.</summary>
-    private IEnumerator AdminInWorld()
-    {
-        yield return ToSignIn();
-        Do("click MainMenu/SignInMenu/RegistrationButton");
-        Do($"type MainMenu/RegistrationMenu/EmailInput {AdminEmail}");
-        Do($"type MainMenu/RegistrationMenu/PasswordInput {Password}");
-        Do($"type MainMenu/RegistrationMenu/PasswordConfirmationInput {Password}");
-        Do("click MainMenu/RegistrationMenu/TermsOfServiceAcknowledgement");
-        Do("click MainMenu/RegistrationMenu/CreateAccountButton");
-        yield return Until(() => Shown("MainMenu/SignInMenu/SignInButton") || Text("MainMenu/RegistrationMenu/Message").StartsWith("Something went wrong"), "the registration is answered");
-        if (!Shown("MainMenu/SignInMenu/SignInButton")) Do("click MainMenu/RegistrationMenu/BackButton");
-
-        yield return SignIn(AdminEmail);
-        var name = Node<Node>("CharacterSelectionScreen/GridContainer").GetChildren()
-            .Select(button => button.GetNodeOrNull<Label>("CharacterNameLabel")?.Text).FirstOrDefault(text => !string.IsNullOrEmpty(text));
-        if (name == null)
-        {
-            name = NewName("Admin");
-            yield return CreateCharacter(name);
-        }
-
-        yield return EnterWorld(name);
     }
 }
