@@ -164,12 +164,11 @@ public sealed partial class ItemTests : JobTest
         try
         {
             Do($"click {Slot(Cosmetics, 0)} double");
-            yield return Until(() => answers >= 1 && Worn() == ItemIdentifier.StrawHat, "the server answers the straw hat");
-            Assert.IsNull(ItemIn(Cosmetics, 0), "the straw hat is still in the inventory");
+            // The server's slot message follows its cosmetics message, maybe a frame later.
+            yield return Until(() => answers >= 1 && Worn() == ItemIdentifier.StrawHat && ItemIn(Cosmetics, 0) == null, "the server answers the straw hat, out of the inventory");
 
             Do($"click {UserInterface}/CosmeticsPanel/CosmeticsSlotsContainer/HeadwearSlot right");
-            yield return Until(() => answers >= 2 && Worn() == null, "the server answers taking it off");
-            Assert.Equal(ItemIdentifier.StrawHat, ItemIn(Cosmetics, 0)?.Identifier);
+            yield return Until(() => answers >= 2 && Worn() == null && ItemIn(Cosmetics, 0)?.Identifier == ItemIdentifier.StrawHat, "the server answers taking it off, back in the inventory");
 
             // A drop on the panel's headwear slot wears it again.
             Do($"drag {Slot(Cosmetics, 0)} {UserInterface}/CosmeticsPanel/CosmeticsSlotsContainer/HeadwearSlot");
