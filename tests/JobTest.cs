@@ -78,8 +78,11 @@ public abstract partial class JobTest : Node
         yield return Until(() => Shown("MainMenu/SignInMenu/SignInButton") && !Shown("SceneController"), "the sign-in menu shows");
     }
 
-    /// <summary>Registers a new account through the registration menu; returns to the sign-in menu.</summary>
-    protected IEnumerator Register(string email)
+    /// <summary>
+    ///     Registers a new account through the registration menu; returns to the sign-in menu. An account that may
+    ///     already exist is refused with the menu's message and left with its back button.
+    /// </summary>
+    protected IEnumerator Register(string email, bool mayExist = false)
     {
         yield return ToSignIn();
         Do("click MainMenu/SignInMenu/RegistrationButton");
@@ -88,22 +91,14 @@ public abstract partial class JobTest : Node
         Do($"type MainMenu/RegistrationMenu/PasswordConfirmationInput {Password}");
         Do("click MainMenu/RegistrationMenu/TermsOfServiceAcknowledgement");
         Do("click MainMenu/RegistrationMenu/CreateAccountButton");
-        yield return Until(() => Shown("MainMenu/SignInMenu/SignInButton"), "registration returns to the sign-in menu");
+        yield return Until(() => Shown("MainMenu/SignInMenu/SignInButton") || mayExist && Text("MainMenu/RegistrationMenu/Message").StartsWith("Something went wrong"), "registration returns to the sign-in menu");
+        if (!Shown("MainMenu/SignInMenu/SignInButton")) Do("click MainMenu/RegistrationMenu/BackButton");
     }
 
     /// <summary>The admin account (registered by the first test that needs it) in the world with one of its characters.</summary>
     protected IEnumerator AdminInWorld()
     {
-        yield return ToSignIn();
-        Do("click MainMenu/SignInMenu/RegistrationButton");
-        Do($"type MainMenu/RegistrationMenu/EmailInput {AdminEmail}");
-        Do($"type MainMenu/RegistrationMenu/PasswordInput {Password}");
-        Do($"type MainMenu/RegistrationMenu/PasswordConfirmationInput {Password}");
-        Do("click MainMenu/RegistrationMenu/TermsOfServiceAcknowledgement");
-        Do("click MainMenu/RegistrationMenu/CreateAccountButton");
-        yield return Until(() => Shown("MainMenu/SignInMenu/SignInButton") || Text("MainMenu/RegistrationMenu/Message").StartsWith("Something went wrong"), "the registration is answered");
-        if (!Shown("MainMenu/SignInMenu/SignInButton")) Do("click MainMenu/RegistrationMenu/BackButton");
-
+        yield return Register(AdminEmail, mayExist: true);
         yield return SignIn(AdminEmail);
         var name = Node<Node>("CharacterSelectionScreen/GridContainer").GetChildren()
             .Select(button => button.GetNodeOrNull<Label>("CharacterNameLabel")?.Text).FirstOrDefault(text => !string.IsNullOrEmpty(text));
