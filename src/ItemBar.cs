@@ -230,7 +230,10 @@ public partial class ItemBar : GridContainer
 			// A saved unique identifier counts only that exact item. Without one, every matching
 			// item in the category is counted.
 			int amount = itemBarSlotData.ItemUniqueIdentifier != null ? player.InventoryHandler.GetItemQuantity(itemBarSlotData.ItemIdentifier, itemBarSlotData.InventoryCategory, itemBarSlotData.ItemUniqueIdentifier) : player.InventoryHandler.GetItemQuantity(itemBarSlotData.ItemIdentifier, itemBarSlotData.InventoryCategory);
-			Item item = ItemData.GenerateItem(itemBarSlotData.ItemIdentifier, amount, false, CosmeticColor.None);
+			// A unique item is the inventory's own, so that the bar uses that very item; one that is
+			// not held is generated.
+			Item item = (itemBarSlotData.ItemUniqueIdentifier != null ? player.InventoryHandler.GetUniqueItem(itemBarSlotData.InventoryCategory, itemBarSlotData.ItemUniqueIdentifier) : null)
+				?? ItemData.GenerateItem(itemBarSlotData.ItemIdentifier, amount, false, CosmeticColor.None);
 			if (item is null) continue;
 			// No effects play when the bar is refilled on load.
 			if (GetChild(i) is ItemBarSlot itemBarSlot) itemBarSlot?.SetItem(item, save: false);

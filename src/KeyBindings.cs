@@ -35,6 +35,8 @@ public partial class KeyBindings : VBoxContainer
         
         if (Global.IsAdmin)
             actions[Actions.ToggleAdminPanel] = "Toggle Admin Panel";
+        else if (InputMap.HasAction(Actions.ToggleAdminPanel))
+            InputMap.ActionEraseEvents(Actions.ToggleAdminPanel);
         
         foreach (var action in actions)
         {

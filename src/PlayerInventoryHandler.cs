@@ -323,6 +323,9 @@ public class PlayerInventoryHandler
         }
         return 0;
     }
+    public Item GetUniqueItem(InventoryCategory category, string uniqueIdentifier) => category == InventoryCategory.Equipment
+        ? _equipmentInventory.Find(item => item?.UniqueIdentifier == uniqueIdentifier)
+        : _cosmeticsInventory.Find(item => item?.UniqueIdentifier == uniqueIdentifier);
     public void SwapItems(InventoryCategory inventoryCategory, int targetSlotIndex, int droppedSlotIndex)
     {
         switch (inventoryCategory)

@@ -51,8 +51,8 @@ public partial class RegistrationMenu : Control {
     } else if (_termsOfServiceAcknowledgement?.IsPressed() == false) {
       DisplayMessage(AcceptTermsOfServiceMessage);
     } else {
-      // Disabled before the request so repeated presses can't send duplicate registrations. Only a
-      // failure re-enables it.
+      // Disabled before the request so repeated presses can't send duplicate registrations. Its
+      // result re-enables it.
       if (_createAccountButton is not null) _createAccountButton.Disabled = true;
       DisplayMessage(CreatingAccountMessage);
 
@@ -88,6 +88,7 @@ public partial class RegistrationMenu : Control {
   private void OnRegistrationSucceeded(string email) {
     _soundEffectPlayer?.PlayEffect(SoundEffectPlayer.EffectName.Success);
     ClearInputs();
+    _createAccountButton?.SetDisabled(false);
   }
 
   #endregion

@@ -60,6 +60,10 @@ public sealed partial class AccountTests : JobTest
         yield return Until(() => Shown(Menu + "SignInButton"), "registration returns to the sign-in menu");
         Assert.Equal(email, Text(Menu + "EmailInput"));
         Assert.Equal("Account created, please sign in!", Text(Menu + "Message"));
+
+        // A second account from the same menu.
+        yield return Register(email = NewName("register") + "@test.example");
+        Assert.Equal(email, Text(Menu + "EmailInput"));
         yield return SignIn(email);
     }
 

@@ -210,11 +210,16 @@ public sealed partial class CombatTests : JobTest
         yield return Until(() => Text(preview + "/KillCountLabel") == "1 slain", "an enemy is killed", 20);
         Do("release basic_attack");
 
-        // The kill frees the enemy's spirit in the bestiary, which summons it; the other player
-        // sees it follow.
+        // The first kill adds the enemy to the bestiary with no spirit to summon; it drops the
+        // enemy's spirit, and picking that up frees it in the bestiary, which summons it; the
+        // other player sees it follow.
+        yield return Until(() => Text(Notifier).Contains("Sluggy added to bestiary"), "the enemy is added to the bestiary");
+        Assert.IsTrue(Node<Button>(preview + "/SummonButton").Disabled, "a spirit not picked up can be summoned");
+        yield return WalkRightTo(400);
+        yield return Until(() => !Node<Button>(preview + "/SummonButton").Disabled, "the spirit is picked up");
         Do("click GameWorld/UserInterface/Shortcuts/InventoryShortcut");
         Do("click GameWorld/UserInterface/BookPanel/BestiaryTab");
-        yield return Until(() => Shown(preview + "/SummonButton") && Text(preview + "/KillCountLabel") == "1 slain", "the bestiary shows the slain enemy");
+        yield return Until(() => Shown(preview + "/SummonButton"), "the bestiary shows the slain enemy");
         Assert.Equal("Sluggy", Text(preview + "/NameLabel"));
         Do($"click {preview}/SummonButton");
         var spirits = Node<EnemySpirits>("GameWorld/EnemySpirits");

@@ -10,6 +10,7 @@ public sealed partial class InterfaceTests : JobTest
 {
     private const string Book = "GameWorld/UserInterface/BookPanel";
     private const string Bindings = Book + "/SettingsPage/KeyBindings/BindingsContainer";
+    private const string AdminPanel = "GameWorld/UserInterface/AdminPanel";
 
     [Test]
     public IEnumerator TestRebindKeyPerCharacter()
@@ -45,9 +46,21 @@ public sealed partial class InterfaceTests : JobTest
     {
         yield return AdminInWorld();
         Assert.IsNotNull(Node<KeyBinding>($"{Bindings}/Toggle Admin Panel"), "an admin has no admin panel toggle");
+        yield return OpenSettingsPage();
+        Do($"click \"{Bindings}/Toggle Admin Panel\"");
+        Do("key G");
+        yield return Wait(0.1);
+        Do("press toggle_book_panel");
+        Do("release toggle_book_panel");
+        Do("key G");
+        yield return Until(() => Shown(AdminPanel), "the admin's key opens the admin panel");
 
+        // A player signed in after the admin on the same client has neither the toggle nor its key.
         yield return NewPlayerInWorld(NewName("Plain"));
         Assert.IsNull(Node<KeyBinding>($"{Bindings}/Toggle Admin Panel"), "a player has the admin panel toggle");
+        Do("key G");
+        yield return Wait(0.2);
+        Assert.IsFalse(Shown(AdminPanel), "the admin's key opens the admin panel for a player");
     }
 
     [Test]

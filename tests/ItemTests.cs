@@ -101,7 +101,8 @@ public sealed partial class ItemTests : JobTest
     [Test]
     public IEnumerator TestItemBar()
     {
-        yield return NewPlayerInWorld(NewName("Barkeeper"));
+        var name = NewName("Barkeeper");
+        yield return NewPlayerInWorld(name);
         yield return OpenBook();
         var fragment = FragmentSlotFor(Equipped(1));
         Do($"drag {Slot(Consumables, fragment)} {UserInterface}/ItemBar/ItemBarSlot1");
@@ -114,7 +115,11 @@ public sealed partial class ItemTests : JobTest
         Assert.Equal($"{(int)ItemIn(Consumables, fragment).Identifier}:0", (string)settings.GetValue(section, "item_slot_0", ""));
         Assert.Equal($"{(int)ItemIdentifier.BasicClothHeadwear}:2:{Equipped(1).UniqueIdentifier}", (string)settings.GetValue(section, "item_slot_1", ""));
 
-        // The second slot's key wears the headwear; a click on the first opens the enhancement panel.
+        // Once the character enters again, the second slot's key wears that headwear; a click on the
+        // first opens the enhancement panel.
+        yield return ToSignIn();
+        yield return SignIn($"{name.ToLowerInvariant()}@test.example");
+        yield return EnterWorld(name);
         Do("press item_bar_slot_2");
         Do("release item_bar_slot_2");
         yield return Until(() => Text($"{Stats}/DefenseStatRow/StatValue") == "5", "the headwear's defense shows");

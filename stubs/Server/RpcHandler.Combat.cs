@@ -209,22 +209,17 @@ public sealed partial class RpcHandler
         Send(session, "ReceiveEnemyDamagedByPlayer", enemy.Id, hits);
         SendToOthersOnMap(session, "ReceiveEnemyDamagedByOtherPlayer", enemy.Id, hits);
 
-        if (enemy.Life <= 0) KillEnemy(enemy);
+        if (enemy.Life <= 0) KillEnemy(session, enemy);
     }
 
     /// <summary>
-    /// A dead enemy leaves the world state, drops what it may, and gives the players who hurt it
-    /// their share of its experience (ExperienceCalculator), a kill in their tracker and bestiary,
-    /// and a kill for their quests.
+    /// A dead enemy leaves the world state, gives the players who hurt it their share of its
+    /// experience (ExperienceCalculator), a kill in their tracker, its entry in their bestiary
+    /// (spirit level 0) at their first kill and a kill for their quests, and drops what it may.
     /// </summary>
-    private void KillEnemy(WorldEnemy enemy)
+    private void KillEnemy(Session killer, WorldEnemy enemy)
     {
         enemy.RespawnAt = _world.ServerTime + EnemyRespawnDelay;
-
-        // The material drops every other kill, the spirit one kill in ten.
-        var drops = EnemyKinds.Drops(enemy.Kind);
-        var dropped = drops.Where((item, index) => Random.Shared.NextDouble() < (index == 0 && drops.Length > 1 ? 0.5 : 0.1)).ToList();
-        if (dropped.Count > 0) DropItems(enemy.Map, enemy.Position, dropped);
 
         var shares = ExperienceCalculator.ComputeExperienceDistribution(enemy.DamageBy, enemy.MaxLife, EnemyKinds.Experience(enemy.Kind));
         foreach (var (playerId, experience) in shares)
@@ -235,17 +230,20 @@ public sealed partial class RpcHandler
             var kills = character.KillTracker[enemy.Kind] = character.KillTracker.GetValueOrDefault(enemy.Kind) + 1;
             Send(session, "ReceiveEnemyKillTrackerEntry", (int)enemy.Kind, kills);
 
-            var spiritLevel = EnemyKinds.SpiritLevel(kills);
-            if (character.Bestiary.GetValueOrDefault(enemy.Kind, -1) != spiritLevel)
-            {
-                character.Bestiary[enemy.Kind] = spiritLevel;
-                Send(session, "ReceivePlayerEnemySpiritLevelChanged", (int)enemy.Kind, spiritLevel);
-            }
+            if (character.Bestiary.TryAdd(enemy.Kind, 0))
+                Send(session, "ReceivePlayerEnemySpiritLevelChanged", (int)enemy.Kind, 0);
 
             ProgressKill(session, enemy.Kind);
             CountKillForDungeon(session, enemy);
             if (experience > 0) GrantExperience(session, experience);
         }
+
+        // The material drops every other kill; the spirit at the killer's first kill of the kind
+        // and every tenth after.
+        var drops = EnemyKinds.Drops(enemy.Kind);
+        var killerKills = killer.Character.KillTracker.GetValueOrDefault(enemy.Kind);
+        var dropped = drops.Where((item, index) => index == 0 && drops.Length > 1 ? Random.Shared.NextDouble() < 0.5 : killerKills % 10 == 1).ToList();
+        if (dropped.Count > 0) DropItems(enemy.Map, enemy.Position, dropped);
 
         enemy.DamageBy.Clear();
     }

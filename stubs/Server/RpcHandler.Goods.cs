@@ -49,7 +49,10 @@ public sealed partial class RpcHandler
         SendToMap(map, "ReceiveDroppedItems", Pack(DropsOn(map)));
     }
 
-    /// <summary>The player touched a drop: it goes into the inventory if there is room.</summary>
+    /// <summary>
+    /// The player touched a drop: it goes into the inventory if there is room; an enemy's spirit
+    /// raises that enemy's spirit level by one instead (up to its highest).
+    /// </summary>
     [Rpc(MultiplayerApi.RpcMode.AnyPeer)]
     private void ReceiveItemPickupRequest(ulong uniqueDropIdentifier)
     {
@@ -60,7 +63,19 @@ public sealed partial class RpcHandler
         var drop = DropsOn(character.Map).FirstOrDefault(d => d.UniqueDropIdentifier == uniqueDropIdentifier);
         if (drop.UniqueDropIdentifier == 0 || character.Position.DistanceTo(new Vector2(drop.PositionX, drop.PositionY)) > ReachDistance) return;
 
-        if (character.AddItem(ItemData.GenerateItem(drop.ItemIdentifier)) is not { } slots)
+        var item = ItemData.GenerateItem(drop.ItemIdentifier);
+        List<int> slots = null;
+        if (item is EnemySpiritItem)
+        {
+            var enemy = EnemyKinds.OfSpirit(item.Identifier);
+            var level = character.Bestiary.GetValueOrDefault(enemy);
+            if (level < EnemyKinds.MaxSpiritLevel)
+            {
+                character.Bestiary[enemy] = level + 1;
+                Send(session, "ReceivePlayerEnemySpiritLevelChanged", (int)enemy, level + 1);
+            }
+        }
+        else if ((slots = character.AddItem(item)) == null)
         {
             Send(session, "ReceivePlayerInventoryCapacityExceeded", (int)drop.InventoryCategory);
             return;
@@ -68,7 +83,7 @@ public sealed partial class RpcHandler
 
         _drops.RemoveAll(d => d.Data.UniqueDropIdentifier == uniqueDropIdentifier);
         Send(session, "ReceiveItemPickupSucceeded", uniqueDropIdentifier);
-        SendSlots(session, drop.InventoryCategory, slots);
+        if (slots != null) SendSlots(session, drop.InventoryCategory, slots);
         SendToOthersOnMap(session, "ReceiveDroppedItems", Pack(DropsOn(character.Map)));
     }
 

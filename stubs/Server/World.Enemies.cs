@@ -79,8 +79,8 @@ public static class EnemyKinds
         _ => 12,
     };
 
-    /// <summary>The spirit level a number of kills gives: the first kill frees the spirit, every ten more raise it.</summary>
-    public static int SpiritLevel(int kills) => kills <= 0 ? 0 : Math.Min(MaxSpiritLevel, 1 + kills / 10);
+    /// <summary>The enemy whose spirit an item is (its name is the enemy's and "Spirit", as in Drops).</summary>
+    public static EnemyIdentifier OfSpirit(ItemIdentifier spirit) => Enum.Parse<EnemyIdentifier>(spirit.ToString()[..^"Spirit".Length]);
 
     /// <summary>What it may drop: the material named after it, if the game has one, and its spirit.</summary>
     public static ItemIdentifier[] Drops(EnemyIdentifier kind)
