@@ -101,7 +101,7 @@ public sealed partial class CombatTests : JobTest
         Do($"click {entry}/LockButton");
         yield return Until(() => Node<SpellBarSlot>($"GameWorld/UserInterface/SpellBar/SpellBarSlot{slot}").SpellIdentifier == spell, $"{name} is bound to the bar");
         yield return Until(() => Shown(entry + "/SpellLevelIncrementButton") && !Node<BaseButton>(entry + "/SpellLevelIncrementButton").Disabled, $"{name} can be levelled");
-        Do($"click {entry}/LevelIncrementButton");
+        Do($"click {entry}/SpellLevelIncrementButton");
         yield return Until(() => Node<Player>("GameWorld/Player").SpellHandler.SpellLevels[spell] == 1, $"{name} is at level 1");
     }
 

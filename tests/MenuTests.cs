@@ -40,17 +40,19 @@ public sealed partial class MenuTests : JobTest
         var muted = Node<CheckBox>(Audio + "MusicMuteButton").ButtonPressed;
         Do($"type {Audio}MusicVolumeSlider -12");
         Do($"click {Audio}MusicMuteButton");
-        Do($"click {Graphics}XSmallResolutionButton");
+        Do($"click {Graphics}XsmallResolutionButton");
         Do($"click {Graphics}FullscreenButton");
         Do($"click {Graphics}VSyncDisabledButton");
         Do($"type {Graphics}MaxFpsSlider 90");
-        Do($"click {Graphics}CursorSizeLargeButton");
+        Do($"click {Graphics}LargeCursorSizeButton");
+        Do($"click {Graphics}ShowEnemyNamesButton");
         Do($"type {Graphics}CameraSmoothingSlider 4");
 
         var saved = new ConfigFile();
         Assert.Equal(Error.Ok, saved.Load("user://settings.cfg"));
         Assert.Equal(-12.0, saved.GetValue("audio", Settings.BackgroundMusicVolumeKey).As<double>());
         Assert.Equal(4f, saved.GetValue("graphics", Settings.CameraSmoothingKey).As<float>());
+        Assert.IsTrue(saved.GetValue("graphics", Settings.EnemyNamesVisibleKey).As<bool>(), "the enemy names setting is not saved");
 
         // What the next start applies.
         var loaded = Settings.LoadSettings();
@@ -67,6 +69,7 @@ public sealed partial class MenuTests : JobTest
 
         Do($"click {Graphics}SmallResolutionButton");
         Do($"click {Graphics}WindowedButton");
+        Do($"click {Graphics}ShowEnemyNamesButton");
         Do("click MainMenu/SettingsMenu/BackButton");
         Assert.IsTrue(Shown("MainMenu/SignInMenu/SignInButton"), "back returns to the sign-in menu");
     }

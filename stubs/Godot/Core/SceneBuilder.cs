@@ -7,7 +7,8 @@
 // member of one of the game's own types to an ancestor of that type. Resource exports, and the art of the engine's nodes made here
 // (their textures, sprite frames, shapes and sound streams), get blank placeholders. Handlers named by Godot's
 // convention, On<NodeName><Signal>, are connected to that node's signal (the node itself where
-// the node name is empty, or its member that has the signal), making the node where the scene has
+// the node name is empty, or its member that has the signal; the member's control that
+// SceneContent names for a handler of another name), making the node where the scene has
 // none. A class of the game whose
 // [Export] member refers to the root's class belongs to that scene too: one is made under the root.
 // An exported array of the game's nodes gets one node for each value of the node's exported
@@ -298,8 +299,11 @@ internal static class SceneBuilder
             foreach (var signal in Signals.Keys.Where(rest.EndsWith).OrderByDescending(s => s.Length))
             {
                 var nodeName = rest[..^signal.Length];
+                // A handler that the scene connects to a control of another name hears that member's control.
+                var control = SceneContent.Connected.TryGetValue($"{method.DeclaringType!.Name}.{method.Name}", out var member)
+                    ? method.DeclaringType.GetField(member, Members)?.GetValue(node) as Node : null;
                 // A scene's root is named after its class, so that name is the node itself too.
-                var source = nodeName.Length == 0 || nodeName == node.GetType().Name ? node : Node.FindDescendant(node, nodeName);
+                var source = control ?? (nodeName.Length == 0 || nodeName == node.GetType().Name ? node : Node.FindDescendant(node, nodeName));
                 // A handler that names no node, on a node without the signal, hears the node's own
                 // member that has it (FurniturePreview.OnAreaEntered: its area anchor).
                 if (nodeName.Length == 0 && node.GetType().GetEvent(signal) == null)

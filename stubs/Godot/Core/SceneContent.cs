@@ -57,6 +57,21 @@ internal static class SceneContent
     ];
 
     /// <summary>
+    /// Handlers that the scenes connect to a control whose name is not the one in the handler's
+    /// (Class.Handler: the member that holds the control).
+    /// </summary>
+    internal static readonly Dictionary<string, string> Connected = new()
+    {
+        ["Graphics.OnXSmallResolutionButtonPressed"] = "_xsmallResolutionButton",
+        ["Graphics.OnCursorSizeSmallButtonPressed"] = "_smallCursorSizeButton",
+        ["Graphics.OnCursorSizeMediumButtonPressed"] = "_mediumCursorSizeButton",
+        ["Graphics.OnCursorSizeLargeButtonPressed"] = "_largeCursorSizeButton",
+        ["Graphics.OnShowEnemyLifeToggled"] = "_showEnemyLifeButton",
+        ["Graphics.OnShowEnemyNamesToggled"] = "_showEnemyNamesButton",
+        ["SpellEntry.OnLevelIncrementButtonPressed"] = "_spellLevelIncrementButton",
+    };
+
+    /// <summary>
     /// The animations that show (true) or hide (false) the node that holds their AnimationPlayer:
     /// the popup message (invitations, quest rewards) opens and closes by its animations.
     /// </summary>
