@@ -63,8 +63,17 @@ public sealed partial class WorldTests : JobTest
         yield return Until(() => Walker().Sprite.Display.ActiveBodyAnimation == PlayerBodyAnimation.Crouch, "the other player is seen crouching");
         other.Do("release crouch");
 
+        // The other client's screen shows where this player stands; its commands take effect in
+        // the order given (the key opens the book before the click on its tab).
+        yield return other.Look("GameWorld/OtherPlayers");
+        Assert.IsTrue(other.Screen.Contains("(OtherPlayer) at ("), "the other client's tree shows no position:\n" + other.Screen);
+        other.Do("key Tab");
+        other.Do("click GameWorld/UserInterface/BookPanel/SettingsTab");
+        yield return other.Look("GameWorld/UserInterface/BookPanel/SettingsPage");
+        Assert.IsTrue(other.Screen.StartsWith("SettingsPage (SettingsPage)\n"), "the settings page does not show:\n" + other.Output[^System.Math.Min(other.Output.Length, 2000)..]);
+
         // Closing the window does nothing in the game world; the player leaves through the exit
-        // confirmation (the first presses close the open panels).
+        // confirmation (the first press closes the book).
         other.Do("press exit");
         other.Do("release exit");
         other.Do("wait 0.2");

@@ -6,7 +6,8 @@
 // input and the screen are the stdin commands below, one a line:
 //   tree [path]                 the nodes under a path (default /root): name, class, hidden or not,
 //                               the text of labels, buttons, line edits and rich text, and where
-//                               bodies (players, enemies, drops) are
+//                               bodies (players, enemies, drops) and scenes in the world (other
+//                               players) are
 //   click <path> [right|double] a mouse click on a control, or on an object in the world
 //   type <path> <text>          types text into a line edit
 //   submit <path>               presses Enter in a line edit
@@ -16,7 +17,7 @@
 //   wait <seconds>              lets the game run
 //   quit                        closes the window
 // Paths are absolute (/root/MainMenu/SignInMenu) or relative to /root; a path in double quotes
-// may hold spaces.
+// may hold spaces. Commands take effect in the order given.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -155,13 +156,19 @@ public static class Host
 
         try
         {
+            // Commands take effect in the order given: the input that earlier ones queued for the
+            // next frame is handled before a command that acts at once.
+            if (parts[0] is not ("press" or "release" or "key")) tree.FlushInput();
             switch (parts[0])
             {
                 case "tree":
                     PrintTree(Find(tree, parts.Length > 1 ? parts[1] : "/root"));
                     break;
                 case "click":
-                    Click(tree, Shown(Find(tree, parts[1])), parts.Length > 2 ? parts[2] : null);
+                    var clicked = Shown(Find(tree, parts[1]));
+                    Click(tree, clicked, parts.Length > 2 ? parts[2] : null);
+                    // A click in the world lands a moment later (see Click); the next command waits for it.
+                    if (clicked is Node2D) return now + 0.25;
                     break;
                 case "type":
                     var typed = parts.Length > 2 ? parts[2] : string.Empty;
@@ -224,7 +231,7 @@ public static class Host
     {
         var line = new StringBuilder(new string(' ', depth * 2)).Append(node.Name).Append(" (").Append(node.GetType().Name).Append(')');
         if (node is CanvasItem { Visible: false } or CanvasLayer { Visible: false }) line.Append(" [hidden]");
-        if (node is PhysicsBody2D body) line.Append(FormattableString.Invariant($" at ({body.GlobalPosition.X:0}, {body.GlobalPosition.Y:0})"));
+        if (node is Node2D body && (body is PhysicsBody2D || body.IsSceneRoot)) line.Append(FormattableString.Invariant($" at ({body.GlobalPosition.X:0}, {body.GlobalPosition.Y:0})"));
         var text = node switch
         {
             Label label => label.Text,

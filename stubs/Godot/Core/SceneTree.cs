@@ -112,7 +112,7 @@ public class SceneTree : MainLoop
         Multiplayer.Poll();
         while (_fromOtherThreads.TryDequeue(out var action)) action();
 
-        while (_inputEvents.Count > 0) DispatchInput(_inputEvents.Dequeue());
+        FlushInput();
 
         for (_physicsTime += delta; _physicsTime >= PhysicsDelta; _physicsTime -= PhysicsDelta)
         {
@@ -149,6 +149,12 @@ public class SceneTree : MainLoop
         }
 
         Input.EndFrame();
+    }
+
+    /// <summary>Handles the input events queued so far at once, before an action that must follow them.</summary>
+    internal void FlushInput()
+    {
+        while (_inputEvents.Count > 0) DispatchInput(_inputEvents.Dequeue());
     }
 
     /// <summary>
