@@ -85,6 +85,10 @@ public sealed partial class CombatTests : JobTest
         Do("release spell_2");
         yield return Until(() => Text(Notifier).Contains("Spell is on cooldown"), "the spell in cooldown is refused");
 
+        // A cast's end leaves the next charge alone: the house teleport charges and takes the player home.
+        Do("click GameWorld/UserInterface/Shortcuts/HouseShortcut");
+        yield return Until(() => Node<GameWorld>("GameWorld").MapIdentifier == MapIdentifier.PlayerHouse && !Shown("SceneController"), "the player is home", 20);
+
         // The bar keeps the spells for this character.
         yield return ToSignIn();
         yield return SignIn($"{name.ToLowerInvariant()}@test.example");

@@ -54,6 +54,7 @@ public sealed partial class InterfaceTests : JobTest
     public IEnumerator TestExpressionSeenByOthers()
     {
         yield return NewPlayerInWorld(NewName("Face"));
+        Do("key Equal");
         Do("click GameWorld/Player/ExpressionWheel/AngryExpressionIcon");
         Assert.Equal(PlayerFaceAnimation.ExpressAngry, Node<Player>("GameWorld/Player").Sprite.Display.ActiveFaceAnimation);
         Assert.IsFalse(Shown("GameWorld/Player/ExpressionWheel"), "the wheel stays open after a pick");
@@ -63,6 +64,7 @@ public sealed partial class InterfaceTests : JobTest
         yield return other.EnterWorld(otherName);
         OtherPlayer Smiler() => Node<OtherPlayers>("GameWorld/OtherPlayers")?.GetChildren().OfType<OtherPlayer>().FirstOrDefault(o => o.FindChild<PlayerName>()?.Text == otherName);
         yield return Until(() => Smiler() != null, "the other player shows");
+        other.Do("key Equal");
         other.Do("click GameWorld/Player/ExpressionWheel/CheerfulExpressionIcon");
         yield return Until(() => Smiler().Sprite.Display.ActiveFaceAnimation == PlayerFaceAnimation.ExpressCheerful, "the other player's face is seen cheerful", 5);
     }

@@ -31,7 +31,18 @@ public sealed partial class WorldTests : JobTest
         Assert.IsNotNull(Node<Map>("GameWorld/MapContainer/Map"), "no map was loaded");
         Assert.Equal("Forest: Base Camp", Text("GameWorld/UserInterface/MapLabel"));
         Assert.Equal("32", Text("GameWorld/UserInterface/PlayerStatBars/MaxLifeLabel"), "the life bar is not filled");
+        Assert.Equal("Q", Text("GameWorld/UserInterface/SpellBar/SpellBarSlot1/KeyLabel"), "the spell bar shows no key");
+        foreach (var panel in new[] { "UserInterface/DestroyItemPanel", "UserInterface/MoveItemPanel", "Player/ExpressionWheel" })
+            Assert.IsFalse(Shown("GameWorld/" + panel), $"{panel} shows on entry");
         yield return Until(() => Nodes.GameServer.GetServerTime() != null, "the server time is known");
+
+        // The book's settings page holds the audio settings with the character pitch.
+        Do("press toggle_book_panel");
+        Do("release toggle_book_panel");
+        Do("click GameWorld/UserInterface/BookPanel/SettingsTab");
+        Do("type GameWorld/UserInterface/BookPanel/SettingsPage/Audio/CharacterPitchSlider 1.1");
+        Assert.IsTrue(System.Math.Abs(Settings.LoadSettings().CharacterPitch - 1.1) < 1e-6, "the character pitch is not saved");
+        Do($"type GameWorld/UserInterface/BookPanel/SettingsPage/Audio/CharacterPitchSlider {Settings.DefaultPitchScale}");
     }
 
     [Test]

@@ -17,7 +17,8 @@
 // after one of the game's layer classes carries that class. An exported int Index is the node's
 // place among its parent's nodes of its class. The nodes that a scene holds although no code
 // names them are listed in SceneContent, as are the members that hold a node of their own where
-// the scene has another of their type and name.
+// the scene has another of their type and name, and what else the scene files set that the code
+// cannot tell (values, order, hidden roots, one-shot timers, handlers' controls).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -142,6 +143,7 @@ internal static class SceneBuilder
     {
         GiveArt(node);
         if (SceneContent.Groups.TryGetValue(node.GetType().Name, out var group)) node.Groups.Add(group);
+        if (SceneContent.Hidden.Contains(node.GetType().Name) && node is CanvasItem item) item.Visible = false;
 
         // An exported enum member takes the value that the node's name names, less the words the
         // name shares with the enum's or the node's class (WeaponSlot: EquipmentSlotType.Weapon;
@@ -180,6 +182,7 @@ internal static class SceneBuilder
                 child.Name = name;
                 child.SceneOwner = owner;
                 child.MadeForMember = true;
+                if (child is Timer timer) timer.OneShot = SceneContent.OneShot.Contains($"{node.GetType().Name}.{member}");
                 // A node that the scene's root names too (GameWorld.Player) stands under the root.
                 (Exports(owner.GetType()).Any(e => e.Type == type && GodotObject.ToPascalCase(e.Name.TrimStart('_')) == name) ? owner : node).AddChild(child);
                 own.Add(child);
@@ -193,6 +196,10 @@ internal static class SceneBuilder
             else if (type.IsArray && type.GetElementType() is { } element && typeof(Node).IsAssignableFrom(element) && element.Assembly != _engine && !element.IsAbstract)
             {
                 arrays.Add((member, element, set));
+            }
+            else if (SceneContent.Values.TryGetValue($"{node.ParentNode?.GetType().Name}/{node.GetType().Name}.{member}", out var value))
+            {
+                set(node, value);
             }
             else if (type == typeof(int) && member.TrimStart('_').Equals("index", StringComparison.OrdinalIgnoreCase) && node.ParentNode is { } parent)
             {
@@ -215,6 +222,9 @@ internal static class SceneBuilder
                 Fill(child, owner, chain, depth + 1);
             }
         }
+
+        foreach (var name in SceneContent.First.GetValueOrDefault(node.GetType().Name, []))
+            if (node.GetNodeOrNull(name) is { } first) node.MoveChild(first, 0);
 
         // A scene's lists of the game's nodes (a map's NPCs, portals, markers) hold one node for
         // each value of the node's exported Identifier, else one node; they stand in one row,

@@ -2,7 +2,7 @@
 // names them (no exported member, path or scene file of theirs leads to them), so that the scene
 // stand-in cannot find them from the code. A scene file puts them under a node of its own; here,
 // for each class of the game, the classes of the nodes that a scene holds under a node of that
-// class, and how many of each.
+// class, and how many of each. Also what else the scene files set that the code cannot tell.
 using System.Collections.Generic;
 
 namespace Godot;
@@ -19,9 +19,10 @@ internal static class SceneContent
         ["BookPanel"] = [("InventoryPage", 1), ("StatsPage", 1), ("QuestsPage", 1), ("SocialPage", 1), ("SettingsPage", 1), ("BestiaryPage", 1)],
         ["InventoryPage"] = [("PlayerCurrencyDisplay", 1), ("ConsumablesInventory", 1), ("EquipmentInventory", 1), ("CosmeticsInventory", 1), ("MiscellaneousInventory", 1)],
         ["StatsPage"] = [("StatsPanel", 1), ("SpellsPanel", 1)],
-        // The other pages of the book: party and party quest, key bindings.
+        // The other pages of the book: party and party quest; the audio and graphics settings
+        // beside the key bindings, as in the main menu's settings.
         ["SocialPage"] = [("PartyPanel", 1), ("PartyQuestPanel", 1)],
-        ["SettingsPage"] = [("KeyBindings", 1)],
+        ["SettingsPage"] = [("Audio", 1), ("Graphics", 1), ("KeyBindings", 1)],
         // The minimap on its layer.
         ["MinimapLayer"] = [("MinimapFrame", 1)],
         // Storage and crafting hide the book: the storage panel holds the player's inventories
@@ -42,6 +43,32 @@ internal static class SceneContent
         ["player_house"] = [("DynamicSceneMarker", "HouseMarker")],
         ["house"] = [("FurniturePlacementArea", "Ground"), ("FurniturePlacementArea", "Wall"), ("FurniturePlacementArea", "Ceiling")],
     };
+
+    /// <summary>
+    /// Exported values that a scene sets on a node of a class under a node of another
+    /// (Parent/Class.member): the book's audio settings show the character pitch.
+    /// </summary>
+    internal static readonly Dictionary<string, object> Values = new() { ["SettingsPage/Audio._includeCharacterSettings"] = true };
+
+    /// <summary>
+    /// The nodes that a scene holds before the others under a node of a class: the user
+    /// interface's bars come before its panels, so the spell bar is ready before the book's key
+    /// bindings are loaded.
+    /// </summary>
+    internal static readonly Dictionary<string, string[]> First = new() { ["UserInterface"] = ["SpellBar"] };
+
+    /// <summary>The classes whose scenes start hidden: panels that the game shows when asked, and the expression wheel.</summary>
+    internal static readonly HashSet<string> Hidden = ["DestroyItemPanel", "MoveItemPanel", "ExpressionWheel"];
+
+    /// <summary>
+    /// The exported timers that the scenes make one-shot (Class.member): those that the game starts
+    /// with a duration as a single delay.
+    /// </summary>
+    internal static readonly HashSet<string> OneShot =
+    [
+        "PlayerSpellHandler._spellCastTimer", "PlayerSpellHandler._spellChargeTimer", "PlayerSprite._customFaceTimer",
+        "PlayerSprite._faceBlinkTimer", "SkunkGasCloud._durationTimer",
+    ];
 
     /// <summary>The group that the scenes put each node of a class in.</summary>
     internal static readonly Dictionary<string, string> Groups = new() { ["DynamicSceneMarker"] = "DynamicSceneMarkers" };
