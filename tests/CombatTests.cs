@@ -85,6 +85,10 @@ public sealed partial class CombatTests : JobTest
         Do("release spell_2");
         yield return Until(() => Text(Notifier).Contains("Spell is on cooldown"), "the spell in cooldown is refused");
 
+        // A cast's end leaves the next charge alone: the house teleport charges and takes the player home.
+        Do("click GameWorld/UserInterface/Shortcuts/HouseShortcut");
+        yield return Until(() => Node<GameWorld>("GameWorld").MapIdentifier == MapIdentifier.PlayerHouse && !Shown("SceneController"), "the player is home", 20);
+
         // The bar keeps the spells for this character.
         yield return ToSignIn();
         yield return SignIn($"{name.ToLowerInvariant()}@test.example");
@@ -101,7 +105,7 @@ public sealed partial class CombatTests : JobTest
         Do($"click {entry}/LockButton");
         yield return Until(() => Node<SpellBarSlot>($"GameWorld/UserInterface/SpellBar/SpellBarSlot{slot}").SpellIdentifier == spell, $"{name} is bound to the bar");
         yield return Until(() => Shown(entry + "/SpellLevelIncrementButton") && !Node<BaseButton>(entry + "/SpellLevelIncrementButton").Disabled, $"{name} can be levelled");
-        Do($"click {entry}/LevelIncrementButton");
+        Do($"click {entry}/SpellLevelIncrementButton");
         yield return Until(() => Node<Player>("GameWorld/Player").SpellHandler.SpellLevels[spell] == 1, $"{name} is at level 1");
     }
 

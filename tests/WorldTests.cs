@@ -31,7 +31,18 @@ public sealed partial class WorldTests : JobTest
         Assert.IsNotNull(Node<Map>("GameWorld/MapContainer/Map"), "no map was loaded");
         Assert.Equal("Forest: Base Camp", Text("GameWorld/UserInterface/MapLabel"));
         Assert.Equal("32", Text("GameWorld/UserInterface/PlayerStatBars/MaxLifeLabel"), "the life bar is not filled");
+        Assert.Equal("Q", Text("GameWorld/UserInterface/SpellBar/SpellBarSlot1/KeyLabel"), "the spell bar shows no key");
+        foreach (var panel in new[] { "UserInterface/DestroyItemPanel", "UserInterface/MoveItemPanel", "Player/ExpressionWheel" })
+            Assert.IsFalse(Shown("GameWorld/" + panel), $"{panel} shows on entry");
         yield return Until(() => Nodes.GameServer.GetServerTime() != null, "the server time is known");
+
+        // The book's settings page holds the audio settings with the character pitch.
+        Do("press toggle_book_panel");
+        Do("release toggle_book_panel");
+        Do("click GameWorld/UserInterface/BookPanel/SettingsTab");
+        Do("type GameWorld/UserInterface/BookPanel/SettingsPage/Audio/CharacterPitchSlider 1.1");
+        Assert.IsTrue(System.Math.Abs(Settings.LoadSettings().CharacterPitch - 1.1) < 1e-6, "the character pitch is not saved");
+        Do($"type GameWorld/UserInterface/BookPanel/SettingsPage/Audio/CharacterPitchSlider {Settings.DefaultPitchScale}");
     }
 
     [Test]
@@ -63,8 +74,17 @@ public sealed partial class WorldTests : JobTest
         yield return Until(() => Walker().Sprite.Display.ActiveBodyAnimation == PlayerBodyAnimation.Crouch, "the other player is seen crouching");
         other.Do("release crouch");
 
+        // The other client's screen shows where this player stands; its commands take effect in
+        // the order given (the key opens the book before the click on its tab).
+        yield return other.Look("GameWorld/OtherPlayers");
+        Assert.IsTrue(other.Screen.Contains("(OtherPlayer) at ("), "the other client's tree shows no position:\n" + other.Screen);
+        other.Do("key Tab");
+        other.Do("click GameWorld/UserInterface/BookPanel/SettingsTab");
+        yield return other.Look("GameWorld/UserInterface/BookPanel/SettingsPage");
+        Assert.IsTrue(other.Screen.StartsWith("SettingsPage (SettingsPage)\n"), "the settings page does not show:\n" + other.Output[^System.Math.Min(other.Output.Length, 2000)..]);
+
         // Closing the window does nothing in the game world; the player leaves through the exit
-        // confirmation (the first presses close the open panels).
+        // confirmation (the first press closes the book).
         other.Do("press exit");
         other.Do("release exit");
         other.Do("wait 0.2");

@@ -7,7 +7,8 @@
 // member of one of the game's own types to an ancestor of that type. Resource exports, and the art of the engine's nodes made here
 // (their textures, sprite frames, shapes and sound streams), get blank placeholders. Handlers named by Godot's
 // convention, On<NodeName><Signal>, are connected to that node's signal (the node itself where
-// the node name is empty, or its member that has the signal), making the node where the scene has
+// the node name is empty, or its member that has the signal; the member's control that
+// SceneContent names for a handler of another name), making the node where the scene has
 // none. A class of the game whose
 // [Export] member refers to the root's class belongs to that scene too: one is made under the root.
 // An exported array of the game's nodes gets one node for each value of the node's exported
@@ -16,7 +17,8 @@
 // after one of the game's layer classes carries that class. An exported int Index is the node's
 // place among its parent's nodes of its class. The nodes that a scene holds although no code
 // names them are listed in SceneContent, as are the members that hold a node of their own where
-// the scene has another of their type and name.
+// the scene has another of their type and name, and what else the scene files set that the code
+// cannot tell (values, order, hidden roots, one-shot timers, handlers' controls).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -141,6 +143,7 @@ internal static class SceneBuilder
     {
         GiveArt(node);
         if (SceneContent.Groups.TryGetValue(node.GetType().Name, out var group)) node.Groups.Add(group);
+        if (SceneContent.Hidden.Contains(node.GetType().Name) && node is CanvasItem item) item.Visible = false;
 
         // An exported enum member takes the value that the node's name names, less the words the
         // name shares with the enum's or the node's class (WeaponSlot: EquipmentSlotType.Weapon;
@@ -179,6 +182,7 @@ internal static class SceneBuilder
                 child.Name = name;
                 child.SceneOwner = owner;
                 child.MadeForMember = true;
+                if (child is Timer timer) timer.OneShot = SceneContent.OneShot.Contains($"{node.GetType().Name}.{member}");
                 // A node that the scene's root names too (GameWorld.Player) stands under the root.
                 (Exports(owner.GetType()).Any(e => e.Type == type && GodotObject.ToPascalCase(e.Name.TrimStart('_')) == name) ? owner : node).AddChild(child);
                 own.Add(child);
@@ -192,6 +196,10 @@ internal static class SceneBuilder
             else if (type.IsArray && type.GetElementType() is { } element && typeof(Node).IsAssignableFrom(element) && element.Assembly != _engine && !element.IsAbstract)
             {
                 arrays.Add((member, element, set));
+            }
+            else if (SceneContent.Values.TryGetValue($"{node.ParentNode?.GetType().Name}/{node.GetType().Name}.{member}", out var value))
+            {
+                set(node, value);
             }
             else if (type == typeof(int) && member.TrimStart('_').Equals("index", StringComparison.OrdinalIgnoreCase) && node.ParentNode is { } parent)
             {
@@ -214,6 +222,9 @@ internal static class SceneBuilder
                 Fill(child, owner, chain, depth + 1);
             }
         }
+
+        foreach (var name in SceneContent.First.GetValueOrDefault(node.GetType().Name, []))
+            if (node.GetNodeOrNull(name) is { } first) node.MoveChild(first, 0);
 
         // A scene's lists of the game's nodes (a map's NPCs, portals, markers) hold one node for
         // each value of the node's exported Identifier, else one node; they stand in one row,
@@ -298,8 +309,11 @@ internal static class SceneBuilder
             foreach (var signal in Signals.Keys.Where(rest.EndsWith).OrderByDescending(s => s.Length))
             {
                 var nodeName = rest[..^signal.Length];
+                // A handler that the scene connects to a control of another name hears that member's control.
+                var control = SceneContent.Connected.TryGetValue($"{method.DeclaringType!.Name}.{method.Name}", out var member)
+                    ? method.DeclaringType.GetField(member, Members)?.GetValue(node) as Node : null;
                 // A scene's root is named after its class, so that name is the node itself too.
-                var source = nodeName.Length == 0 || nodeName == node.GetType().Name ? node : Node.FindDescendant(node, nodeName);
+                var source = control ?? (nodeName.Length == 0 || nodeName == node.GetType().Name ? node : Node.FindDescendant(node, nodeName));
                 // A handler that names no node, on a node without the signal, hears the node's own
                 // member that has it (FurniturePreview.OnAreaEntered: its area anchor).
                 if (nodeName.Length == 0 && node.GetType().GetEvent(signal) == null)
