@@ -40,9 +40,9 @@ public sealed partial class WorldTests : JobTest
         Do("press toggle_book_panel");
         Do("release toggle_book_panel");
         Do("click GameWorld/UserInterface/BookPanel/SettingsTab");
-        Do("type GameWorld/UserInterface/BookPanel/SettingsPage/Audio/CharacterPitchSlider 1.1");
+        Do("type GameWorld/UserInterface/BookPanel/SettingsPage/Audio/CharacterPitchContainer/CharacterPitchSlider 1.1");
         Assert.IsTrue(System.Math.Abs(Settings.LoadSettings().CharacterPitch - 1.1) < 1e-6, "the character pitch is not saved");
-        Do($"type GameWorld/UserInterface/BookPanel/SettingsPage/Audio/CharacterPitchSlider {Settings.DefaultPitchScale}");
+        Do($"type GameWorld/UserInterface/BookPanel/SettingsPage/Audio/CharacterPitchContainer/CharacterPitchSlider {Settings.DefaultPitchScale}");
     }
 
     [Test]

@@ -183,8 +183,10 @@ internal static class SceneBuilder
                 child.SceneOwner = owner;
                 child.MadeForMember = true;
                 if (child is Timer timer) timer.OneShot = SceneContent.OneShot.Contains($"{node.GetType().Name}.{member}");
-                // A node that the scene's root names too (GameWorld.Player) stands under the root.
-                (Exports(owner.GetType()).Any(e => e.Type == type && GodotObject.ToPascalCase(e.Name.TrimStart('_')) == name) ? owner : node).AddChild(child);
+                // A node that the scene's root names too (GameWorld.Player) stands under the root;
+                // one that SceneContent puts inside another member's node stands there.
+                var inside = SceneContent.Inside.TryGetValue($"{node.GetType().Name}.{member}", out var holder) ? node.GetType().GetField(holder, Members)?.GetValue(node) as Node : null;
+                (inside ?? (Exports(owner.GetType()).Any(e => e.Type == type && GodotObject.ToPascalCase(e.Name.TrimStart('_')) == name) ? owner : node)).AddChild(child);
                 own.Add(child);
                 set(node, child);
                 Fill(child, owner, chain, depth + 1);

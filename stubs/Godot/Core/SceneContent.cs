@@ -51,6 +51,12 @@ internal static class SceneContent
     internal static readonly Dictionary<string, object> Values = new() { ["SettingsPage/Audio._includeCharacterSettings"] = true };
 
     /// <summary>
+    /// Members whose node stands inside another member's node (Class.member: the other member):
+    /// the audio settings' pitch slider in the pitch row, which hides with it.
+    /// </summary>
+    internal static readonly Dictionary<string, string> Inside = new() { ["Audio._characterPitchSlider"] = "_characterPitchContainer" };
+
+    /// <summary>
     /// The nodes that a scene holds before the others under a node of a class: the user
     /// interface's bars come before its panels, so the spell bar is ready before the book's key
     /// bindings are loaded.
