@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Godot;
 
 /// <summary>
@@ -19,6 +21,10 @@ public sealed partial class ItemUseTests : JobTest
     private PlayerInventoryHandler Inventory => Node<Player>("GameWorld/Player").InventoryHandler;
 
     private int Drops => Node<ItemDrops>("GameWorld/ItemDrops").GetChildCount();
+
+    /// <summary>The identifiers of the drops lying on the map, as the client keeps them.</summary>
+    private IEnumerable<ulong> DropIdentifiers =>
+        ((Dictionary<ulong, ItemDrop>)typeof(ItemDrops).GetField("_itemDrops", BindingFlags.Instance | BindingFlags.NonPublic)!.GetValue(Node<ItemDrops>("GameWorld/ItemDrops"))).Keys;
 
     private string Messages => Text(Ui + "NotifierMessages");
 
@@ -41,17 +47,24 @@ public sealed partial class ItemUseTests : JobTest
     public IEnumerator TestOpenChest()
     {
         yield return NewPlayerInWorld(NewName("Opener"));
-        yield return OpenChest();
-        yield return Until(() => Drops >= 6, "the opened chest gives its drops");
-        yield return Wait(1);
-        var lying = Drops;
+        var chest = Node<Map>("GameWorld/MapContainer/Map").FindChild<ChestSprite>();
+        var opened = typeof(ChestSprite).GetField("_opened", BindingFlags.Instance | BindingFlags.NonPublic)!;
+        // The chest's drops are counted each frame as they come: earlier tests' drops lie there
+        // too, and the player soon picks up those that touch him.
+        var known = DropIdentifiers.ToHashSet();
+        var given = 0;
+        int Given() => given += DropIdentifiers.Count(known.Add);
 
-        // An open chest gives nothing more until the player's chests are refreshed.
         yield return OpenChest();
-        yield return Wait(5);
-        Assert.IsTrue(Drops <= lying, "the open chest gave more drops");
+        yield return Until(() => Given() >= 6, "the opened chest gives its drops");
+        var first = given;
+
+        // An open chest gives nothing more until the player's chests are refreshed, which closes it.
         yield return OpenChest();
-        yield return Until(() => Drops > lying + 4, "the refreshed chest gives its drops again");
+        yield return Until(() => Given() > first || !(bool)opened.GetValue(chest)!, "the chest is refreshed");
+        Assert.Equal(first, given, "the open chest gave more drops");
+        yield return OpenChest();
+        yield return Until(() => Given() >= first + 6, "the refreshed chest gives its drops again");
     }
 
     [Test]

@@ -62,13 +62,15 @@ public abstract partial class JobTest : Node
     {
         if (Node<GameWorld>("GameWorld") != null)
         {
-            // The first presses close whatever panels are open.
-            for (var press = 0; press < 3 && !Shown("GameWorld/UserInterface/ExitGameConfirmation"); press++)
+            // A press closes whatever panels are open, else shows the confirmation. The game handles
+            // it at the next frame, before the check that decides on another press.
+            yield return Until(() =>
             {
+                if (Shown("GameWorld/UserInterface/ExitGameConfirmation")) return true;
                 Do("press exit");
                 Do("release exit");
-                yield return Wait(0.1);
-            }
+                return false;
+            }, "the exit confirmation shows");
             Do("click GameWorld/UserInterface/ExitGameConfirmation/MenuButton");
             yield return Until(() => Node<MainMenu>("MainMenu") != null, "the game is left for the main menu");
         }

@@ -126,7 +126,7 @@ public static class Host
                 if (_commands.IsCompleted && now >= waitUntil) break;
             }
 
-            tree.Iterate(Math.Min(now - last, 0.1));
+            tree.Iterate(now - last);
             last = now;
 
             var sleep = SceneTree.PhysicsDelta - (clock.Elapsed.TotalSeconds - now);

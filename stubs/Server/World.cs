@@ -72,7 +72,7 @@ public sealed partial class World
         while (true)
         {
             var now = _clock.Elapsed.TotalSeconds;
-            lock (Store.Lock) Tree.Iterate(Math.Min(now - last, 0.1));
+            lock (Store.Lock) Tree.Iterate(now - last);
             last = now;
 
             if (now >= nextWorldState)

@@ -20,6 +20,7 @@
 // the scene has another of their type and name, and what else the scene files set that the code
 // cannot tell (values, order, hidden roots, one-shot timers, handlers' controls).
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -32,6 +33,8 @@ internal static class SceneBuilder
     private const int MaxDepth = 12;
 
     private static readonly Assembly _engine = typeof(Node).Assembly;
+    private static readonly ConcurrentDictionary<Type, List<(string Name, Type Type, Action<object, object> Set)>> _exports = new();
+    private static (int Assemblies, List<Type> Types) _gameTypes = (0, []);
 
     /// <summary>Makes the root of the scene at path, of the asked type or the file's class.</summary>
     internal static Node Instantiate(string path, Type requested)
@@ -283,20 +286,24 @@ internal static class SceneBuilder
         return null;
     }
 
-    private static IEnumerable<(string Name, Type Type, Action<object, object> Set)> Exports(Type type)
+    /// <summary>A class's [Export] members, base classes' first (read once for each class).</summary>
+    private static List<(string Name, Type Type, Action<object, object> Set)> Exports(Type type) => _exports.GetOrAdd(type, _ =>
     {
         var types = new List<Type>();
         for (var t = type; t != null && t.Assembly != _engine; t = t.BaseType) types.Insert(0, t);
 
+        var exports = new List<(string Name, Type Type, Action<object, object> Set)>();
         foreach (var t in types)
         {
             foreach (var field in t.GetFields(Members).Where(f => f.IsDefined(typeof(ExportAttribute))))
-                yield return (field.Name, field.FieldType, field.SetValue);
+                exports.Add((field.Name, field.FieldType, field.SetValue));
 
             foreach (var property in t.GetProperties(Members).Where(p => p.IsDefined(typeof(ExportAttribute)) && p.SetMethod != null))
-                yield return (property.Name, property.PropertyType, property.SetValue);
+                exports.Add((property.Name, property.PropertyType, property.SetValue));
         }
-    }
+
+        return exports;
+    });
 
     /// <summary>Connects On&lt;NodeName&gt;&lt;Signal&gt; handlers of a node to the signals they name.</summary>
     private static void ConnectHandlers(Node node, Node owner)
@@ -369,16 +376,23 @@ internal static class SceneBuilder
 
     private static Type FindClass(string name) => GameTypes().FirstOrDefault(t => t.Name == name && typeof(Node).IsAssignableFrom(t));
 
-    /// <summary>The game's own classes (global namespace, outside the engine).</summary>
-    private static IEnumerable<Type> GameTypes()
+    /// <summary>The game's own classes (global namespace, outside the engine), read again only when assemblies have been loaded since.</summary>
+    private static List<Type> GameTypes()
     {
-        foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies().Where(a => a != _engine && !a.IsDynamic))
+        var assemblies = AppDomain.CurrentDomain.GetAssemblies();
+        if (assemblies.Length == _gameTypes.Assemblies) return _gameTypes.Types;
+
+        var gameTypes = new List<Type>();
+        foreach (var assembly in assemblies.Where(a => a != _engine && !a.IsDynamic))
         {
             Type[] types;
             try { types = assembly.GetTypes(); }
             catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray()!; }
 
-            foreach (var type in types.Where(t => t.Namespace == null)) yield return type;
+            gameTypes.AddRange(types.Where(t => t.Namespace == null));
         }
+
+        _gameTypes = (assemblies.Length, gameTypes);
+        return gameTypes;
     }
 }

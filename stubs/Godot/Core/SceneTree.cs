@@ -1,7 +1,8 @@
 // Stand-in for the Godot engine: the scene tree and its frame. A frame runs, in order: network
-// polling and work handed back to the main loop, input, physics ticks (60 a second), _Process,
-// the engine's own node work (timers, animations), scene tree timers and tweens, deferred calls,
-// queued frees, and a pending scene change.
+// polling and work handed back to the main loop, input, physics ticks (60 a second, at most 8 in a
+// frame, as Godot's max_physics_steps_per_frame), _Process, the engine's own node work (timers,
+// animations), scene tree timers and tweens, deferred calls, queued frees, and a pending scene
+// change. As in Godot, a frame's delta is the time it took.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -16,6 +17,7 @@ public class MainLoop : GodotObject
 public class SceneTree : MainLoop
 {
     internal const double PhysicsDelta = 1d / 60d;
+    private const int MaxPhysicsStepsPerFrame = 8;
 
     private readonly Queue<Action> _deferred = new();
     private readonly ConcurrentQueue<Action> _fromOtherThreads = new();
@@ -47,6 +49,9 @@ public class SceneTree : MainLoop
     internal int? ExitCode { get; private set; }
 
     internal long FrameCount { get; private set; }
+
+    /// <summary>The collision objects in the tree at the start of this physics tick's engine work.</summary>
+    internal List<CollisionObject2D> CollisionObjects { get; private set; } = new();
 
     public Error ChangeSceneToFile(string path)
     {
@@ -114,11 +119,17 @@ public class SceneTree : MainLoop
 
         FlushInput();
 
-        for (_physicsTime += delta; _physicsTime >= PhysicsDelta; _physicsTime -= PhysicsDelta)
+        _physicsTime += delta;
+        for (var step = 0; step < MaxPhysicsStepsPerFrame && _physicsTime >= PhysicsDelta; step++, _physicsTime -= PhysicsDelta)
         {
             foreach (var node in Nodes().Where(n => n.IsInsideTree && !n.IsDisabled && n.ProcessesPhysics)) node._PhysicsProcess(PhysicsDelta);
-            foreach (var node in Nodes().Where(n => n.IsInsideTree && !n.IsDisabled)) (node as IEnginePhysics)?.PhysicsStep(PhysicsDelta);
+            var nodes = Nodes();
+            CollisionObjects = nodes.OfType<CollisionObject2D>().ToList();
+            foreach (var node in nodes.Where(n => n.IsInsideTree && !n.IsDisabled)) (node as IEnginePhysics)?.PhysicsStep(PhysicsDelta);
         }
+
+        // The ticks that a slow frame has no room for are dropped, not caught up later.
+        _physicsTime %= PhysicsDelta;
 
         foreach (var node in Nodes().Where(n => n.IsInsideTree && !n.IsDisabled))
         {

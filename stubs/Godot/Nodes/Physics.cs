@@ -164,7 +164,7 @@ public class Area2D : CollisionObject2D, IEnginePhysics
     void IEnginePhysics.PhysicsStep(double delta)
     {
         var now = Monitoring
-            ? Tree.Nodes().OfType<CollisionObject2D>().Where(other => other != this && !IsAncestorOf(other) && other.IsInsideTree && Overlaps(other)).ToHashSet()
+            ? Tree.CollisionObjects.Where(other => other != this && !IsAncestorOf(other) && other.IsInsideTree && Overlaps(other)).ToHashSet()
             : new HashSet<CollisionObject2D>();
 
         foreach (var gone in _overlapping.Where(o => !now.Contains(o)).ToList())
