@@ -71,8 +71,8 @@ public record struct HornedAmuletAttributes : IEquipmentAttributes
     public int MinAttack => 0;
     public int MaxAttack => 0;
 
-    public double MinCriticalChance => 10;
-    public double MaxCriticalChance => 0;
+    public double MinCriticalChance => 0;
+    public double MaxCriticalChance => 10;
 
     public double MinDamageReductionIgnore => 0;
     public double MaxDamageReductionIgnore => 0;
