@@ -44,9 +44,7 @@ public partial class CraftingPanel : Control
 
     public override void _ExitTree()
     {
-        // Unsubscribes only when _userInterface was assigned; without it the handlers stay
-        // attached to the static Events after the node leaves the tree.
-        if (_userInterface == null) return;
+        // Unsubscribes from the static Events always, and from _userInterface only when it was assigned.
 
         Events.CraftingRecipeSelected -= OnCraftingRecipeSelected;
         Events.PlayerCraftingRecipeAdded -= OnPlayerCraftingRecipeAdded;
@@ -54,7 +52,7 @@ public partial class CraftingPanel : Control
         Events.PlayerMiscellaneousInventoryChanged -= OnPlayerMiscellaneousInventoryChanged;
         Events.PlayerMiscellaneousInventorySlotsChanged -= OnPlayerMiscellaneousInventorySlotsChanged;
 
-        _userInterface.CraftingCompleted -= OnCraftingCompleted;
+        if (_userInterface != null) _userInterface.CraftingCompleted -= OnCraftingCompleted;
     }
 
     public void Open()
@@ -106,14 +104,14 @@ public partial class CraftingPanel : Control
     }
 
     /// <summary>
-    /// A full update rebuilds visibility from the whole set; a container stays hidden unless this
-    /// batch added a new entry to it, even if it already holds entries.
+    /// A full update rebuilds visibility from the whole set; a container is shown when it holds
+    /// entries, whether this batch added them or an earlier one did.
     /// </summary>
     private void OnPlayerCraftingRecipesUpdated(Dictionary<ItemIdentifier, int> craftingRecipes)
     {
-        bool consumableRecipesVisible = false;
-        bool equipmentRecipesVisible = false;
-        bool otherRecipesVisible = false;
+        bool consumableRecipesVisible = _consumablesRecipeContainer?.GetChildren().OfType<CraftingRecipeEntry>().Any() ?? false;
+        bool equipmentRecipesVisible = _equipmentRecipeContainer?.GetChildren().OfType<CraftingRecipeEntry>().Any() ?? false;
+        bool otherRecipesVisible = _otherRecipeContainer?.GetChildren().OfType<CraftingRecipeEntry>().Any() ?? false;
 
         foreach (ItemIdentifier craftingRecipeIdentifier in craftingRecipes.Keys)
         {
