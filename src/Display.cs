@@ -51,11 +51,14 @@ public partial class Display : CenterContainer {
 		SetTooltipText(tooltipText);
 		Show();
 
-		// Without a duration, processing stays off and the label is not touched.
-		if (!duration.HasValue)
-			return;
-
 		_remainingDuration = duration;
+
+		// Without a duration, processing stays off and the label is not touched.
+		if (!duration.HasValue) {
+			SetPhysicsProcess(false);
+			return;
+		}
+
 		RefreshDurationDisplay();
 		SetPhysicsProcess(true);
 	}
