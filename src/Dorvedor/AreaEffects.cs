@@ -61,10 +61,15 @@ public partial class AreaEffects : Node2D
     /// <param name="areaEffects">Area effects to keep in tree.</param>
     public void ProcessNewMap(List<AreaEffectProperties> areaEffects)
     {
-        // QueueFree defers deletion, so child indices stay valid for the whole loop.
+        // Children are detached before QueueFree so their names are free for the new effects;
+        // the loop runs backwards so removal does not shift the remaining indices.
         var childCount = GetChildCount();
-        for (var c = 0; c < childCount; c++)
-            GetChild<Node2D>(c).QueueFree();
+        for (var c = childCount - 1; c >= 0; c--)
+        {
+            var child = GetChild<Node2D>(c);
+            RemoveChild(child);
+            child.QueueFree();
+        }
 
         foreach (var areaEffect in areaEffects)
             ProcessAreaEffectAdded(areaEffect);
