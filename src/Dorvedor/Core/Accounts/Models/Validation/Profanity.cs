@@ -85,8 +85,9 @@ public static class Profanity
             return false;
 
 
-        // This matches inside longer words and is case-sensitive.
-        var regex = new Regex($@"(?:{string.Join("|", relevantProfanities).Replace("$", "\\$")})");
+        // This matches inside longer words and ignores case.
+        var regex = new Regex($@"(?:{string.Join("|", relevantProfanities).Replace("$", "\\$")})",
+            RegexOptions.IgnoreCase | RegexOptions.CultureInvariant);
         return regex.IsMatch(text);
     }
 
