@@ -155,13 +155,14 @@ public partial class DungeonProgressPanel : DraggablePanelContainer
 		
 		var childCount = _progressContainer.GetChildCount();
 
-		for (int i = 0; i < childCount; i++)
+		for (int i = childCount - 1; i >= 0; i--)
 		{
 			// Every child of the progress container must be a ProgressEntry, because the generic
 			// GetChild casts to that type.
 			var child = _progressContainer.GetChild<ProgressEntry>(i);
-			// QueueFree removes the node only at the end of the frame, so it still counts as a
-			// child until then.
+			// QueueFree removes the node only at the end of the frame, so it is detached first
+			// and no longer counts as a child.
+			_progressContainer.RemoveChild(child);
 			child.QueueFree();	
 		}
 	}
