@@ -240,6 +240,7 @@ public partial class EnemySpirit : CharacterBody2D
         _sprite?.SetOffset(spriteOffset);
 
         _movementSpeed = movementSpeed;
+        FlipEnemy();
         _canBePet = spriteFramesByIdentifier.HasAnimation(_petAnimationName);
 
         var behavior = EnemyData.GetBehavior(Identifier);
@@ -384,7 +385,7 @@ public partial class EnemySpirit : CharacterBody2D
             if (CanJump && Random.Shared.Next(0, 8) == 0 && isOnFloor)
                 ProcessJump();
         }
-        else if (!isFollowing)
+        else
         {
             PositiveTargetXDirection = ShouldMoveInPositiveXDirection(ref targetPosition, ref globalPosition);
         }
@@ -514,7 +515,7 @@ public partial class EnemySpirit : CharacterBody2D
 
     private void FlipEnemy()
     {
-        _isFlipped = !_isFlipped;
+        _isFlipped = !PositiveTargetXDirection;
 
         if (_isFlipped)
         {
