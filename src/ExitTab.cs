@@ -13,6 +13,7 @@ public partial class ExitTab : AudibleTextureButton
     /// </summary>
     private static SoundEffectPlayer _soundEffectPlayer;
     private static readonly NodePath _positionNodePath = "position";
+    private Vector2? _restPosition;
 
 
     public override void _Ready()
@@ -23,13 +24,14 @@ public partial class ExitTab : AudibleTextureButton
     private void OnMouseEntered()
     {
         _soundEffectPlayer?.PlayEffect(SoundEffectPlayer.EffectName.TabSlide);
+        _restPosition ??= GetPosition();
         CreateTween()
-            .TweenProperty(this, _positionNodePath, GetPosition() + _tweenOffset, _tweenDuration)
+            .TweenProperty(this, _positionNodePath, _restPosition.Value + _tweenOffset, _tweenDuration)
             .FromCurrent();
     }
 
     private void OnMouseExited() =>
         CreateTween()
-            .TweenProperty(this, _positionNodePath, GetPosition() - _tweenOffset, _tweenDuration)
+            .TweenProperty(this, _positionNodePath, _restPosition ?? GetPosition() - _tweenOffset, _tweenDuration)
             .FromCurrent();
 }
