@@ -37,8 +37,8 @@ public class ForestIntroductionCutsceneController(GameWorld gameWorld) : Cutscen
         labelOneTween
             .TweenProperty(floatingLabelOne, _alphaNodePath, 0, 0.5)
             .SetDelay(2.0);
-        // Freeing is tied to the move step, which is also the step awaited next.
-        labelOneTweener.Finished += () => floatingLabelOne.QueueFree();
+        // Freeing is tied to the whole tween, while the move step is the step awaited next.
+        labelOneTween.Finished += () => floatingLabelOne.QueueFree();
         await labelOneTweener.ToSignal(labelOneTweener, Tweener.SignalName.Finished);
         await Delay(1.0);
         
@@ -55,7 +55,7 @@ public class ForestIntroductionCutsceneController(GameWorld gameWorld) : Cutscen
         labelTwoTween
             .TweenProperty(floatingLabelTwo, _alphaNodePath, 0, 0.5)
             .SetDelay(2.0);
-        labelTwoTweener.Finished += () => floatingLabelTwo.QueueFree();
+        labelTwoTween.Finished += () => floatingLabelTwo.QueueFree();
         // The shake is not awaited, so it runs alongside the label's drift.
         GameWorld.PlayerCamera.Shake(250, 0.3f);
         await labelTwoTweener.ToSignal(labelTwoTweener, Tweener.SignalName.Finished);
@@ -73,7 +73,7 @@ public class ForestIntroductionCutsceneController(GameWorld gameWorld) : Cutscen
         labelThreeTween
             .TweenProperty(floatingLabelThree, _alphaNodePath, 0, 0.5)
             .SetDelay(1.5);
-        labelThreeTweener.Finished += () => floatingLabelThree.QueueFree();
+        labelThreeTween.Finished += () => floatingLabelThree.QueueFree();
         // The loudest shout gets twice the first shake's strength (500 against 250) and a longer
         // shake (1.5 s against 0.3 s).
         GameWorld.PlayerCamera.Shake(500f, 1.5f);
