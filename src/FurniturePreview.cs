@@ -108,12 +108,12 @@ public partial class FurniturePreview : Sprite2D
 		switch (cosmeticType)
 		{
 			case CosmeticType.FurnitureGround or CosmeticType.FurnitureSurface or CosmeticType.FurnitureWall:
-				// Sprite is centered, so for a 64x32 texture the anchor sits at (32, 16), the
+				// Sprite is centered, so for a 64x32 texture the anchor sits at (0, 16), the
 				// bottom middle.
-				_areaAnchorCollision?.SetPosition(textureSize / 2); // Set anchor at bottom middle of the texture.
+				_areaAnchorCollision?.SetPosition(new Vector2(0, textureSize.Y / 2)); // Set anchor at bottom middle of the texture.
 				break;
 			case CosmeticType.FurnitureCeiling:
-				_areaAnchorCollision?.SetPosition(new Vector2(textureSize.X / 2, -textureSize.Y / 2)); // Set anchor at top middle of the texture.
+				_areaAnchorCollision?.SetPosition(new Vector2(0, -textureSize.Y / 2)); // Set anchor at top middle of the texture.
 				break;
 		}
 	}
