@@ -582,7 +582,10 @@ public partial class Global : Node
         }
 
         // Runs on every size change, including the first call from _Ready, so the saved resolution
-        // always follows the current window size.
-        Settings.SaveResolution(newResolution);
+        // follows the current window size while the window is in windowed mode.
+        if (DisplayServer.WindowGetMode() == DisplayServer.WindowMode.Windowed)
+        {
+            Settings.SaveResolution(newResolution);
+        }
     }
 }
