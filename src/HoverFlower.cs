@@ -50,6 +50,7 @@ public partial class HoverFlower : PathFollow2D, ISynchronizable
     // and 3,000,000 µs, the displacement is 150, which is one full pass, so the direction is -1
     // and Progress is 100 - 50 = 50.
     _direction = Math.Floor((double)(computedDisplacement / totalPathLength)) % 2 == 0 ? 1 : -1;
+    _flipped ^= _direction == -1;
     // Case A: Direction is positive 1
     if (_direction == 1)
     {
