@@ -28,6 +28,7 @@ public partial class ItemDrop : RigidBody2D, IResettable
     [Export]
     private StaticShadow? _staticShadow;
     private ulong? _uniqueDropIdentifier;
+    private Tween? _fadeTween;
 
     public override void _Ready()
     {
@@ -48,7 +49,8 @@ public partial class ItemDrop : RigidBody2D, IResettable
         // A confirmed pickup already runs its own fade and removal, so it skips this one.
         if (_expired && !_pickupConfirmed)
         {
-            var expirationTween = CreateTween().TweenProperty(_itemDropSprite, _alphaNodePath, 0, 1d)
+            _fadeTween = CreateTween();
+            var expirationTween = _fadeTween.TweenProperty(_itemDropSprite, _alphaNodePath, 0, 1d)
                 .SetEase(Tween.EaseType.In);
             expirationTween.Finished += ProcessRemoval;
             // Stops processing so the fade tween is created only once. This also freezes the bob.
@@ -95,7 +97,8 @@ public partial class ItemDrop : RigidBody2D, IResettable
         // Stops the bob and any expiry fade from starting.
         SetProcess(false);
 
-        var pickupTween = CreateTween().TweenProperty(_itemDropSprite, _alphaNodePath, 0, 0.5);
+        _fadeTween = CreateTween();
+        var pickupTween = _fadeTween.TweenProperty(_itemDropSprite, _alphaNodePath, 0, 0.5);
         pickupTween.Finished += ProcessRemoval;
 
         Events.InvokePlayerItemPickedUp(_itemIdentifier.Value);
@@ -117,6 +120,8 @@ public partial class ItemDrop : RigidBody2D, IResettable
 
     public void Reset()
     {
+        _fadeTween?.Kill();
+        _fadeTween = null;
         _elapsedTime = 0d;
         _expired = false;
         _inventoryCategory = null;
