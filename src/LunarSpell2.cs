@@ -71,6 +71,7 @@ public partial class LunarSpell2 : Spell
 	{
 		if (_currentAnimation == _startAnimationName)
 		{
+			_currentAnimation = _loopAnimationName;
 			_animatedSprite?.Play(_loopAnimationName);
 		}
 		else
