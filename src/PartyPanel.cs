@@ -216,7 +216,7 @@ public partial class PartyPanel : MarginContainer
                 CreateActiveMember(characterName);
                 break;
             case PartyChangeType.PlayerLeft:
-                var partyMemberToLeave = _activeMembersContainer?.GetNodeOrNull<Label>(characterName);
+                var partyMemberToLeave = _activeMembersContainer?.GetNodeOrNull<Label>(characterName) ?? _inactiveMembersContainer?.GetNodeOrNull<Label>(characterName);
 
                 partyMemberToLeave?.QueueFree();
                 break;
