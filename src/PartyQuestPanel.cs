@@ -18,8 +18,21 @@ public partial class PartyQuestPanel : MarginContainer
 
     public PartyQuestPanel()
     {
-        // Subscribing in the constructor rather than _EnterTree means the panel hears quest events
+        // Subscribing in the constructor as well as _EnterTree means the panel hears quest events
         // even before it enters the tree, so it can already be filled when first shown.
+        Events.PartyQuestCompleted += OnPartyQuestCompleted;
+        Events.PartyQuestInitiated += OnPartyQuestInitiated;
+        Events.PartyQuestObjectivesChanged += OnPartyQuestObjectivesChanged;
+        Events.PartyQuestRemoved += OnPartyQuestRemoved;
+    }
+
+    /// <inheritdoc cref="Node._EnterTree"/>
+    public override void _EnterTree()
+    {
+        Events.PartyQuestCompleted -= OnPartyQuestCompleted;
+        Events.PartyQuestInitiated -= OnPartyQuestInitiated;
+        Events.PartyQuestObjectivesChanged -= OnPartyQuestObjectivesChanged;
+        Events.PartyQuestRemoved -= OnPartyQuestRemoved;
         Events.PartyQuestCompleted += OnPartyQuestCompleted;
         Events.PartyQuestInitiated += OnPartyQuestInitiated;
         Events.PartyQuestObjectivesChanged += OnPartyQuestObjectivesChanged;
@@ -29,7 +42,7 @@ public partial class PartyQuestPanel : MarginContainer
     /// <inheritdoc cref="Node._ExitTree"/>
     public override void _ExitTree()
     {
-        // Each handler removed here must match one added in the constructor, or the static events
+        // Each handler removed here must match one added in the constructor or _EnterTree, or the static events
         // keep calling into a freed node.
         Events.PartyQuestCompleted -= OnPartyQuestCompleted;
         Events.PartyQuestInitiated -= OnPartyQuestInitiated;
