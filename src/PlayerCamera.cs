@@ -57,6 +57,8 @@ public partial class PlayerCamera : Camera2D
         if (_player == null)
             return;
 
+        FollowPlayer = false;
+
         Tween tween = CreateTween();
         tween.TweenProperty(this, Camera2D.PropertyName.Zoom.ToString(), new Vector2(2, 2), duration)
             .SetEase(Tween.EaseType.InOut);
@@ -82,7 +84,7 @@ public partial class PlayerCamera : Camera2D
     private void ProcessShake(float delta)
     {
         SetRotationDegrees(
-            GetRotationDegrees() + (_shakeAmount * delta * Random.Shared.NextSingle() * 5f) - 2.5f
+            _shakeAmount * delta * ((Random.Shared.NextSingle() * 5f) - 2.5f)
         );
         
         SetOffset(
@@ -94,6 +96,12 @@ public partial class PlayerCamera : Camera2D
 
         // Shaking stops once the remaining duration reaches zero or below.
         _shakeDuration -= delta;
+
+        if (_shakeDuration <= 0f)
+        {
+            SetRotationDegrees(0f);
+            SetOffset(Vector2.Zero);
+        }
     }
 
     private void OnCameraSmoothingChanged(float smoothing)
