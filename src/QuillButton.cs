@@ -14,9 +14,13 @@ public partial class QuillButton : AudibleTextureButton
     private static SoundEffectPlayer _soundEffectPlayer;
     private static readonly NodePath _positionNodePath = "position";
 
+    private Vector2 _quillRestPosition;
+
     public override void _Ready()
     {
         _soundEffectPlayer ??= GetNode<SoundEffectPlayer>(NodePaths.SoundEffectPlayer);
+        if (_quill != null)
+            _quillRestPosition = _quill.GetPosition();
     }
 
     private void OnMouseEntered()
@@ -27,7 +31,7 @@ public partial class QuillButton : AudibleTextureButton
         // _quill is exported and may be unassigned; then only the sound plays.
         if (_quill != null)
             CreateTween()
-                .TweenProperty(_quill, _positionNodePath, _quill.GetPosition() + _quillPositionTweenOffset,
+                .TweenProperty(_quill, _positionNodePath, _quillRestPosition + _quillPositionTweenOffset,
                     QuillPositionTweenDuration)
                 .FromCurrent();
     }
@@ -36,7 +40,7 @@ public partial class QuillButton : AudibleTextureButton
     {
         if (_quill != null)
             CreateTween()
-                .TweenProperty(_quill, _positionNodePath, _quill.GetPosition() - _quillPositionTweenOffset,
+                .TweenProperty(_quill, _positionNodePath, _quillRestPosition,
                     QuillPositionTweenDuration)
                 .FromCurrent();
     }
