@@ -180,7 +180,7 @@ public partial class SpellBarSlot : Control
         {
             _cooldownLabel?.Hide();
             _cooldownOverlay?.Hide();
-            SetPhysicsProcess(false);
+            SetProcess(false);
         }
 
         RefreshCooldownDisplay();
@@ -227,14 +227,18 @@ public partial class SpellBarSlot : Control
             {
                 switch (_player.SpellHandler.GetSpellCooldown(SpellIdentifier))
                 {
-                    // A cooldown of exactly zero matches neither case and leaves the overlay as it
-                    // is. A negative value means the spell is disabled.
+                    // A cooldown of exactly zero hides the label and overlay. A negative value
+                    // means the spell is disabled.
                     case > 0 and var cooldown:
                         DisplayCooldown(cooldown);
                         break;
 
                     case < 0:
                         DisplayDisabled();
+                        break;
+
+                    default:
+                        DisplayCooldown(0);
                         break;
                 }
             }
@@ -344,6 +348,8 @@ public partial class SpellBarSlot : Control
     /// </summary>
     private void DisplayDisabled()
     {
+        SetProcess(false);
+        _cooldownLabel?.Hide();
         _cooldownOverlay?.Show();
     }
 
@@ -360,7 +366,7 @@ public partial class SpellBarSlot : Control
         _cooldownOverlay?.SetVisible(cooldownDuration > 0);
 
         RefreshCooldownDisplay();
-        SetPhysicsProcess(cooldownDuration > 0);
+        SetProcess(cooldownDuration > 0);
     }
 
     /// <summary>
