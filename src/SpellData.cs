@@ -186,11 +186,20 @@ public static class SpellData
             case SpellIdentifier.FlameSpell1:
                 return new FlameSpell1Attributes(spellLevel);
 
+            case SpellIdentifier.FlameSpell2:
+                return new FlameSpell2Attributes(spellLevel);
+
             case SpellIdentifier.HydroSpell1:
                 return new HydroSpell1Attributes(spellLevel);
 
+            case SpellIdentifier.HydroSpell2:
+                return new HydroSpell2Attributes(spellLevel);
+
             case SpellIdentifier.SolarSpell1:
                 return new SolarSpell1Attributes(spellLevel);
+
+            case SpellIdentifier.SolarSpell2:
+                return new SolarSpell2Attributes(spellLevel);
 
             case SpellIdentifier.LunarSpell1:
                 return new LunarSpell1Attributes(spellLevel);
