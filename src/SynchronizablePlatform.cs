@@ -26,11 +26,13 @@ public partial class SynchronizablePlatform : StaticBody2D
         if (enabled)
         {
             _animatedSprite?.Play();
+            if (_animatedSprite != null) _animatedSprite.ProcessMode = ProcessModeEnum.Inherit;
             ProcessMode = ProcessModeEnum.Inherit;
         }
         else
         {
             _animatedSprite?.PlayBackwards();
+            if (_animatedSprite != null) _animatedSprite.ProcessMode = ProcessModeEnum.Pausable;
             ProcessMode = ProcessModeEnum.Disabled;
         }
     }

@@ -306,6 +306,7 @@ public class Node : GodotObject
     public enum ProcessModeEnum : long
     {
         Inherit = 0,
+        Pausable = 1,
         Disabled = 4,
     }
 
