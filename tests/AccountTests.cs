@@ -111,7 +111,7 @@ public sealed partial class AccountTests : JobTest
         Do("click CharacterSelectionScreen/CreateCharacterButton");
         yield return Until(() => Node<CharacterCreationScreen>("CharacterCreationScreen") != null && !Shown("SceneController"), "the character creation shows");
 
-        foreach (var (name, message) in new[] { ("a-b", "Name is too short"), ("shitty1", NameUnavailable), (taken, NameUnavailable) })
+        foreach (var (name, message) in new[] { ("a-b", "Name is too short"), ("shitty1", NameUnavailable), ("Shitty1", NameUnavailable), (taken, NameUnavailable) })
         {
             Node<LineEdit>(Creation + "NameInput").Clear();
             Do($"type {Creation}NameInput {name}");

@@ -97,6 +97,14 @@ public sealed partial class CombatTests : JobTest
         Assert.Equal(SpellIdentifier.EnergyStrike, Node<SpellBarSlot>(strikeSlot).SpellIdentifier);
     }
 
+    [Test]
+    public void TestEveryClassSpellHasAttributes()
+    {
+        foreach (var characterClass in System.Enum.GetValues<CharacterClass>())
+            foreach (var spell in SpellData.GetClassSpells(characterClass))
+                Assert.IsNotNull(SpellData.GetSpellAttributes(spell, 1), $"{spell} of {characterClass} has no attributes");
+    }
+
     /// <summary>Learns a spell on the open spells page and levels it once; it lands in a slot of the bar.</summary>
     private IEnumerator LearnSpell(string name, SpellIdentifier spell, int slot)
     {
