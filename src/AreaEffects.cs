@@ -95,10 +95,10 @@ public partial class AreaEffects : Node2D
     /// </summary>
     private static Vector2 GetAdjustedPosition(Node2D areaEffect, Vector2 globalPosition)
     {
-        if (areaEffect is not GasCloud w)
+        if (areaEffect is not GasCloud gasCloud)
             return globalPosition;
 
         // Example: position (100, 50) with offset (16, 8) places the node at (84, 42).
-        return globalPosition - w.GetOffset();
+        return globalPosition - gasCloud.GetOffset();
     }
 }

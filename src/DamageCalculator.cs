@@ -25,9 +25,9 @@ public static class DamageCalculator
         // By the Armor formula here: https://shatters.wiki.gg/wiki/Damage_and_Defense,
         // we see that the maximum possible damage reduction is Attack * 0.5,
         // and this maximum value is reached when Defense >= 5.
-        var attackReduction = damage * Math.Max(1 - playerDefense / 10.0f, 0.5);
+        var damageAfterDefense = damage * Math.Max(1 - playerDefense / 10.0f, 0.5);
         // Example: 100 damage, defense 3 (factor 0.7), 20% reduction gives 56.
-        return Convert.ToInt32(attackReduction * (100 - percentDamageReduction) / 100);
+        return Convert.ToInt32(damageAfterDefense * (100 - percentDamageReduction) / 100);
     }
 
     public static (int min, int max) GetPlayerDamageRange(int attack, int wisdom, int dexterity)
@@ -59,13 +59,13 @@ public static class DamageCalculator
     /// <summary>
     /// Returns the damage with the enemy's damage reduction applied.
     /// </summary>
-    public static (int damage, bool prev) GetReducedDamageOnEnemy((int damage, bool prev) damage, double damageReductionIgnore, int damageReduction)
+    public static (int damage, bool isCritical) GetReducedDamageOnEnemy((int damage, bool isCritical) damage, double damageReductionIgnore, int damageReduction)
     {
         var reducedDamageReduction = damageReduction - damageReductionIgnore;
         // Ignore at or above the reduction returns the damage unchanged, never raised. Example:
         // reduction 30, ignore 10, damage 100 gives 80.
         return reducedDamageReduction > 0
-            ? (Convert.ToInt32(damage.damage * (100 - reducedDamageReduction) / 100), damage.prev)
+            ? (Convert.ToInt32(damage.damage * (100 - reducedDamageReduction) / 100), damage.isCritical)
             : damage;
     }
 }

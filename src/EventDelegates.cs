@@ -17,7 +17,7 @@ public delegate void NpcInteractionEndedEventHandler(NpcIdentifier npcIdentifier
 public delegate void NpcInteractionInitiatedEventHandler(NpcTemplate npcTemplate, List<QuestIdentifier> availableQuests, HashSet<QuestIdentifier> completableQuests);
 public delegate void NpcPromptSelectedEventHandler(int promptIndex);
 public delegate void PartyBannerColorChangedEventHandler(PartyBanner.BannerColor partyBannerColor);
-public delegate void PartyBannerIconChangedEventHandler(PartyBanner.BannerIcon partyBannerBannerIcon);
+public delegate void PartyBannerIconChangedEventHandler(PartyBanner.BannerIcon partyBannerIcon);
 public delegate void PartyCreatedEventHandler(PartyState partyState);
 /// <summary>
 /// The same handler covers every PartyChangeType; partyMemberId and characterName name the member

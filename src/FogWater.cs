@@ -57,10 +57,10 @@ public partial class FogWater : MeshInstance3D
 
 	private void UpdateUVOffset()
 	{
-		var surf_mat = Mesh.SurfaceGetMaterial(0);
+		var surfaceMaterial = Mesh.SurfaceGetMaterial(0);
 		// Each call duplicates both material and mesh, so this instance stops sharing them with
 		// others using the same mesh.
-		var material = (ShaderMaterial)surf_mat.Duplicate();
+		var material = (ShaderMaterial)surfaceMaterial.Duplicate();
 		
 		// Set the UV offset parameter
 		material.SetShaderParameter("uv_offset_y", _uvOffset);

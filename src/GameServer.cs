@@ -374,7 +374,7 @@ public partial class GameServer : Node
     {
         if (_player is null) return;
 
-        (PurchaseFailureReason? failureReason, int? price) = MerchantHandler.ValidatePurchase(_player, merchantIdentifier, category, itemIdentifier, bundleQuantity, cosmeticColor);
+        (PurchaseFailureReason? failureReason, int? merchantInventoryItemIndex) = MerchantHandler.ValidatePurchase(_player, merchantIdentifier, category, itemIdentifier, bundleQuantity, cosmeticColor);
 
         // A validation failure is reported and stops the purchase. Nothing is sent to the server.
         if (failureReason is not null)
@@ -387,15 +387,15 @@ public partial class GameServer : Node
             return;
         }
 
-        // A null price without a failure reason is treated as an invalid item, so the request is
-        // never sent without a price.
-        if (price is null)
+        // A null index without a failure reason is treated as an invalid item, so the request is
+        // never sent without an index.
+        if (merchantInventoryItemIndex is null)
         {
             Events.InvokePlayerMerchantPurchaseFailed(PurchaseFailureReason.InvalidItem);
             return;
         }
 
-        Nodes.RpcHandler?.SendPlayerMerchantPurchaseRequest(merchantIdentifier, category, itemIdentifier, price.Value, bundleQuantity, cosmeticColor);
+        Nodes.RpcHandler?.SendPlayerMerchantPurchaseRequest(merchantIdentifier, category, itemIdentifier, merchantInventoryItemIndex.Value, bundleQuantity, cosmeticColor);
     }
 
     private static void OnFurnitureItemPlacementInitiated(CosmeticItem furnitureItem, Vector2 position, bool flipped)

@@ -60,7 +60,7 @@ public partial class House : StaticBody2D
 			Godot.Collections.Array<Area2D> areas = furniturePlacementArea.GetOverlappingAreas();
 			foreach (Area2D area in areas)
 			{
-				if (area is FurniturePlacementArea area2D && area2D.CosmeticType == global::CosmeticType.FurnitureSurface)
+				if (area is FurniturePlacementArea placementArea && placementArea.CosmeticType == global::CosmeticType.FurnitureSurface)
 				{
 					Events.InvokePlayerActionFailed(PlayerActionFailureReason.FurnitureRemovalInvalid);
 					return false;

@@ -28,15 +28,15 @@ public partial class HoverFlower : PathFollow2D, ISynchronizable
   /// <param name="time">Elapsed time in MICROseconds since this object was originally instantiated</param>
   public void Synchronize(long time)
   {
-    var path = GetParent<Path2D>().GetCurve();
-    if (path.GetPointCount() < 2)
+    var curve = GetParent<Path2D>().GetCurve();
+    if (curve.GetPointCount() < 2)
     {
-      return; // Don't do it if the path is not long enough
+      return; // Don't do it if the curve is not long enough
     }
-    // Facing is flipped when the path's first point lies right of its second point.
-    _flipped = path.GetPointPosition(0).X > path.GetPointPosition(1).X;
+    // Facing is flipped when the curve's first point lies right of its second point.
+    _flipped = curve.GetPointPosition(0).X > curve.GetPointPosition(1).X;
 
-    var totalPathLength = path.GetBakedLength();
+    var totalPathLength = curve.GetBakedLength();
     // A zero length would make the modulo and the division below meaningless.
     if (totalPathLength == 0)
     {

@@ -117,19 +117,19 @@ public partial class InventorySlot : PanelContainer
 
 	public override bool _CanDropData(Vector2 position, Variant data)
 	{
-		if (_suspended || data.AsGodotObject() is not ItemDragData ci) return false;
+		if (_suspended || data.AsGodotObject() is not ItemDragData itemDragData) return false;
 
 		// Storage drops fill an empty slot of the item's category or top up the same item while its
 		// stack is below 999.
-		return ci.DragSource switch
+		return itemDragData.DragSource switch
 		{
-			DragSource.Inventory => CanDropInventoryItem(ci),
+			DragSource.Inventory => CanDropInventoryItem(itemDragData),
 			DragSource.EquipmentPanel => _item == null && InventoryCategory == InventoryCategory.Equipment,
 			DragSource.CosmeticsPanel => _item == null && InventoryCategory == InventoryCategory.Cosmetics,
 			DragSource.Storage => _item switch
 			{
-				null => InventoryData.GetInventoryCategoryByItem(ci.Item) == InventoryCategory,
-				not null when _item.Identifier != ci.Item.Identifier => false,
+				null => InventoryData.GetInventoryCategoryByItem(itemDragData.Item) == InventoryCategory,
+				not null when _item.Identifier != itemDragData.Item.Identifier => false,
 				_ => _item is IStackable { Quantity: < 999 }
 			},
 			_ => false

@@ -73,7 +73,7 @@ public partial class KeyBindings : VBoxContainer
         AcceptEvent();
 
         var key = Global.EventToLabel(inputEventKey);
-        var inputEventKeyclode = inputEventKey.Keycode;
+        var keycode = inputEventKey.Keycode;
 
         if (_pendingKeycode.HasValue)
         {
@@ -90,13 +90,13 @@ public partial class KeyBindings : VBoxContainer
             
             // Once armed, the next key event decides: the same key binds, and any other key
             // cancels and restores the previous label.
-            var reused = inputEventKeyclode != _pendingKeycode.Value;
+            var cancelled = keycode != _pendingKeycode.Value;
             _pendingKeycode = null;
             _pendingBindingLabel?.QueueFree();
             _pendingBindingLabel = null;
             _pendingConfirmValid = false;
 
-            if (reused)
+            if (cancelled)
             {
                 _actionToRemap = null;
                 _activeBinding.Restore();
@@ -119,7 +119,7 @@ public partial class KeyBindings : VBoxContainer
                 
                 if (remainingActions.Length > 0)
                 {
-                    _pendingKeycode = inputEventKeyclode;
+                    _pendingKeycode = keycode;
                     _pendingBindingLabel = new Label
                     {
                         AutowrapMode = TextServer.AutowrapMode.WordSmart,
@@ -141,7 +141,7 @@ public partial class KeyBindings : VBoxContainer
         foreach (var actionEvent in events)
         {
             // Skipping the new key keeps the action in its own list for that key.
-            if (actionEvent is InputEventKey actionEventKey && actionEventKey.Keycode != inputEventKeyclode)
+            if (actionEvent is InputEventKey actionEventKey && actionEventKey.Keycode != keycode)
                 keyEventsToRemove.Add(actionEventKey);
         }
         foreach (var keyEventToRemove in keyEventsToRemove)

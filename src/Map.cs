@@ -86,9 +86,9 @@ public partial class Map : Node2D
 		List<Vector2> entityPositions = [];
 		// Order is chests, enemies, NPCs, portals, then spawn markers. Portals and markers use
 		// SpawnPosition, not the node position.
-		foreach (var chestSpawmMarker in ChestSpawnMarkers)
+		foreach (var chestSpawnMarker in ChestSpawnMarkers)
 		{
-			entityPositions.Add(chestSpawmMarker.GetGlobalPosition());
+			entityPositions.Add(chestSpawnMarker.GetGlobalPosition());
 		}
 
 		foreach (var enemySpawnMarker in _enemySpawnMarkers)
@@ -137,13 +137,13 @@ public partial class Map : Node2D
 
 	public List<EnemySpawnMarkerData> GetEnemySpawnData()
 	{
-		List<EnemySpawnMarkerData> enemySpawnMarkers = new();
+		List<EnemySpawnMarkerData> enemySpawnData = new();
 		foreach (var enemySpawnMarker in _enemySpawnMarkers)
 		{
-			enemySpawnMarkers.Add(enemySpawnMarker.EnemySpawnMarkerData);
+			enemySpawnData.Add(enemySpawnMarker.EnemySpawnMarkerData);
 		}
 
-		return enemySpawnMarkers;
+		return enemySpawnData;
 	}
 
 	public Dictionary<StringName, Vector2> GetChestData()

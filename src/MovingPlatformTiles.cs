@@ -31,10 +31,10 @@ public partial class MovingPlatformTiles : TileMapLayer, ISynchronizable
     {
         // Integer division truncates. With cycle 5, delay 0 and a quotient of 12, elapsed is 2 and
         // the period index is 2, which is even, so the platform is enabled.
-        long currentTimeInMicroseconds = time / 1000000;
+        long currentTimeInSeconds = time / 1000000;
 
-        _elapsedTime = (currentTimeInMicroseconds - _delay) % _cycleDuration;
-        _enabled = Math.Floor((currentTimeInMicroseconds - _delay) / _cycleDuration) % 2 == 0;
+        _elapsedTime = (currentTimeInSeconds - _delay) % _cycleDuration;
+        _enabled = Math.Floor((currentTimeInSeconds - _delay) / _cycleDuration) % 2 == 0;
 
         CycleComplete?.Invoke(_enabled);
     }

@@ -512,9 +512,9 @@ using Godot;
 
       // The sign is written separately and the amount is shown as an absolute value. For example,
       // an amount of -30 shows "- 30 Spirit Essence" and 15 shows "+ 15 Spirit Essence".
-      var message = amount > 0 ? "+" : "-";
+      var sign = amount > 0 ? "+" : "-";
 
-      PushMessage($"{message} {Mathf.Abs(amount)} Spirit Essence");
+      PushMessage($"{sign} {Mathf.Abs(amount)} Spirit Essence");
     }
 
     /// <summary>
@@ -578,9 +578,9 @@ using Godot;
       // for regular currency.
       if (amount == 0) return;
 
-      var message = amount > 0 ? "+" : "-";
+      var sign = amount > 0 ? "+" : "-";
 
-      PushMessage($"{message} {Mathf.Abs(amount)} Crystalline Spirit Essence");
+      PushMessage($"{sign} {Mathf.Abs(amount)} Crystalline Spirit Essence");
     }
 
     /// <summary>

@@ -27,9 +27,9 @@ public static class NpcData
         foreach (var npcIdentifier in npcIdentifiers)
         {
             // Identifiers with no case return null and are left out of the dictionary.
-            var spawnMarker = GenerateNpcTemplate(npcIdentifier);
-            if (spawnMarker is not null)
-                npcTemplates.Add(npcIdentifier, spawnMarker);
+            var npcTemplate = GenerateNpcTemplate(npcIdentifier);
+            if (npcTemplate is not null)
+                npcTemplates.Add(npcIdentifier, npcTemplate);
         }
 
         return npcTemplates;

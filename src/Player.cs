@@ -1253,7 +1253,7 @@ private readonly List<Vector2> _externalForces = [];
 
         // Only a strictly closer area replaces the pick, so on a tie the first one in overlap
         // order is kept.
-        var oldestDistance = float.MaxValue;
+        var closestDistance = float.MaxValue;
         IInteractable? interactable = null;
         var currentPosition = GetGlobalPosition();
 
@@ -1263,10 +1263,10 @@ private readonly List<Vector2> _externalForces = [];
                 continue;
 
             var newDistance = currentPosition.DistanceTo(area.GetGlobalPosition());
-            if (newDistance >= oldestDistance)
+            if (newDistance >= closestDistance)
                 continue;
 
-            oldestDistance = newDistance;
+            closestDistance = newDistance;
             interactable = newInteractable;
         }
 

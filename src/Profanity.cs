@@ -110,7 +110,7 @@ public static class Profanity
 
         // 2. Find matching profanities
         var profanityList = new List<string>();
-        AddMultiWordProfanities(profanityList, cleanedInput);
+        AddContainedProfanities(profanityList, cleanedInput);
 
         // 3. Start Censoring
         var censored = new StringBuilder(text);
@@ -141,14 +141,14 @@ public static class Profanity
 
 
         var lowerProfanity = profanity.ToLower(CultureInfo.InvariantCulture);
-        var lowerToChecK = toCheck.ToLower(CultureInfo.InvariantCulture);
+        var lowerToCheck = toCheck.ToLower(CultureInfo.InvariantCulture);
 
 
-        if (!lowerToChecK.Contains(lowerProfanity))
+        if (!lowerToCheck.Contains(lowerProfanity))
             return null;
 
 
-        var start = lowerToChecK.IndexOf(lowerProfanity, StringComparison.Ordinal);
+        var start = lowerToCheck.IndexOf(lowerProfanity, StringComparison.Ordinal);
         var end = start;
 
         // Only a space or punctuation ends a word, not a tab or newline. '*' is punctuation, so
@@ -171,7 +171,7 @@ public static class Profanity
         }
 
 
-        return (start, end, lowerToChecK[start..end].ToLower(CultureInfo.InvariantCulture));
+        return (start, end, lowerToCheck[start..end].ToLower(CultureInfo.InvariantCulture));
     }
 
     /// <summary>
@@ -232,7 +232,7 @@ public static class Profanity
     /// </summary>
     /// <param name="profanityList">Profanity list container.</param>
     /// <param name="text">Text to grab multi-word profanity.</param>
-    private static void AddMultiWordProfanities(List<string> profanityList, string text)
+    private static void AddContainedProfanities(List<string> profanityList, string text)
     {
         // Every entry found as a substring is added, single words included. Whole-word checks
         // happen later.

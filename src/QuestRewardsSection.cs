@@ -57,10 +57,10 @@ public partial class QuestRewardsSection : VBoxContainer
                     _rewardsContainer?.AddChild(currencyDisplay);
                     currencyDisplay.DisplayReward(questRewardCurrency.Currency);
                     break;
-                case QuestRewardExperience questRewardCurrency:
+                case QuestRewardExperience questRewardExperience:
                     QuestRewardExperienceDisplay experienceDisplay = _questRewardExperienceDisplayScene.Instantiate<QuestRewardExperienceDisplay>();
                     _rewardsContainer?.AddChild(experienceDisplay);
-                    experienceDisplay.DisplayReward(questRewardCurrency);
+                    experienceDisplay.DisplayReward(questRewardExperience);
                     break;
                 case QuestRewardItem questRewardItem:
                     QuestRewardItemDisplay itemDisplay = _questRewardItemDisplayScene.Instantiate<QuestRewardItemDisplay>();

@@ -39,11 +39,11 @@ public partial class QuestTrackerEntry : VBoxContainer {
 
 	private void OnPlayerActiveQuestsChanged(Dictionary<QuestIdentifier, List<QuestObjective>> activeQuests) {
 		// Quests absent from the active set keep their last shown objectives.
-		if (_questIdentifier == null || !activeQuests.TryGetValue((QuestIdentifier)_questIdentifier, out var quest)) {
+		if (_questIdentifier == null || !activeQuests.TryGetValue((QuestIdentifier)_questIdentifier, out var objectives)) {
 			return;
 		}
 
-		DisplayQuestObjectives(quest);
+		DisplayQuestObjectives(objectives);
 	}
 
 	private void OnButtonPressed() {

@@ -93,21 +93,21 @@ public partial class SpellsPanel : VBoxContainer
     {
         // Entries are keyed by spell, so a spell already shown is updated in place rather than
         // duplicated; a level event for a spell not in the class list still adds a row.
-        if (!_spellEntries.TryGetValue(spellIdentifier, out SpellEntry result))
+        if (!_spellEntries.TryGetValue(spellIdentifier, out SpellEntry spellEntry))
         {
             // Create a new spell entry for this spell identifier
-            result = _spellEntryScene.Instantiate<SpellEntry>();
-            _spellContainer?.AddChild(result);
+            spellEntry = _spellEntryScene.Instantiate<SpellEntry>();
+            _spellContainer?.AddChild(spellEntry);
 
-            _spellEntries.Add(spellIdentifier, result);
+            _spellEntries.Add(spellIdentifier, spellEntry);
 
-            result.Initialize(spellIdentifier, _player?.CharacterClass ?? CharacterClass.Mage);
+            spellEntry.Initialize(spellIdentifier, _player?.CharacterClass ?? CharacterClass.Mage);
         }
 
         // Points are passed on creation too, so a new entry starts with the current point count
         // rather than zero.
-        result.SetLevel(spellLevel, _unallocatedSpellPoints);
-        result.SetState(spellEntryState);
+        spellEntry.SetLevel(spellLevel, _unallocatedSpellPoints);
+        spellEntry.SetState(spellEntryState);
     }
 
     private void OnPlayerUnallocatedSpellPointsChanged(int unallocatedSpellPoints)

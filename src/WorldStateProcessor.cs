@@ -14,7 +14,7 @@ public partial class WorldStateProcessor : Node
 
     [Export] private OtherPlayers _otherPlayers;
 
-    private readonly WorldStateBuffer _wsb = new();
+    private readonly WorldStateBuffer _worldStateBuffer = new();
 
     private long _playerId;
 
@@ -42,14 +42,14 @@ public partial class WorldStateProcessor : Node
         // Drops state 0 while render time has passed state 1, so states 0 and 1 bracket the render
         // time. Also drops any state for a map other than the current one, which keeps states from
         // a previous map from being interpolated after a change.
-        while (_wsb.GetNumStates() > 1 && renderTime > _wsb.GetInstance(1).Time ||
-               _wsb.GetNumStates() > 0 && _wsb.GetInstance(0).Map != _gameWorld?.MapIdentifier)
+        while (_worldStateBuffer.GetNumStates() > 1 && renderTime > _worldStateBuffer.GetInstance(1).Time ||
+               _worldStateBuffer.GetNumStates() > 0 && _worldStateBuffer.GetInstance(0).Map != _gameWorld?.MapIdentifier)
         {
-            _wsb.AdvanceBuffer();
+            _worldStateBuffer.AdvanceBuffer();
         }
 
         // Insufficient data optimally means that we have the most recent. Return.
-        if (_wsb.GetNumStates() < 2)
+        if (_worldStateBuffer.GetNumStates() < 2)
         {
             return;
         }
@@ -60,9 +60,9 @@ public partial class WorldStateProcessor : Node
 
         // Only players present in both states are moved; the local player is skipped because its
         // own movement is not driven from here.
-        foreach (long playerId in _wsb.GetInstance(1).PlayerStates.Keys)
+        foreach (long playerId in _worldStateBuffer.GetInstance(1).PlayerStates.Keys)
         {
-            if (!_wsb.GetInstance(0).PlayerStates.ContainsKey(playerId))
+            if (!_worldStateBuffer.GetInstance(0).PlayerStates.ContainsKey(playerId))
             {
                 continue;
             }
@@ -74,12 +74,12 @@ public partial class WorldStateProcessor : Node
         }
 
         // * Enemy logic
-        Dictionary<ulong, EnemyProperties> WSEnemyStates0 = _wsb.GetInstance(0).EnemyStates;
-        Dictionary<ulong, EnemyProperties> WSEnemyStates1 = _wsb.GetInstance(1).EnemyStates;
-        foreach (ulong enemyUniqueIdentifier in WSEnemyStates1.Keys)
+        Dictionary<ulong, EnemyProperties> olderEnemyStates = _worldStateBuffer.GetInstance(0).EnemyStates;
+        Dictionary<ulong, EnemyProperties> newerEnemyStates = _worldStateBuffer.GetInstance(1).EnemyStates;
+        foreach (ulong enemyUniqueIdentifier in newerEnemyStates.Keys)
         {
             // Skip: no current base/comparison state against request
-            if (!WSEnemyStates0.ContainsKey(enemyUniqueIdentifier))
+            if (!olderEnemyStates.ContainsKey(enemyUniqueIdentifier))
             {
                 continue;
             }
@@ -87,7 +87,7 @@ public partial class WorldStateProcessor : Node
             // An enemy is handled only once it appears in both states; a missing node is spawned
             // from the newer state and interpolated from the next frame on.
             Enemy? enemy = _enemies?.GetEnemyById(enemyUniqueIdentifier);
-            EnemyProperties enemyState = _wsb.GetInstance(1).EnemyStates[enemyUniqueIdentifier];
+            EnemyProperties enemyState = _worldStateBuffer.GetInstance(1).EnemyStates[enemyUniqueIdentifier];
 
             // Edge case: enemy doesn't exist client-side despite world state existence
             if (enemy == null)
@@ -112,7 +112,7 @@ public partial class WorldStateProcessor : Node
         // Any enemy held client-side but absent from the newer state is treated as dead.
         foreach (ulong enemyUniqueIdentifier in _enemies.EnemyUniqueIdentifiers)
         {
-            if (!WSEnemyStates1.ContainsKey(enemyUniqueIdentifier))
+            if (!newerEnemyStates.ContainsKey(enemyUniqueIdentifier))
             {
                 _enemies?.ProcessEnemyDeath(enemyUniqueIdentifier);
             }
@@ -130,23 +130,23 @@ public partial class WorldStateProcessor : Node
 
         // States are appended as they arrive without sorting, so the loop above assumes they come
         // in time order.
-        _wsb.AddNewWorldState(time, mapIdentifier, playerStates, enemyStates);
+        _worldStateBuffer.AddNewWorldState(time, mapIdentifier, playerStates, enemyStates);
     }
 
     private float GetInterpolationFactor(long renderTime)
     {
-        long player0Time = _wsb.GetInstance(0).Time;
-        long player1Time = _wsb.GetInstance(1).Time;
+        long olderStateTime = _worldStateBuffer.GetInstance(0).Time;
+        long newerStateTime = _worldStateBuffer.GetInstance(1).Time;
 
         // Equal or reversed timestamps would divide by zero or give a negative span, so the older
         // state is held instead.
-        if (player0Time >= player1Time)
+        if (olderStateTime >= newerStateTime)
         {
             return 0;
         }
 
         // Example: states at 1000 and 1200 with render time 1050 give 50 / 200 = 0.25.
-        return (float)(renderTime - player0Time) / (player1Time - player0Time);
+        return (float)(renderTime - olderStateTime) / (newerStateTime - olderStateTime);
     }
 
     private bool IsValidPlayerKey(long playerId)
@@ -156,8 +156,8 @@ public partial class WorldStateProcessor : Node
 
     private void InterpolatePlayerState(float interpolationFactor, long playerId)
     {
-        PlayerProperties firstWorldState = _wsb.GetInstance(0).PlayerStates[playerId];
-        PlayerProperties secondWorldState = _wsb.GetInstance(1).PlayerStates[playerId];
+        PlayerProperties firstWorldState = _worldStateBuffer.GetInstance(0).PlayerStates[playerId];
+        PlayerProperties secondWorldState = _worldStateBuffer.GetInstance(1).PlayerStates[playerId];
 
         OtherPlayer? player = _otherPlayers?.GetPlayer(playerId);
 
@@ -177,8 +177,8 @@ public partial class WorldStateProcessor : Node
 
     private void InterpolateEnemyPosition(float interpolationFactor, ulong enemyUniqueIdentifier, Enemy enemy)
     {
-        EnemyProperties firstEnemyState = _wsb.GetInstance(0).EnemyStates[enemyUniqueIdentifier];
-        EnemyProperties secondEnemyState = _wsb.GetInstance(1).EnemyStates[enemyUniqueIdentifier];
+        EnemyProperties firstEnemyState = _worldStateBuffer.GetInstance(0).EnemyStates[enemyUniqueIdentifier];
+        EnemyProperties secondEnemyState = _worldStateBuffer.GetInstance(1).EnemyStates[enemyUniqueIdentifier];
 
         Vector2 updatedGlobalPosition = new(
             float.Lerp(firstEnemyState.GlobalPositionX, secondEnemyState.GlobalPositionX, interpolationFactor),
