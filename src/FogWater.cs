@@ -13,7 +13,7 @@ public partial class FogWater : MeshInstance3D
 	public float ScrollSpeed { get; set; } = 0.1f;
 
 	/// <summary>
-	/// Fixed increment size for UV scrolling (0.1 as specified).
+	/// Fixed increment size for UV scrolling.
 	/// </summary>
 	[Export]
 	public float IncrementSize { get; set; } = 0.1f;

@@ -312,9 +312,8 @@ public partial class GameServer : Node
 
     public void ConnectGameWorldReferences()
     {
-        // added here to ensure the node is not null since this is invoked after the missing nodes in the scene are instantiated in SceneController.Done()
-        // otherwise it would be null and in FetchRpcHandlerReferences it would set the reference to null since Instance pattern is not added to the GameWorld script
-        // this fixes the issue where the item remove/place previews would not disappear for other players
+        // Runs once the game world's nodes are in the tree, so the RpcHandler finds them rather than
+        // null; other players' furniture place and remove previews depend on them.
 
         Nodes.RpcHandler?.ConnectGameWorldReferences();
 

@@ -232,8 +232,8 @@ public partial class RpcHandler : Node {
 
     [Rpc(MultiplayerApi.RpcMode.Authority, CallLocal = false, TransferMode = MultiplayerPeer.TransferModeEnum.Reliable)]
     private void ReceiveOtherPlayerFurnitureItemRemoved(byte[] data) {
-        var otherPlayerFurnitureItemPlacementMessage = MemoryPackSerializer.Deserialize<PlayerFurnitureItemRemovedMessage>(data);
-        _gameWorld.OtherPlayerHousingFurnitureItemRemovalProcessor.ProcessOtherPlayerFurnitureItemRemoval(otherPlayerFurnitureItemPlacementMessage);
+        var otherPlayerFurnitureItemRemovalMessage = MemoryPackSerializer.Deserialize<PlayerFurnitureItemRemovedMessage>(data);
+        _gameWorld.OtherPlayerHousingFurnitureItemRemovalProcessor.ProcessOtherPlayerFurnitureItemRemoval(otherPlayerFurnitureItemRemovalMessage);
     }
 
     [Rpc(MultiplayerApi.RpcMode.Authority, CallLocal = false, TransferMode = MultiplayerPeer.TransferModeEnum.Reliable)]
