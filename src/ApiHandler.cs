@@ -149,7 +149,7 @@ public partial class ApiHandler : Node
             OnVerifyClientVersionRequestCompleted((HttpStatusCode)(int)responseCode, body, httpRequest);
         AddChild(httpRequest);
         // The number is the client version sent to the server for comparison.
-        var error = httpRequest.Request(_apiBaseUrl + ApiRoutes.GetVerifyClientVersionRoute(15));
+        var error = httpRequest.Request(_apiBaseUrl + ApiRoutes.GetVerifyClientVersionRoute(Client.Version));
         if (error != Error.Ok)
             Events.InvokeClientVersionVerificationCompleted(Global.ClientVersionCheckResponse.ServerOffline);
     }

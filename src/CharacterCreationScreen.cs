@@ -41,9 +41,7 @@ public partial class CharacterCreationScreen : Control
 
 	public override void _Ready()
 	{
-		// Matches the upper bound of 15 checked in OnVerifyNameButtonPressed; change both
-		// together.
-		_nameInput?.SetMaxLength(15);
+		_nameInput?.SetMaxLength(CharacterNameValidator.MaxLength);
 
 		// The player is static and resolved only once, so later instances of this screen reuse the
 		// first node they found.
@@ -273,14 +271,14 @@ public partial class CharacterCreationScreen : Control
 		int length = characterName.Length;
 		// Length bounds are checked before the validator so the player gets a specific too-short
 		// or too-long message. Valid lengths are 3 to 15.
-		if (length < 3)
+		if (length < CharacterNameValidator.MinLength)
 		{
 			_message?.SetText(NameTooShortMessage);
 			_soundEffectPlayer?.PlayEffect(SoundEffectPlayer.EffectName.Failure);
 			return;
 		}
 
-		if (length > 15)
+		if (length > CharacterNameValidator.MaxLength)
 		{
 			_message?.SetText(NameTooLongMessage);
 			_soundEffectPlayer?.PlayEffect(SoundEffectPlayer.EffectName.Failure);

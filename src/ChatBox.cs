@@ -123,7 +123,7 @@ public partial class ChatBox : Control
 		// runs.
 		_chatBackgroundInitialPosition = _chatBackground?.Position ?? Vector2.Zero;
 		_tabsContainerInitialPosition = _tabsContainer?.Position ?? Vector2.Zero;
-		_messageInput?.SetMaxLength(120); // Server only supports a max of 120
+		_messageInput?.SetMaxLength(General.MaxChatMessageLength); // Server only supports a max of 120
 		// Starting each label with a line break gives the trailing empty paragraph from the very
 		// first message.
 		_mapMessages?.Newline();

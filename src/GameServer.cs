@@ -128,8 +128,8 @@ public partial class GameServer : Node
         if (ServerConnectionEstablished) return;
 
         // Development builds always connect to localhost, and ipAddress is ignored there.
-        _ = _multiplayerPeer.CreateClient(General.IsDevelopment ? "localhost" : ipAddress, 3001);
-        _multiplayerPeer.GetHost().Compress(ENetConnection.CompressionMode.Zlib);
+        _ = _multiplayerPeer.CreateClient(General.IsDevelopment ? "localhost" : ipAddress, General.GameServerPort);
+        _multiplayerPeer.GetHost().Compress(General.CompressionMode);
         Multiplayer.SetMultiplayerPeer(_multiplayerPeer);
 
 

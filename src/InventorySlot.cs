@@ -130,7 +130,7 @@ public partial class InventorySlot : PanelContainer
 			{
 				null => InventoryData.GetInventoryCategoryByItem(itemDragData.Item) == InventoryCategory,
 				not null when _item.Identifier != itemDragData.Item.Identifier => false,
-				_ => _item is IStackable { Quantity: < 999 }
+				_ => _item is IStackable { Quantity: < InventoryData.SlotCapacity }
 			},
 			_ => false
 		};
@@ -151,10 +151,10 @@ public partial class InventorySlot : PanelContainer
 			InventoryCategory.Cosmetics =>
 				InventoryData.GetInventoryCategoryByItem(itemDragData.Item) is InventoryCategory.Cosmetics,
 			InventoryCategory.Consumables => itemDragData.Item.Identifier == _item?.Identifier
-				? _item is IStackable { Quantity: < 999 }
+				? _item is IStackable { Quantity: < InventoryData.SlotCapacity }
 				: InventoryData.GetInventoryCategoryByItem(itemDragData.Item) is InventoryCategory.Consumables,
 			InventoryCategory.Miscellaneous => itemDragData.Item.Identifier == _item?.Identifier
-				? _item is IStackable { Quantity: < 999 }
+				? _item is IStackable { Quantity: < InventoryData.SlotCapacity }
 				: InventoryData.GetInventoryCategoryByItem(itemDragData.Item) is InventoryCategory.Miscellaneous,
 			_ => false
 		};

@@ -30,7 +30,7 @@ public partial class ItemBarSlot : Control
 
     private long? _lastActivatedTime;
 
-    private static readonly string _maxCapacityLabel = $"{999}+";
+    private static readonly string _maxCapacityLabel = $"{InventoryData.SlotCapacity}+";
 
     /// <summary>
     /// Milliseconds from UTC clock ticks, compared against ItemSlotDebounceMs.
@@ -89,7 +89,7 @@ public partial class ItemBarSlot : Control
         if (item is IStackable stackable)
         {
             // Counts above the cap show as "999+", for example 1500.
-            _quantityLabel?.SetText(stackable.Quantity > 999 ? _maxCapacityLabel : stackable.Quantity.ToString());
+            _quantityLabel?.SetText(stackable.Quantity > InventoryData.SlotCapacity ? _maxCapacityLabel : stackable.Quantity.ToString());
             _quantityLabel?.Show();
         }
         else

@@ -29,7 +29,7 @@ public partial class MoveItemPanel : PanelContainer
         {
             var maxQuantity = existingSlotQuantity == null
                 ? stackable.Quantity
-                : Math.Min(stackable.Quantity, 999 - existingSlotQuantity.Value);
+                : Math.Min(stackable.Quantity, InventoryData.SlotCapacity - existingSlotQuantity.Value);
             _quantityInput?.SetMax(maxQuantity);
             // Runs after SetMax, so the range clamps the starting value to the cap.
             _quantityInput?.SetValue(stackable.Quantity);

@@ -140,13 +140,13 @@ public class PlayerInventoryHandler
         {
             if (item == null)
             {
-                availableCapacity += 999;
+                availableCapacity += InventoryData.SlotCapacity;
             }
             else if (item.Identifier == itemIdentifier)
             {
                 // A stack already at or above 999 adds nothing, so an oversized stack cannot
                 // reduce the running total.
-                var slotCapacity = 999 - item.Quantity;
+                var slotCapacity = InventoryData.SlotCapacity - item.Quantity;
                 if (slotCapacity > 0) availableCapacity += slotCapacity;
             }
             if (availableCapacity >= quantity) return true;
@@ -160,11 +160,11 @@ public class PlayerInventoryHandler
         {
             if (item == null)
             {
-                availableCapacity += 999;
+                availableCapacity += InventoryData.SlotCapacity;
             }
             else if (item.Identifier == itemIdentifier)
             {
-                var slotCapacity = 999 - item.Quantity;
+                var slotCapacity = InventoryData.SlotCapacity - item.Quantity;
                 if (slotCapacity > 0) availableCapacity += slotCapacity;
             }
             if (availableCapacity >= quantity) return true;
@@ -364,7 +364,7 @@ public class PlayerInventoryHandler
         if (!(targetSlotIndex >= 0 && droppedSlotIndex >= 0 && targetSlotIndex < _consumablesInventory.Count && droppedSlotIndex < _consumablesInventory.Count)) return;
         var targetItem = _consumablesInventory[targetSlotIndex];
         var droppedItem = _consumablesInventory[droppedSlotIndex];
-        if (targetItem?.Quantity >= 999 && targetItem.Identifier == droppedItem?.Identifier) return;
+        if (targetItem?.Quantity >= InventoryData.SlotCapacity && targetItem.Identifier == droppedItem?.Identifier) return;
         // Only two stacks of the same identifier are merged. Any other pairing, including an empty
         // slot on either side, falls through to a plain exchange of the two slots.
         if (targetItem != null && droppedItem != null && targetItem.Identifier == droppedItem.Identifier)
@@ -373,7 +373,7 @@ public class PlayerInventoryHandler
             // target 990 and dropped 20, 9 move over, the target becomes 999 and the dropped slot
             // keeps 11. When all of the dropped quantity fits, the dropped slot is emptied instead
             // of being left at zero.
-            var quantityToTransfer = Math.Clamp(droppedItem.Quantity, 0, 999 - targetItem.Quantity);
+            var quantityToTransfer = Math.Clamp(droppedItem.Quantity, 0, InventoryData.SlotCapacity - targetItem.Quantity);
             targetItem.Quantity += quantityToTransfer;
             if (droppedItem.Quantity == quantityToTransfer) _consumablesInventory[droppedSlotIndex] = null;
             else droppedItem.Quantity -= quantityToTransfer;
@@ -388,13 +388,13 @@ public class PlayerInventoryHandler
         if (!(targetSlotIndex >= 0 && droppedSlotIndex >= 0 && targetSlotIndex < _miscellaneousInventory.Count && droppedSlotIndex < _miscellaneousInventory.Count)) return;
         var targetItem = _miscellaneousInventory[targetSlotIndex];
         var droppedItem = _miscellaneousInventory[droppedSlotIndex];
-        if (targetItem?.Quantity >= 999 && targetItem.Identifier == droppedItem?.Identifier) return;
+        if (targetItem?.Quantity >= InventoryData.SlotCapacity && targetItem.Identifier == droppedItem?.Identifier) return;
         if (targetItem != null && droppedItem != null && targetItem.Identifier == droppedItem.Identifier)
         {
             // The transfer is capped by the room left in the target stack. For example, with
             // target 995 and dropped 3, all 3 move over and the dropped slot becomes null. With
             // dropped 10, 4 move over and 6 stay behind.
-            var quantityToTransfer = Math.Clamp(droppedItem.Quantity, 0, 999 - targetItem.Quantity);
+            var quantityToTransfer = Math.Clamp(droppedItem.Quantity, 0, InventoryData.SlotCapacity - targetItem.Quantity);
             targetItem.Quantity += quantityToTransfer;
             if (droppedItem.Quantity == quantityToTransfer) _miscellaneousInventory[droppedSlotIndex] = null;
             else droppedItem.Quantity -= quantityToTransfer;

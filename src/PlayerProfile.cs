@@ -74,7 +74,7 @@ public partial class PlayerProfile : DraggableControl
 	{
 		// Hides the invite button once the party holds five members, active and inactive together.
 		// With 3 active and 2 inactive the sum is 5, so the button is hidden.
-		_partyInviteButton?.SetVisible(partyState.ActivePlayers.Count + partyState.InactivePlayers.Count < 5);
+		_partyInviteButton?.SetVisible(partyState.ActivePlayers.Count + partyState.InactivePlayers.Count < General.MaxPartySize);
 	}
 
 	/// <summary>

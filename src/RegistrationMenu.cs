@@ -10,12 +10,8 @@ public partial class RegistrationMenu : Control {
   [Export] private AudibleCheckBox? _termsOfServiceAcknowledgement;
 
   private const string EnsureEmailValidMessage = "Please ensure your email is valid";
-  /// <summary>
-  /// The 8 here must match the length check in OnCreateAccountButtonPressed, or the message will
-  /// disagree with the rule.
-  /// </summary>
   private static readonly string _ensurePasswordMinimumLengthMessage =
-    $"Please ensure your password is at least {8} characters long";
+    $"Please ensure your password is at least {AccountValidator.MinimumPasswordLength} characters long";
   private const string EnsurePasswordsMatchMessage = "Please ensure your password and confirmation match";
   private const string AcceptTermsOfServiceMessage = "Please accept the Terms of Service before proceeding";
   private const string CreatingAccountMessage = "Creating your account…";
@@ -44,7 +40,7 @@ public partial class RegistrationMenu : Control {
     // Rules are checked in order and only the first failing one is shown.
     if (_emailInput?.Text is null || !AccountValidator.IsValidEmailFormat(_emailInput.Text)) {
       DisplayMessage(EnsureEmailValidMessage);
-    } else if (_passwordInput?.Text.Length < 8) {
+    } else if (_passwordInput?.Text.Length < AccountValidator.MinimumPasswordLength) {
       DisplayMessage(_ensurePasswordMinimumLengthMessage);
     } else if (_passwordInput?.Text != _passwordConfirmationInput?.Text) {
       DisplayMessage(EnsurePasswordsMatchMessage);

@@ -156,7 +156,7 @@ public partial class StorageSlot : PanelContainer
 		// under 999.
 		return _item is null ||
 		       _item.Identifier == itemDragData.Item.Identifier &&
-		       _item is IStackable { Quantity: < 999 };
+		       _item is IStackable { Quantity: < InventoryData.SlotCapacity };
 	}
 
 	private bool CanDropStorageItem(ItemDragData itemDragData)
@@ -164,7 +164,7 @@ public partial class StorageSlot : PanelContainer
 		// Storage items may always swap, except onto the same item whose stack is already at 999.
 		return !(
 			itemDragData.Item.Identifier == _item?.Identifier &&
-			_item is IStackable { Quantity: >= 999 }
+			_item is IStackable { Quantity: >= InventoryData.SlotCapacity }
 		);
 	}
 
