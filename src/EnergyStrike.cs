@@ -43,10 +43,10 @@ public partial class EnergyStrike : Spell
         Initialize(caster, SpellIdentifier.EnergyStrike, attributes);
 
         _direction = spellDirection;
-        GlobalPosition = globalPosition + spellDirection * 30.0f;
+        GlobalPosition = globalPosition + spellDirection * EnergyStrikeAttributes.Offset;
 
         // Reaches 200 units, and any direction other than exactly Right casts left.
-        _shapeCast?.TargetPosition = 200.0f *
+        _shapeCast?.TargetPosition = EnergyStrikeAttributes.Range *
                                      (_direction == Vector2.Right ? Vector2.Right : Vector2.Left);
 
         _delay = attributes.Delay;

@@ -11,7 +11,7 @@ public partial class FlameSpell1 : Spell
 
     int _manaCost;
 
-    double _duration = 2.0; // in seconds
+    double _duration = FlameSpell1Attributes.ManaDeductionFrequency; // in seconds
     StringName _currentAnimation = _startAnimationName;
     bool _released = false;
 
@@ -34,7 +34,7 @@ public partial class FlameSpell1 : Spell
                 // Each period costs double the last: a base cost of 5 charges 5, then 10, then 20.
                 // A cost of zero stays zero, so the flame never runs out of mana.
                 _manaCost *= 2;
-                _duration = 2.0; // reset duration
+                _duration = FlameSpell1Attributes.ManaDeductionFrequency; // reset duration
             }
             else
             {

@@ -8,11 +8,11 @@ public partial class FoxSlash : AnimatedSprite2D
     public override void _PhysicsProcess(double delta)
     {
         // Normalized, so the speed stays 100 px/s whatever Direction's length is.
-        Translate(Direction.Normalized() * 100 * (float)delta);
+        Translate(Direction.Normalized() * EnemyData.FoxSlashSpeed * (float)delta);
 
         _elapsedTime += delta;
 
-        if (_elapsedTime > 3)
+        if (_elapsedTime > EnemyData.FoxSlashDuration)
             QueueFree();
     }
 }

@@ -17,7 +17,7 @@ public partial class HydroSpell1 : Spell
     {
         // Any direction other than exactly Vector2.Right moves left, at 500 units per second
         // scaled by the frame delta.
-        Translate(500 * (float)delta * (_direction == Vector2.Right ? Vector2.Right : Vector2.Left));
+        Translate(HydroSpell1Attributes.ProjectileSpeed * (float)delta * (_direction == Vector2.Right ? Vector2.Right : Vector2.Left));
     }
 
     public void Initialize(ISpellCaster caster, HydroSpell1Attributes attributes, Vector2 spellDirection)

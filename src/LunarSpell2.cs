@@ -52,7 +52,7 @@ public partial class LunarSpell2 : Spell
 
 		// Moves 300 pixels per second, which is 5 pixels per tick at 60 ticks per second. Any
 		// direction other than exactly Vector2.Right travels left.
-		Translate(300f * (float)delta * (_direction == Vector2.Right ? Vector2.Right : Vector2.Left));
+		Translate(LunarSpell2Attributes.ProjectileSpeed * (float)delta * (_direction == Vector2.Right ? Vector2.Right : Vector2.Left));
 	}
 
 	public void Initialize(ISpellCaster caster, LunarSpell2Attributes attributes, Vector2 spellDirection)

@@ -17,11 +17,11 @@ public partial class ScorpionSting : AnimatedSprite2D
 
     public override void _PhysicsProcess(double delta)
     {
-        Translate(150 * (float)delta * Direction);
+        Translate(EnemyData.ScorpionStingSpeed * (float)delta * Direction);
 
         _elapsedTime += delta;
 
-        if (_elapsedTime > 1.5)
+        if (_elapsedTime > EnemyData.ScorpionStingDuration)
             QueueFree();
     }
 }

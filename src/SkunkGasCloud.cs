@@ -15,7 +15,7 @@ public partial class SkunkGasCloud : AnimatedSprite2D
 	{
 		ZIndex = 1;
 		// With no timer assigned, the cloud never fades or frees itself.
-		_durationTimer?.Start(5);
+		_durationTimer?.Start(EnemyData.SkunkGasCloudDuration);
 	}
 	#endregion
 

@@ -9,13 +9,13 @@ public partial class SpiderWeb : AnimatedSprite2D
 	#region Overrides
 	public override void _Ready()
 	{
-		GetTree().CreateTimer(1.75).Timeout += QueueFree;
+		GetTree().CreateTimer(EnemyData.SpiderWebDuration).Timeout += QueueFree;
 	}
 
 	public override void _PhysicsProcess(double delta)
 	{
 		// Moves at 250 px/s whatever the direction's length. An unset direction means no movement.
-		Translate(_direction.Normalized() * 250 * (float)delta);
+		Translate(_direction.Normalized() * EnemyData.SpiderWebSpeed * (float)delta);
 	}
 	#endregion
 
