@@ -3,7 +3,7 @@ using Godot;
 public partial class Crystal : Sprite2D
 {
 	#region Constants
-	private static readonly Vector2 _gravity = new(0, 980);
+	private static readonly Vector2 _gravity = new(0, General.GravityMultiplier);
 	#endregion
 
 	#region Property backings

@@ -99,7 +99,7 @@ public partial class Enemy : CharacterBody2D
 
         // The gravity value is in pixels per second squared. It is added only while airborne, so
         // the body stops falling on the floor.
-        _velocity.Y += 980f * delta;
+        _velocity.Y += General.GravityMultiplier * delta;
     }
 
     /// <summary>

@@ -33,7 +33,7 @@ public partial class EnemySpirit : CharacterBody2D
     /// <summary>
     /// The first state change happens after a random 2 to 5 seconds.
     /// </summary>
-    private double _stateDuration = Utilities.GetRandomDouble(2, 5);
+    private double _stateDuration = Utilities.GetRandomDouble(MinStateDuration, MaxStateDuration);
     private Node2D _target;
     private bool _isFlipped;
     [Export] private AnimationPlayer _teleportAnimationPlayer;
@@ -488,7 +488,7 @@ public partial class EnemySpirit : CharacterBody2D
         // Flyers ignore gravity only while alive, so a dead flyer falls.
         if (isOnFloor || (!AffectedByGravity && !_isDead)) return;
         // 980 per second squared, capped at 1600. At 60 fps each frame adds about 16.3.
-        _velocity.Y = (float)Math.Min(_velocity.Y + (980 * delta), 1600);
+        _velocity.Y = (float)Math.Min(_velocity.Y + (General.GravityMultiplier * delta), General.MaxFallSpeed);
     }
 
     private bool ShouldJump(bool isOnFloor)

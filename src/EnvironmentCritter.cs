@@ -254,7 +254,7 @@ public partial class EnvironmentCritter : CharacterBody2D
     {
         // 980 px/s² downward, with fall speed capped at 1600 px/s.
         if (!isOnFloor)
-            _velocity.Y = Mathf.Min(_velocity.Y + (float)(980.0 * delta), 1600.0f);
+            _velocity.Y = Mathf.Min(_velocity.Y + (float)(General.GravityMultiplier * delta), General.MaxFallSpeed);
     }
 
     private void ChangeState()
@@ -367,8 +367,8 @@ public partial class EnvironmentCritter : CharacterBody2D
 
             _positiveTargetXDirection = xDirection > 0.0f;
             // After one second, 98% of the gap to the target velocity is closed.
-            _velocity.X = Mathf.Lerp(_velocity.X, (xDirection * _attributes?.MovementSpeed) ?? 0.0f, (float)(1.0 - Math.Pow(0.02f, delta)));
-            _velocity.Y = Mathf.Lerp(_velocity.Y, (yDirection * _attributes?.MovementSpeed) ?? 0.0f, (float)(1.0 - Math.Pow(0.02f, delta)));
+            _velocity.X = Mathf.Lerp(_velocity.X, (xDirection * _attributes?.MovementSpeed) ?? 0.0f, (float)(1.0 - Math.Pow(General.AirMovementFrictionMultiplier, delta)));
+            _velocity.Y = Mathf.Lerp(_velocity.Y, (yDirection * _attributes?.MovementSpeed) ?? 0.0f, (float)(1.0 - Math.Pow(General.AirMovementFrictionMultiplier, delta)));
         }
     }
 
@@ -615,5 +615,5 @@ public partial class EnvironmentCritter : CharacterBody2D
     /// fps, 0.02^(1/60) ≈ 0.937 gives a weight of about 0.063 per frame.
     /// </summary>
     private void LerpTowardsSpeed(float targetSpeed, bool isOnFloor, double delta) =>
-        _velocity.X = Mathf.Lerp(_velocity.X, targetSpeed, (float)(1.0 - Math.Pow(isOnFloor ? 0.0f : targetSpeed == 0.0f ? 0.8f : 0.02f, delta)));
+        _velocity.X = Mathf.Lerp(_velocity.X, targetSpeed, (float)(1.0 - Math.Pow(isOnFloor ? 0.0f : targetSpeed == 0.0f ? General.AirIdleFrictionMultiplier : General.AirMovementFrictionMultiplier, delta)));
 }

@@ -27,7 +27,7 @@ public partial class Player : CharacterBody2D, ISpellCaster
     /// Negative because Godot's Y axis points down. Applied once as a velocity impulse, not per
     /// tick.
     /// </summary>
-    private float _jump = -375;
+    private float _jump = PlayerData.DefaultJump;
     private bool _isTopInsideClimbableArea;
     private bool _verticalSpellMovementApplied;
     [Export] private GpuParticles2D _manaEffect;
@@ -284,10 +284,10 @@ public Player()
             // Entering Climbing clears collision mask layers 1 and 11 (bits 0 and 10) so the
             // body can pass through them. Leaving ORs both back on whatever their state.
             if (value == PlayerState.Climbing && _state != PlayerState.Climbing)
-                SetCollisionMask(GetCollisionMask() & ~0b10000000001u);
+                SetCollisionMask(GetCollisionMask() & ~(uint)General.EnvironmentCollisionMask);
 
             if (value != PlayerState.Climbing && _state == PlayerState.Climbing)
-                SetCollisionMask(GetCollisionMask() | 0b10000000001);
+                SetCollisionMask(GetCollisionMask() | General.EnvironmentCollisionMask);
 
             // Charges are cancelled here, before _state changes, so every route out of a charging
             // state (damage, attack, jump, movement) goes through this one check.
@@ -360,9 +360,9 @@ public Player()
     /// </summary>
     private float SurfaceSlideFactor => _surface switch
     {
-        Surface.Snow => 0.0001f,
-        Surface.Ice => 0.15f,
-        _ => 0f,
+        Surface.Snow => General.SnowSurfaceSlideMultiplier,
+        Surface.Ice => General.IceSurfaceSlideMultiplier,
+        _ => General.DefaultSurfaceSlideMultiplier,
     };
 #endregion Properties
 
@@ -463,8 +463,8 @@ private readonly List<Vector2> _externalForces = [];
         }
 
         // Swimming limits: fall about 533 and move about 267 px/s, against 1600 and 800 on land.
-        var maxFallSpeed = _isSwimming ? 80f / .15f : 1600f;
-        var maxMoveSpeed = _isSwimming ? 40f / .15f : 800f;
+        var maxFallSpeed = _isSwimming ? 80f / .15f : General.MaxFallSpeed;
+        var maxMoveSpeed = _isSwimming ? 40f / .15f : General.MaxHorizontalSpeed;
 
         if (_verticalVelocityOverride is not null)
         {
@@ -735,7 +735,7 @@ private readonly List<Vector2> _externalForces = [];
         // Knockback is 50 px/s away from the source. A source at (0,0) and a player at (30,40)
         // give (30,40). Equal positions give a zero vector, so no push.
         var force = (GetGlobalPosition() - damageSourcePosition).Normalized();
-        ApplyForce(new Vector2(force.X * 50, force.Y * 50));
+        ApplyForce(new Vector2(force.X * General.PlayerKnockbackMultiplier, force.Y * General.PlayerKnockbackMultiplier));
 
         Sprite?.SoundEffects?.PlayEffect(PlayerSpriteSoundEffects.EffectName.Hurt);
         Sprite?.ProcessDamage();
@@ -809,7 +809,7 @@ private readonly List<Vector2> _externalForces = [];
     /// <summary>
     /// 95 px/s base plus the flat adjustment. An adjustment of 10 gives 105.
     /// </summary>
-    private float EffectiveSpeed => 100f * .95f + _speedAdjustment;
+    private float EffectiveSpeed => PlayerData.DefaultSpeed * PlayerData.SpeedAdjustment + _speedAdjustment;
 
     /// <summary>
     /// Percentage scale for climbing. An adjustment of 10 gives 1.1.
@@ -820,7 +820,7 @@ private readonly List<Vector2> _externalForces = [];
     /// Negative so that up input (+1) climbs upward. With a multiplier of 1 and an adjustment of 10
     /// this is -82.5 px/s.
     /// </summary>
-    private float EffectiveClimbingSpeed => -100 * .75f * _climbingSpeedMultiplier * RelativeSpeed;
+    private float EffectiveClimbingSpeed => PlayerData.ClimbingSpeed * _climbingSpeedMultiplier * RelativeSpeed;
 
     public void SetJump(int jump) => _jump = jump;
 
@@ -862,7 +862,7 @@ private readonly List<Vector2> _externalForces = [];
             var shouldSlowPlayer = inputX == 0 || (inputX > 0 && _velocity.X > 0) || (inputX < 0 && _velocity.X < 0);
             // In the air, no input or input along the current motion eases in slowly (80% of the
             // gap left after a second). Input against the motion turns quickly (2% left).
-            var slideFactor = wasOnFloor ? SurfaceSlideFactor : shouldSlowPlayer ? 0.8f : 0.02f;
+            var slideFactor = wasOnFloor ? SurfaceSlideFactor : shouldSlowPlayer ? General.AirIdleFrictionMultiplier : General.AirMovementFrictionMultiplier;
 
             if (_isCrouching)
             {
@@ -929,7 +929,7 @@ private readonly List<Vector2> _externalForces = [];
     {
         ApplyGravity(delta);
         // On the floor a factor of 0 stops horizontal motion at once. In the air it decays.
-        _velocity.X = float.Lerp(_velocity.X, 0, 1f - MathF.Pow(wasOnFloor ? 0f : 0.8f, delta));
+        _velocity.X = float.Lerp(_velocity.X, 0, 1f - MathF.Pow(wasOnFloor ? 0f : General.AirIdleFrictionMultiplier, delta));
 
         ApplyExternalForces();
 
@@ -939,7 +939,7 @@ private readonly List<Vector2> _externalForces = [];
     private void ProcessCastingState(float delta, bool wasOnFloor)
     {
         ApplyGravity(delta);
-        _velocity.X = float.Lerp(_velocity.X, 0, 1f - MathF.Pow(wasOnFloor ? SurfaceSlideFactor : 0.8f, delta));
+        _velocity.X = float.Lerp(_velocity.X, 0, 1f - MathF.Pow(wasOnFloor ? SurfaceSlideFactor : General.AirIdleFrictionMultiplier, delta));
 
         ApplyExternalForces();
 
@@ -967,7 +967,7 @@ private readonly List<Vector2> _externalForces = [];
             else
             {
                 ApplyGravity(delta);
-                _velocity.X = float.Lerp(_velocity.X, 0, 1f - MathF.Pow(wasOnFloor ? SurfaceSlideFactor : 0.8f, delta));
+                _velocity.X = float.Lerp(_velocity.X, 0, 1f - MathF.Pow(wasOnFloor ? SurfaceSlideFactor : General.AirIdleFrictionMultiplier, delta));
             }
         }
 
@@ -1009,7 +1009,7 @@ private readonly List<Vector2> _externalForces = [];
     private void ProcessDeadState(float delta, bool wasOnFloor)
     {
         ApplyGravity(delta);
-        _velocity.X = float.Lerp(_velocity.X, 0, 1f - MathF.Pow(wasOnFloor ? 0f : 0.8f, delta));
+        _velocity.X = float.Lerp(_velocity.X, 0, 1f - MathF.Pow(wasOnFloor ? 0f : General.AirIdleFrictionMultiplier, delta));
     }
 
     /// <summary>

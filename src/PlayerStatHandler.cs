@@ -78,7 +78,7 @@ public class PlayerStatHandler(Player player)
         if (player.BuffHandler.HasStatusAffliction(StatusAffliction.MovementNormalize))
         {
             player.SetSpeedAdjustment(0);
-            player.SetJump(-375);
+            player.SetJump(PlayerData.DefaultJump);
         }
         else
         {
@@ -90,7 +90,7 @@ public class PlayerStatHandler(Player player)
             player.SetSpeedAdjustment(movementAdjustment);
 
             // Slow adds 188 (187.5 rounded to even), giving a jump of -187 instead of -375.
-            var jumpAdjustment = -375;
+            var jumpAdjustment = PlayerData.DefaultJump;
             if (player.BuffHandler.HasStatusAffliction(StatusAffliction.Slow))
                 jumpAdjustment += Convert.ToInt32(187.5f);
 

@@ -15,7 +15,7 @@ public partial class WaterDroplet : AnimatedSprite2D
         float floatDelta = (float)delta;
         // Gravity of 980 px/s² is added to the velocity each tick; at 60 ticks per second that is
         // about 16.3 px/s more per tick.
-        _velocity.Y += 980 * floatDelta;
+        _velocity.Y += General.GravityMultiplier * floatDelta;
 
         // Checks the next step before moving, so the droplet snaps to the target instead of
         // overshooting, splashes and stops further physics updates.
