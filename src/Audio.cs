@@ -45,30 +45,30 @@ public partial class Audio : VBoxContainer
         {
             // The range must be set before the value, because a Range starts at 0 to 100 and
             // clamps, so loading -4 first would land on 0.
-            _musicVolumeSlider.MaxValue = 0f;
-            _musicVolumeSlider.MinValue = -24f;
+            _musicVolumeSlider.MaxValue = Settings.MaxVolumeDb;
+            _musicVolumeSlider.MinValue = Settings.MinVolumeDb;
             // Values snap to the step counted from the minimum, giving 17 positions from -24 to 0;
             // the -4 default shows as -4.5 (-24 + 13 × 1.5).
-            _musicVolumeSlider.Step = 1.5f;
+            _musicVolumeSlider.Step = Settings.VolumeStepDb;
             // The no-signal setter keeps loading from firing the value-changed handlers, which
             // would pass the stored value straight back to Global.
-            _musicVolumeSlider.SetValueNoSignal(Settings.GetAudioSetting<double>("background_music_volume", -4d));
+            _musicVolumeSlider.SetValueNoSignal(Settings.GetAudioSetting<double>("background_music_volume", Settings.DefaultMusicVolumeDb));
         }
 
         if (_ambienceVolumeSlider is not null)
         {
-            _ambienceVolumeSlider.MaxValue = 0f;
-            _ambienceVolumeSlider.MinValue = -24f;
-            _ambienceVolumeSlider.Step = 1.5f;
-            _ambienceVolumeSlider.SetValueNoSignal(Settings.GetAudioSetting<double>("ambient_sounds_volume", -4d));
+            _ambienceVolumeSlider.MaxValue = Settings.MaxVolumeDb;
+            _ambienceVolumeSlider.MinValue = Settings.MinVolumeDb;
+            _ambienceVolumeSlider.Step = Settings.VolumeStepDb;
+            _ambienceVolumeSlider.SetValueNoSignal(Settings.GetAudioSetting<double>("ambient_sounds_volume", Settings.DefaultAmbientSoundsVolumeDb));
         }
 
         if (_soundEffectVolumeSlider is not null)
         {
-            _soundEffectVolumeSlider.MaxValue = 0f;
-            _soundEffectVolumeSlider.MinValue = -24f;
-            _soundEffectVolumeSlider.Step = 1.5f;
-            _soundEffectVolumeSlider.SetValueNoSignal(Settings.GetAudioSetting<double>("sound_effects_volume", -4d));
+            _soundEffectVolumeSlider.MaxValue = Settings.MaxVolumeDb;
+            _soundEffectVolumeSlider.MinValue = Settings.MinVolumeDb;
+            _soundEffectVolumeSlider.Step = Settings.VolumeStepDb;
+            _soundEffectVolumeSlider.SetValueNoSignal(Settings.GetAudioSetting<double>("sound_effects_volume", Settings.DefaultSoundEffectVolumeDb));
         }
 
         // With the flag off, the pitch slider is neither configured nor shown.
@@ -78,10 +78,10 @@ public partial class Audio : VBoxContainer
             {
                 // Pitch is a multiplier around 1, from 0.8 to 1.2 in 0.05 steps, which gives nine
                 // positions.
-                _characterPitchSlider.MaxValue = 1.2;
-                _characterPitchSlider.MinValue = 0.8;
-                _characterPitchSlider.Step = 0.05;
-                _characterPitchSlider.SetValueNoSignal(Settings.GetAudioSetting<double>("character_pitch", 1d));
+                _characterPitchSlider.MaxValue = Settings.MaxPitchScale;
+                _characterPitchSlider.MinValue = Settings.MinPitchScale;
+                _characterPitchSlider.Step = Settings.PitchScaleStep;
+                _characterPitchSlider.SetValueNoSignal(Settings.GetAudioSetting<double>("character_pitch", Settings.DefaultPitchScale));
             }
 
             _characterPitchContainer?.Show();

@@ -10,7 +10,7 @@ public partial class BackgroundContainer : Node2D
     {
         // Drawn below sibling nodes at the default z index of 0, which Enemies uses, so the
         // background stays behind enemies.
-        ZIndex = -5;
+        ZIndex = (int)EntityZIndex.WorldBackground;
 
         _viewport = GetViewport();
 

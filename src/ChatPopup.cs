@@ -13,7 +13,7 @@ public partial class ChatPopup : PanelContainer
 
     public override void _Ready()
     {
-        ZIndex = 10;
+        ZIndex = (int)EntityZIndex.PlayerChatPopup;
 
         // Only the primary player's popup clears its text on map load; the handler is removed in
         // the exit hook.

@@ -15,7 +15,7 @@ public partial class DamageNumber : Node2D
 	public override void _EnterTree()
 	{
 		// Draws above siblings with a lower z index.
-		ZIndex = 4;
+		ZIndex = (int)EntityZIndex.DamageNumbers;
 	}
 	
 	public void SetValueAndAnimate(string value, Color initialColor, Vector2 initialPosition, int spread, float delay)

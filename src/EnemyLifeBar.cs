@@ -21,7 +21,7 @@ public partial class EnemyLifeBar : ProgressBar
 	public override void _EnterTree()
 	{
 		Hide();
-		SetZIndex(7);
+		SetZIndex((int)EntityZIndex.EnemyNameAndLife);
 		// Removed in _ExitTree so the event stops reaching bars outside the tree.
 		Events.EnemyLifeVisibleChanged += OnEnemyLifeVisibleChanged;
 	}

@@ -11,7 +11,7 @@ public partial class EnemyName : Label
 
     public override void _EnterTree()
     {
-        ZIndex = 7;
+        ZIndex = (int)EntityZIndex.EnemyNameAndLife;
 
         Visible = Enemies.EnemyNamesVisible;
         Events.EnemyNamesVisibleChanged += OnEnemyNamesVisibleChanged;

@@ -38,7 +38,7 @@ public partial class EnemySoundEffects : AudioStreamPlayer2D
         Bus = General.SoundEffectsBusName;
         Stream = _stream;
         // The distance is in pixels. Beyond it the sound is not heard.
-        MaxDistance = 500;
+        MaxDistance = Global.SoundEffectMaxDistance;
     }
 
     public override void _Ready()

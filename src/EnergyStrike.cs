@@ -16,7 +16,7 @@ public partial class EnergyStrike : Spell
 
     public override void _Ready()
     {
-        ZIndex = 1;
+        ZIndex = (int)EntityZIndex.ForegroundSpells;
 
         // Kept hidden through the delay; it is shown only once a collider is found.
         Hide();

@@ -66,7 +66,7 @@ public partial class ExpressionWheel : Node2D
     public override void _Ready()
     {
         // Raises the wheel's draw order so it renders above other nodes on the same canvas layer.
-        SetZIndex(13);
+        SetZIndex((int)EntityZIndex.ExpressionWheel);
 
         // ??= keeps the first player found; later wheels reuse it rather than looking it up again.
         _soundEffectPlayer ??= GetNode<SoundEffectPlayer>(NodePaths.SoundEffectPlayer);

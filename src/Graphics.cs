@@ -31,15 +31,15 @@ public partial class Graphics : VBoxContainer
 		// later instances reuse the first lookup.
 		_global ??= GetNode<Global>(NodePaths.Global);
 		// A value of 0 means no frame rate cap and is shown as "Unlimited" on the label.
-		var maxFps = Settings.GetGraphicsSetting<int>("max_fps", 120);
+		var maxFps = Settings.GetGraphicsSetting<int>("max_fps", Settings.DefaultMaxFps);
 		// The NoSignal setters load saved values without firing the change handlers, so opening
 		// the page never writes settings back or reapplies them.
 		_maxFpsSlider?.SetValueNoSignal(maxFps);
-		_maxFpsSlider?.SetStep(2);
+		_maxFpsSlider?.SetStep(Settings.MaxFpsStep);
 		_maxFpsValueLabel?.SetText(maxFps == 0 ? "Unlimited" : maxFps.ToString());
-		_interfaceMarginSlider?.SetValueNoSignal(Settings.GetGraphicsSetting<int>("interface_margin", 8));
-		_cameraSmoothingSlider?.SetValueNoSignal(Settings.GetGraphicsSetting<float>("camera_smoothing", 80f));
-		_cameraSmoothingSlider?.SetMax(8);
+		_interfaceMarginSlider?.SetValueNoSignal(Settings.GetGraphicsSetting<int>("interface_margin", Settings.DefaultInterfaceMargin));
+		_cameraSmoothingSlider?.SetValueNoSignal(Settings.GetGraphicsSetting<float>("camera_smoothing", Settings.DefaultCameraSmoothing));
+		_cameraSmoothingSlider?.SetMax(Settings.MaxCameraSmoothing);
 		_invertPlayerBarsButton?.SetPressedNoSignal(Settings.GetGraphicsSetting<bool>("player_bars_inverted", false));
 		_censorChatButton?.SetPressedNoSignal(Settings.GetGraphicsSetting<bool>("censor_chat", true));
 		// The resolution buttons follow the real window size rather than a saved value. Any size

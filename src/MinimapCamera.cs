@@ -30,7 +30,7 @@ public partial class MinimapCamera : Camera2D
         // centre to the limits set from the current map.
         SetGlobalPosition(new Vector2(
             x: Mathf.Clamp(Player.GlobalPosition.X, borderLeft, borderRight),
-            y: Mathf.Clamp(Player.GlobalPosition.Y + -84, borderTop, borderBottom)
+            y: Mathf.Clamp(Player.GlobalPosition.Y + PlayerCamera.CameraYOffset, borderTop, borderBottom)
         ));
     }
 

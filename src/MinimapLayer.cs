@@ -5,6 +5,6 @@ public partial class MinimapLayer : CanvasLayer
     public override void _EnterTree()
     {
         // Layer 1 draws above canvas layer 0, the default.
-        Layer = 1;
+        Layer = (int)Global.CanvasLayerIndex.Minimap;
     }
 }

@@ -16,7 +16,7 @@ public partial class NpcIcon : Control
     public override void _Ready()
     {
         // Fixed draw order so the icon renders above siblings with a lower z index.
-        ZIndex = 3;
+        ZIndex = (int)EntityZIndex.Icons;
     }
 
     public void Display(IconType iconType)

@@ -37,10 +37,10 @@ public partial class NpcSprite : AnimatedSprite2D
 	#region setup
 	public override void _Ready()
 	{
-		_nameLabel?.SetZIndex(6);
-		ZIndex = -2;
+		_nameLabel?.SetZIndex((int)EntityZIndex.NpcNames);
+		ZIndex = (int)EntityZIndex.Npcs;
 		SetName(NodeName);
-		_clickableArea?.SetZIndex(12);
+		_clickableArea?.SetZIndex((int)EntityZIndex.NpcClickableArea);
 		_player = GetNode<Player>(NodePaths.Player);
 		Events.NpcInteractionEnded += OnNpcInteractionEnded;
 		Events.PlayerQuestsChanged += OnPlayerQuestsChanged;

@@ -29,7 +29,7 @@ public partial class OtherPlayer : Node2D, ISpellCaster
 
 	public override void _Ready()
 	{
-		_playerName?.SetZIndex(8);
+		_playerName?.SetZIndex((int)EntityZIndex.OtherPlayerNames);
 		// Stays hidden until InitializePlayerData has applied the real display data.
 		Hide();
 		Sprite?.PlayFaceAnimation(PlayerFaceAnimation.Neutral);

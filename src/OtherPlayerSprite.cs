@@ -32,8 +32,8 @@ public partial class OtherPlayerSprite : Node2D
 
     public override void _Ready()
     {
-        _clickableArea?.SetZIndex(11);
-        Shadow?.SetShadowWidth(48);
+        _clickableArea?.SetZIndex((int)EntityZIndex.OtherPlayerClickableArea);
+        Shadow?.SetShadowWidth(PlayerDisplayHandler.ShadowWidth);
     }
 
     /// <summary>

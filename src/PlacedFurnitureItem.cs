@@ -31,7 +31,7 @@ public partial class PlacedFurnitureItem : Sprite2D
 
     public override void _Ready()
     {
-        SetZIndex(-1);
+        SetZIndex((int)EntityZIndex.HouseFurniture);
         Hide();
 
         // GetParent<House> throws if the parent is not a House.

@@ -108,7 +108,7 @@ public Player()
         _tickDuration = GetPhysicsProcessDeltaTime();
 
         ZIndex = 0;
-        _playerName?.SetZIndex(9);
+        _playerName?.SetZIndex((int)EntityZIndex.PlayerName);
 
         // Physics stays off, and the node hidden, until Initialize provides the identity.
         SetPhysicsProcess(false);

@@ -21,7 +21,7 @@ public partial class PlayerCamera : Camera2D
         Events.NewMapLoaded += OnNewMapLoaded;
 
         // Applies the saved smoothing at start, with 80 when none is stored.
-        OnCameraSmoothingChanged(Settings.GetGraphicsSetting<float>("camera_smoothing", 80f));
+        OnCameraSmoothingChanged(Settings.GetGraphicsSetting<float>("camera_smoothing", Settings.DefaultCameraSmoothing));
     }
 
     public override void _ExitTree()
@@ -109,7 +109,7 @@ public partial class PlayerCamera : Camera2D
         // Zero or a negative value turns smoothing off.
         SetPositionSmoothingEnabled(smoothing > 0f);
         // Smoothing 80 gives 20 / 8 = 2.5; smoothing 4 gives 20 / 4 = 5.
-        SetPositionSmoothingSpeed(20 / Math.Min(smoothing, 8));
+        SetPositionSmoothingSpeed(20 / Math.Min(smoothing, Settings.MaxCameraSmoothing));
     }
 
     private void OnNewMapLoaded(Map map)

@@ -68,7 +68,7 @@ public partial class PlayerSprite : Node2D
 	private PlayerSpriteSurfaceSoundEffects _surfaceSoundEffects;
 
 	public override void _Ready() =>
-		Shadow?.SetShadowWidth(48);
+		Shadow?.SetShadowWidth(PlayerDisplayHandler.ShadowWidth);
 
 	/// <summary>
 	/// Starts face animation playback.

@@ -5,7 +5,7 @@ public partial class PortalSprite : AnimatedSprite2D
 {
     public override void _Ready()
     {
-        ZIndex = -3;
+        ZIndex = (int)EntityZIndex.Portals;
     }
     
     public void InitializeSprite(RegionIdentifier regionIdentifier, bool flip, bool active)

@@ -45,7 +45,7 @@ public partial class SceneController : CanvasLayer
     public override void _EnterTree()
     {
         // Layer 4 draws the loading screen above lower canvas layers.
-        Layer = 4;
+        Layer = (int)Global.CanvasLayerIndex.SceneController;
         Hide();
         Events.NewMapLoaded += OnNewMapLoaded;
         Events.PlayerTeleportInitiated += OnPlayerTeleportInitiated;

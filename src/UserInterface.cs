@@ -71,7 +71,7 @@ public partial class UserInterface : CanvasLayer
 	{
 		// Canvas layers are drawn in order of this number, so this interface renders above layers
 		// with a lower value.
-		Layer = 3;
+		Layer = (int)Global.CanvasLayerIndex.UserInterface;
 
 		// Stored in a static field and resolved only while still null, so every instance shares
 		// the first player found.

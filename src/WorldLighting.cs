@@ -10,7 +10,7 @@ public partial class WorldLighting : CanvasLayer
     /// </summary>
     public override void _Ready()
     {
-        Layer = 0;
+        Layer = (int)Global.CanvasLayerIndex.WorldLighting;
         // The gradient texture is kept so later calls only swap its gradient rather than replacing
         // the texture.
         _gradientTexture = (GradientTexture2D)_lighting?.Texture;
