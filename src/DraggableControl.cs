@@ -30,7 +30,7 @@ public partial class DraggableControl : Control
 			Dragging = mouseButtonEvent.Pressed;
 		}else if(Viewport != null && Dragging && inputEvent is InputEventMouseMotion mouseMotionEvent)
 		{
-			Position = GetClampedPosition(Position + mouseMotionEvent.Relative, (Vector2)(Vector2I)Viewport.GetVisibleRect().Size);
+			Position = GetClampedPosition(Position + mouseMotionEvent.Relative, (Vector2I)Viewport.GetVisibleRect().Size);
 		}else
 		{
 			// Other events are left unaccepted so they pass on.

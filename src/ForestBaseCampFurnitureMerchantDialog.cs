@@ -16,7 +16,6 @@ class ForestBaseCampFurnitureMerchantDialog : NpcDialog
     {
         // Next excludes its upper bound, so the index covers every entry; an empty list would make
         // indexing throw.
-        int randomIndex = Random.Shared.Next(0, _openingDialogs.Count);
-        return _openingDialogs[randomIndex];
+        return _openingDialogs[Random.Shared.Next(0, _openingDialogs.Count)];
     }
 }

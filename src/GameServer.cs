@@ -89,8 +89,7 @@ public partial class GameServer : Node
 
         // The server answers with a MemoryPack-serialized AccountRole. The role is stored before
         // CompleteAuth so that it is available once the connection proceeds.
-        AccountRole accountRole = MemoryPackSerializer.Deserialize<AccountRole>(serializedAccountRole);
-        Global.Role = accountRole;
+        Global.Role = MemoryPackSerializer.Deserialize<AccountRole>(serializedAccountRole);
 
         sceneMultiplayer.CompleteAuth((int)peerId);
     }

@@ -36,6 +36,6 @@ public class LatencyCalculator
     {
         // Integer mean truncates, e.g. 10 samples summing to 537 give 53; with no samples, returns
         // 50000 (50 ms in microseconds).
-        return _latencies.Count == 0 ? DefaultLatency : _latencies.Sum(Convert.ToInt64) / _latencies.Count;
+        return _latencies.Count == 0 ? DefaultLatency : _latencies.Sum() / _latencies.Count;
     }
 }

@@ -237,7 +237,6 @@ public static class Profanity
         // Every entry found as a substring is added, single words included. Whole-word checks
         // happen later.
         profanityList.AddRange(_profanities
-            .Cast<string>()
             .Where(profanity => text.ToLower(CultureInfo.InvariantCulture).Contains(profanity)));
     }
 

@@ -62,30 +62,22 @@ public static class SpellData
         switch (characterClass)
         {
             case CharacterClass.FlameElementalist:
-                List<SpellIdentifier> flameElementalistSpells =
-                    [.. _mageSpells, .. _flameElementalistSpells];
-                return flameElementalistSpells;
+                return [.. _mageSpells, .. _flameElementalistSpells];
 
             case CharacterClass.HydroElementalist:
-                List<SpellIdentifier> hydroElementalistSpells =
-                    [.. _mageSpells, .. _hydroElementalistSpells];
-                return hydroElementalistSpells;
+                return [.. _mageSpells, .. _hydroElementalistSpells];
 
             case CharacterClass.SolarSorcerer:
-                List<SpellIdentifier> solarSorcererSpells = [.. _mageSpells, .. _solarSorcererSpells];
-                return solarSorcererSpells;
+                return [.. _mageSpells, .. _solarSorcererSpells];
 
             case CharacterClass.LunarSorcerer:
-                List<SpellIdentifier> lunarSorcererSpells = [.. _mageSpells, .. _lunarSorcererSpells];
-                return lunarSorcererSpells;
+                return [.. _mageSpells, .. _lunarSorcererSpells];
 
             case CharacterClass.FerroConjurer:
-                List<SpellIdentifier> ferroConjurerSpells = [.. _mageSpells, .. _ferroConjurerSpells];
-                return ferroConjurerSpells;
+                return [.. _mageSpells, .. _ferroConjurerSpells];
 
             case CharacterClass.NaturaConjurer:
-                List<SpellIdentifier> naturaConjurerSpells = [.. _mageSpells, .. _naturaConjurerSpells];
-                return naturaConjurerSpells;
+                return [.. _mageSpells, .. _naturaConjurerSpells];
 
             default:
                 return _mageSpells;
@@ -260,8 +252,7 @@ public static class SpellData
 
         // The result goes negative when more points are spent than the level grants, and callers
         // see that negative count as is.
-        var unallocatedSpellPoints = totalSpellPoints - spentSpellPoints;
-        return unallocatedSpellPoints;
+        return totalSpellPoints - spentSpellPoints;
     }
 
     public static HashSet<SpellIdentifier> GetUnlockableSpells(
