@@ -111,10 +111,10 @@ public static class EquipmentData
             // Each slot draws from the whole pool independently, so attributes can repeat. Capping
             // count at the pool size does not make the slots distinct. For example, 3 slots from
             // the 3-entry glove pool may all be DexterityFixed.
-            var m = attributes[Random.Shared.Next(0, attributes.Count)];
+            var attribute = attributes[Random.Shared.Next(0, attributes.Count)];
             // New slots start open, with Grade None and Value 0. HasOpenEnhancementSlot and
             // IsValidSlot recognise an open slot by Grade None.
-            list.Add(new EnhancementSlot { Attribute = m, Grade = EnhancementGrade.None, Value = 0.0 });
+            list.Add(new EnhancementSlot { Attribute = attribute, Grade = EnhancementGrade.None, Value = 0.0 });
         }
 
         return list;
@@ -153,9 +153,9 @@ public static class EquipmentData
         // ConvertToEnhancementSlots pairs them back by index, so reordering or filtering any one
         // of them mismatches every slot after that point.
         var list = new List<StatModifier>(slots.Count);
-        foreach (var i in slots)
+        foreach (var slot in slots)
         {
-            list.Add(i.Attribute);
+            list.Add(slot.Attribute);
         }
         return list;
     }
@@ -167,9 +167,9 @@ public static class EquipmentData
     public static List<EnhancementGrade> GetEnhancementGrades(List<EnhancementSlot> slots)
     {
         var list = new List<EnhancementGrade>(slots.Count);
-        foreach (var i in slots)
+        foreach (var slot in slots)
         {
-            list.Add(i.Grade);
+            list.Add(slot.Grade);
         }
         return list;
     }
@@ -181,9 +181,9 @@ public static class EquipmentData
     public static List<double> GetEnhancementValues(List<EnhancementSlot> slots)
     {
         var list = new List<double>(slots.Count);
-        foreach (var i in slots)
+        foreach (var slot in slots)
         {
-            list.Add(i.Value);
+            list.Add(slot.Value);
         }
         return list;
     }
@@ -298,23 +298,23 @@ public static class EquipmentData
     {
         // An identifier that is not a known fragment maps to StatModifier.None and is rejected
         // before the grade lookup.
-        var ea = GetEnhancementAttributeByItemIdentifier(identifier);
-        if (ea == StatModifier.None)
+        var attribute = GetEnhancementAttributeByItemIdentifier(identifier);
+        if (attribute == StatModifier.None)
         {
             return false;
         }
 
         // Both lookups must recognise the identifier. A fragment added to only one of the two
         // switch tables is always rejected here.
-        var eg = GetEnhancementGradeByIdentifier(identifier);
-        if (eg == EnhancementGrade.None)
+        var grade = GetEnhancementGradeByIdentifier(identifier);
+        if (grade == EnhancementGrade.None)
         {
             return false;
         }
 
         // Only a slot with the same attribute accepts the fragment, and only when the fragment
         // raises its grade: an open slot takes any grade, a graded one only a higher grade.
-        return slot.Attribute == ea && eg > slot.Grade;
+        return slot.Attribute == attribute && grade > slot.Grade;
     }
 
     /// <summary>
