@@ -20,30 +20,32 @@ public partial class PartyQuestPanel : MarginContainer
     {
         // Subscribing in the constructor as well as _EnterTree means the panel hears quest events
         // even before it enters the tree, so it can already be filled when first shown.
-        Events.PartyQuestCompleted += OnPartyQuestCompleted;
-        Events.PartyQuestInitiated += OnPartyQuestInitiated;
-        Events.PartyQuestObjectivesChanged += OnPartyQuestObjectivesChanged;
-        Events.PartyQuestRemoved += OnPartyQuestRemoved;
+        Subscribe();
     }
 
     /// <inheritdoc cref="Node._EnterTree"/>
     public override void _EnterTree()
     {
-        Events.PartyQuestCompleted -= OnPartyQuestCompleted;
-        Events.PartyQuestInitiated -= OnPartyQuestInitiated;
-        Events.PartyQuestObjectivesChanged -= OnPartyQuestObjectivesChanged;
-        Events.PartyQuestRemoved -= OnPartyQuestRemoved;
+        // Removed first, so entering after the constructor does not subscribe the handlers twice.
+        Unsubscribe();
+        Subscribe();
+    }
+
+    /// <inheritdoc cref="Node._ExitTree"/>
+    public override void _ExitTree() => Unsubscribe();
+
+    private void Subscribe()
+    {
         Events.PartyQuestCompleted += OnPartyQuestCompleted;
         Events.PartyQuestInitiated += OnPartyQuestInitiated;
         Events.PartyQuestObjectivesChanged += OnPartyQuestObjectivesChanged;
         Events.PartyQuestRemoved += OnPartyQuestRemoved;
     }
 
-    /// <inheritdoc cref="Node._ExitTree"/>
-    public override void _ExitTree()
+    private void Unsubscribe()
     {
-        // Each handler removed here must match one added in the constructor or _EnterTree, or the static events
-        // keep calling into a freed node.
+        // Each handler removed here must match one added in Subscribe, or the static events keep
+        // calling into a freed node.
         Events.PartyQuestCompleted -= OnPartyQuestCompleted;
         Events.PartyQuestInitiated -= OnPartyQuestInitiated;
         Events.PartyQuestObjectivesChanged -= OnPartyQuestObjectivesChanged;
