@@ -371,8 +371,15 @@ public partial class ApiHandler : Node
                 break;
             default:
                 // For error statuses other than 401, the body is read as a JSON string holding the
-                // message to show.
-                var message = JsonSerializer.Deserialize<string>(body);
+                // message to show. A body that holds none gives null, the generic message.
+                string message = null;
+                try
+                {
+                    message = JsonSerializer.Deserialize<string>(body);
+                }
+                catch (JsonException)
+                {
+                }
                 Events.InvokeCharacterCreationFailed(message);
                 break;
         }

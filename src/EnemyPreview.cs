@@ -136,13 +136,13 @@ public partial class EnemyPreview : MarginContainer
 	{
 		Events.InvokePlayerEnemySpiritSummoned(_enemySpirits?.PlayerSpiritIdentifier == _enemyIdentifier ? EnemyIdentifier.None : _enemyIdentifier);
 		// Stays disabled until PlayerEnemySpiritChanged arrives, which re-enables it even when
-		// another enemy's spirit changed.
+		// another enemy's spirit changed, if this enemy has a spirit to summon.
 		_summonButton?.SetDisabled(true);
 	} 
 
 	private void OnPlayerEnemySpiritChanged(EnemyIdentifier enemyIdentifier)
 	{
 		_summonButton?.SetText(enemyIdentifier == _enemyIdentifier ? UnsummonText : SummonText);
-		_summonButton?.SetDisabled(false);
+		_summonButton?.SetDisabled(_spiritLevel is null or 0);
 	}
 }

@@ -237,6 +237,7 @@ public sealed partial class CombatTests : JobTest
         var spirits = Node<EnemySpirits>("GameWorld/EnemySpirits");
         yield return Until(() => spirits.PlayerSpiritIdentifier == EnemyIdentifier.Snail && Text(preview + "/SummonButton") == "Unsummon", "the spirit is summoned");
         yield return UntilOther(other, "GameWorld/EnemySpirits", screen => screen.Split("(EnemySpirit)").Length == 3, "the other player sees the spirit");
+        Assert.IsTrue(Node<Button>("GameWorld/UserInterface/BookPanel/BestiaryPage/EnemyPreviewContainer/Toad/SummonButton").Disabled, "a spirit change frees an undiscovered enemy's spirit");
 
         Do($"click {preview}/SummonButton");
         yield return Until(() => spirits.PlayerSpiritIdentifier == EnemyIdentifier.None, "the spirit is sent away");
